@@ -1,0 +1,21 @@
+/// <summary>
+/// Console output; Verbose controls the extra detail written.
+/// </summary>
+internal interface IConsoleOutput
+{
+    void Clear();
+
+    void WriteLine(string line);
+
+    void WriteLine(string line, params object[] args);
+
+    void RunWorker(TaskWorker worker, long? profileID);
+
+    /// <summary>
+    /// Runs the method with a terminal ID and returns its result.
+    /// </summary>
+    object RunWithTerminal(TerminalCallback method);
+
+    bool Verbose { get; set; }
+
+}

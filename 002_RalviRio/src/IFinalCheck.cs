@@ -1,0 +1,7 @@
+/// <summary>
+/// Last check before accepting; false blocks it.
+/// </summary>
+internal interface IFinalCheck
+{
+    bool DoFinalCheck();
+}

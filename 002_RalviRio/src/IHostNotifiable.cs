@@ -1,0 +1,7 @@
+/// <summary>
+/// Component that receives host notifications.
+/// </summary>
+internal interface IHostNotifiable : IHostedComponent
+{
+    void Notify(NotificationType notificationType, object argument);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// WriteSettings returns false when saving failed.
+/// </summary>
+internal interface ISettingsPersistence
+{
+    void ReadSettings();
+
+    bool WriteSettings();
+}

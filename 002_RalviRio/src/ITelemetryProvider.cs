@@ -1,0 +1,7 @@
+internal interface ITelemetryProvider
+{
+    /// <summary>
+    /// Returns an object holding telemetry data.
+    /// </summary>
+    object GetTelemetry();
+}

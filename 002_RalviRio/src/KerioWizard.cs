@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using RalviRio.Common.Types;
+using RalviRio.Client.ProfileWizards;
+
+internal sealed class KerioWizard : ProfileWizardBase
+{
+	public override MailProfile Run(IWin32Window owner, out bool showEditor)
+	{
+		showEditor = true;
+		if (!ServerContext.Current.UserInfo.IsAdmin || AppEnvironment.ProductType == ProductType.Home)
+		{
+			return new ProfileImap4(new ProfileContext(ServerContext.Current)) { SubType = ProfileImap4.ProfileSubType.Kerio };
+		}
+		return KerioProfileWizardDialog.ShowDialogEx(owner);
+	}
+
+	public override string GetImageKey()
+	{
+		return "Kerio";
+	}
+
+	public override string GetDisplayName()
+	{
+		return "Kerio Connect";
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Local mail program layouts that can be imported.
+/// </summary>
+internal enum MailClientFormat
+{
+    Thunderbird,
+    SeaMonkey,
+    SingleMboxFile
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Which Exchange area to open in place of the primary mailbox.
+/// </summary>
+internal enum MailboxScope
+{
+    None,
+    PublicFolders,
+    ArchiveMailbox
+}

@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+using RalviRio.Common.Types;
+using RalviRio.Client.ProfileWizards;
+
+/// <summary>
+/// Profile wizard for Microsoft 365 (global)
+/// </summary>
+internal sealed class Microsoft365GlobalWizard : ProfileWizardBase
+{
+	public override string GetDisplayName()
+	{
+		return CloudEnvironments.Microsoft365Global.Name;
+	}
+
+	public override string GetImageKey()
+	{
+		return "Microsoft365";
+	}
+
+	public override MailProfile Run(IWin32Window owner, out bool showEditor)
+	{
+		showEditor = true;
+
+		if (!ServerContext.Current.UserInfo.IsAdmin || AppEnvironment.ProductType == ProductType.Home)
+		{
+			return connector.CreateImportProfile(new ProfileContext(ServerContext.Current));
+		}
+
+		return M365ProfileWizardDialog.ShowDialogGlobal(owner);
+	}
+
+	private readonly Microsoft365GlobalConnector connector = new Microsoft365GlobalConnector();
+}

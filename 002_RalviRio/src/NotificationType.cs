@@ -1,0 +1,8 @@
+/// <summary>
+/// Notifications sent to hosted components.
+/// </summary>
+internal enum NotificationType
+{
+    None,
+    WorkerCompleted
+}

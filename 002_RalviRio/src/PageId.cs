@@ -1,0 +1,36 @@
+/// <summary>
+/// Pages the host can open; None means no page.
+/// </summary>
+public enum PageId
+{
+    None,
+    StartPage,
+    Archive,
+    Search,
+    SearchResult,
+    ExportBackup,
+    WorkerResults,
+    ScheduledTasks,
+    AdminToolsRootFolder,
+    Users,
+    Privileges,
+    DirectoryServices,
+    ComplianceGeneral,
+    Auditing,
+    AuditLog,
+    StorageLocations,
+    FullTextSearch,
+    Statistics,
+    LicenseManager,
+    SmtpSettings,
+    ManagementShell,
+    ActiveSessions,
+    About,
+    MyArchiveRootFolder,
+    HomeGeneral,
+    Deployment,
+    Jobs,
+    JobResults,
+    ArchiveManagement,
+    ProductUpdates,
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Edition-specific product details; cloud members may be null where unsupported.
+/// </summary>
+internal interface ProductInfoProvider
+{
+  RalviRio.Common.Types.ProductType ProductType { get; }
+  string CloudInstanceID { get; }
+  string CloudInstanceURLAlias { get; }
+  string SoftwareProvidedBy { get; }
+  void UpdateCertificateThumbprint(string thumbprint);
+}

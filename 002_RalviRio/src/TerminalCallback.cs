@@ -1,0 +1,6 @@
+using System;
+
+/// <summary>
+/// Receives the terminal ID passed by RunWithTerminal.
+/// </summary>
+internal delegate object TerminalCallback(Guid terminalID);

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a profile archives or exports.
+/// </summary>
+internal enum WorkMode
+{
+    Archive,
+    Export
+}
