@@ -3,5 +3,5 @@
 /// </summary>
 internal interface IHostNotifiable : IHostedComponent
 {
-    void Notify(NotificationType notificationType, object argument);
+    void Notify(PageNotification notificationType, object argument);
 }

@@ -3,4 +3,4 @@ using System;
 /// <summary>
 /// Receives the terminal ID passed by RunWithTerminal.
 /// </summary>
-internal delegate object TerminalCallback(Guid terminalID);
+internal delegate object TerminalAction(Guid terminalID);

@@ -1,4 +1,4 @@
 /// <summary>
 /// Handler for one console command, writing through the given console.
 /// </summary>
-internal delegate void ConsoleCommandHandler(IConsoleOutput console, CommandArgs args);
+internal delegate void UiCommandHandler(ConsoleHost console, ArgumentParser2 args);

@@ -1,7 +1,7 @@
 /// <summary>
 /// Console output; Verbose controls the extra detail written.
 /// </summary>
-internal interface IConsoleOutput
+internal interface ConsoleHost
 {
     void Clear();
 
@@ -9,12 +9,12 @@ internal interface IConsoleOutput
 
     void WriteLine(string line, params object[] args);
 
-    void RunWorker(TaskWorker worker, long? profileID);
+    void RunWorker(RalviRio.Common.WorkerFramework.AsyncWorker worker, long? profileID);
 
     /// <summary>
     /// Runs the method with a terminal ID and returns its result.
     /// </summary>
-    object RunWithTerminal(TerminalCallback method);
+    object RunWithTerminal(TerminalAction method);
 
     bool Verbose { get; set; }
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// Notifications sent to hosted components.
 /// </summary>
-internal enum NotificationType
+internal enum PageNotification
 {
     None,
     WorkerCompleted

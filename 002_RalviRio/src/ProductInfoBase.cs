@@ -1,7 +1,7 @@
 /// <summary>
 /// Edition-specific product details; cloud members may be null where unsupported.
 /// </summary>
-internal interface ProductInfoProvider
+internal interface ProductInfoBase
 {
   RalviRio.Common.Types.ProductType ProductType { get; }
   string CloudInstanceID { get; }

@@ -1,0 +1,7 @@
+namespace RalviRio.Core
+{
+    internal static class MSConstants
+    {
+        public const string EnvVarWebsiteDeploymentClient = "RALVIRIO_WEBSITE_DEPLOYMENT_CLIENT";
+    }
+}
