@@ -3,8 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
+using RalviRio.Common;
 using RalviRio.Common.Dialogs;
 using RalviRio.Common.Interfaces;
+using RalviRio.Core;
+using AuthenticationMode = RalviRio.Common.Types.ServerAuthentication.AuthenticationMode;
 
 /// <summary>
 /// Parses the command line, logs on to the server (retrying interactively if needed), stores
@@ -19,13 +22,13 @@ internal static class ClientStartup
 	public static void Run(string[] args_)
 	{
 		// --------------------------------------------------------------------------------------
-		CommandLineArguments arg_parser_ = new CommandLineArguments(args_);
+		ArgumentParser2 arg_parser_ = new ArgumentParser2(args_);
 
-		string serverName_argument_ = ValueConversion.Normalize(arg_parser_.RequireArgument("s"));
+		string serverName_argument_ = PathNormalizer.Normalize(arg_parser_.RequireArgument("s"));
 
 		AuthenticationMode authType_argument_;
 		// Any value other than Windows, including a missing one, means standard authentication.
-		switch (ValueConversion.ToInt32(arg_parser_["a"]).GetValueOrDefault())
+		switch (PathNormalizer.ToInt32(arg_parser_["a"]).GetValueOrDefault())
 		{
 			case (int)AuthenticationMode.Windows: authType_argument_ = AuthenticationMode.Windows; break;
 			default: authType_argument_ = AuthenticationMode.Standard; break;
@@ -35,10 +38,10 @@ internal static class ClientStartup
 		string password_argument_ = null;
 		if (authType_argument_ == AuthenticationMode.Standard)
 		{
-			userName_argument_ = ValueConversion.Normalize(arg_parser_["u"]);
+			userName_argument_ = PathNormalizer.Normalize(arg_parser_["u"]);
 			if (userName_argument_ != null)
 			{
-				password_argument_ = ValueConversion.Normalize(arg_parser_["p"]);
+				password_argument_ = PathNormalizer.Normalize(arg_parser_["p"]);
 				if (password_argument_ == null)
 				{
 					// A user name without a password is rejected, so a half-specified logon never
@@ -48,24 +51,24 @@ internal static class ClientStartup
 			}
 		}
 
-		string certificate_argument_ = ValueConversion.Normalize(arg_parser_["t"]);
+		string certificate_argument_ = PathNormalizer.Normalize(arg_parser_["t"]);
 
 		bool? rememberPassword_argument_;
-		switch (ValueConversion.Normalize(arg_parser_["r"]))
+		switch (PathNormalizer.Normalize(arg_parser_["r"]))
 		{
 			case "0": rememberPassword_argument_ = false; break;
 			case "1": rememberPassword_argument_ = true; break;
 			default: rememberPassword_argument_ = null; break;
 		}
-		string language_argument_ = ValueConversion.Normalize(arg_parser_["l"]);
+		string language_argument_ = PathNormalizer.Normalize(arg_parser_["l"]);
 
-		LauncherExecutablePath = ValueConversion.Normalize(arg_parser_["x"]);
+		LauncherExecutablePath = PathNormalizer.Normalize(arg_parser_["x"]);
 
 		// --------------------------------------------------------------------------------------
-		ServerConfiguration clientSettings_ = ServerConfiguration.CreateFromRegistry();
+		RegistrySettings clientSettings_ = RegistrySettings.CreateFromRegistry();
 		if (LauncherExecutablePath != null)
 		{
-			if (TaskBarPinning.IsAvailable) { TaskBarPinning.ConfigureApplicationTaskBarPinning(TaskBarPinning.Client, ClientEnvironment.GetFullClientName(), LauncherExecutablePath, LauncherExecutablePath); }
+			if (TaskBarPinning.IsAvailable) { TaskBarPinning.ConfigureApplicationTaskBarPinning(TaskBarPinning.Client, ProductInfo.GetFullClientName(), LauncherExecutablePath, LauncherExecutablePath); }
 		}
 
 		// --------------------------------------------------------------------------------------
@@ -73,7 +76,7 @@ internal static class ClientStartup
 		string language = clientSettings_.Language ?? language_argument_;
 		string certificate = certificate_argument_;
 		bool? rememberPassword = clientSettings_.RememberPassword ?? rememberPassword_argument_;
-		AuthenticationMode authType = clientSettings_.Auth;
+		AuthenticationMode authType = (AuthenticationMode)clientSettings_.Auth;
 		string userName = userName_argument_;
 		string password = password_argument_;
 
@@ -82,7 +85,7 @@ internal static class ClientStartup
 			throw new InvalidOperationException("serverName cannot be null.");
 		}
 
-		CertificateValidation.InitializeNonInteractive(clientSettings_, certificate);
+		ConnectionSetup.InitializeNonInteractive(clientSettings_, certificate);
 		ServerConfigExecutablePath = GetServerConfigExecutablePath();
 
 		// --------------------------------------------------------------------------------------
@@ -158,7 +161,7 @@ internal static class ClientStartup
 
 				try
 				{
-					logonToken.RemoteCertificateValidationCallback = CertificateValidation.GetRemoteCertificateValidationCallback();
+					logonToken.RemoteCertificateValidationCallback = ConnectionSetup.GetRemoteCertificateValidationCallback();
 
 					try
 					{
@@ -168,16 +171,16 @@ internal static class ClientStartup
 					{
 						// A certificate rejection is rethrown in place of the generic connection
 						// error it caused.
-						if (CertificateValidation.LastCaughtCertificateValidationException != null) { throw CertificateValidation.LastCaughtCertificateValidationException; }
+						if (ConnectionSetup.LastCaughtCertificateValidationException != null) { throw ConnectionSetup.LastCaughtCertificateValidationException; }
 						throw;
 					}
 
-					ClientEnvironment.ProductType = logonToken.ServerEnvironmentInfo.ProductType;
+					ProductInfo.ProductType = logonToken.ServerEnvironmentInfo.ProductType;
 				}
 				catch
 				{
 					// A failed token is disposed so the next attempt builds a new connection.
-					ObjectDisposer.DisposeAndNull(ref logonToken);
+					DisposeHelper.DisposeAndNull(ref logonToken);
 					throw;
 				}
 			}
@@ -187,11 +190,11 @@ internal static class ClientStartup
 				string errorMessage;
 				if (ex is ServerLoginFailedException && ServerConfigExecutablePath != null)
 				{
-					errorMessage = ExceptionFormatter.Format(ex) + Environment.NewLine + Environment.NewLine + RalviRio.Client.SR.LoginLocalhostAdminAdminHint;
+					errorMessage = ExceptionHelper.Format(ex) + Environment.NewLine + Environment.NewLine + RalviRio.Client.SR.LoginLocalhostAdminAdminHint;
 				}
 				else if (ex is LoginDelayedException delayed)
 				{
-					errorMessage = ExceptionFormatter.Format(ex);
+					errorMessage = ExceptionHelper.Format(ex);
 					if (ServerConfigExecutablePath != null)
 					{
 						errorMessage += Environment.NewLine + Environment.NewLine + RalviRio.Client.SR.LoginLocalhostAdminAdminHint;
@@ -204,9 +207,9 @@ internal static class ClientStartup
 				}
 				else
 				{
-					errorMessage = ExceptionFormatter.Format(ex);
+					errorMessage = ExceptionHelper.Format(ex);
 				}
-				MessageDialog.Exception(null, ex, errorMessage);
+				ConfirmationBox.Exception(null, ex, errorMessage);
 
 				// Without a dialog there is no way to retry, so the client exits.
 				if (needsInteractiveLogin) { continue; }
@@ -242,16 +245,16 @@ internal static class ClientStartup
 		logonToken.Reconnected += RpcClientReconnected;
 		ClientSession.Current = logonToken;
 
-		ClientEnvironment.UniqueID = () => ClientSession.Current.GlobalProperties.ReadString("msuid");
+		ProductInfo.UniqueID = () => ClientSession.Current.GlobalProperties.ReadString("msuid");
 
 		Application.Run(new RalviRio.Client.MainForm());
 
 		/* "restart" */
-		if (GuiHost.Restart)
+		if (GuiApp.Restart)
 		{
-			if (GuiHost.RestartFileName != null)
+			if (GuiApp.RestartFileName != null)
 			{
-				Process.Start(new ProcessStartInfo(GuiHost.RestartFileName, GuiHost.RestartArguments) { UseShellExecute = true });
+				Process.Start(new ProcessStartInfo(GuiApp.RestartFileName, GuiApp.RestartArguments) { UseShellExecute = true });
 			}
 			else
 			{

@@ -9,7 +9,7 @@ internal interface ConsoleHost
 
     void WriteLine(string line, params object[] args);
 
-    void RunWorker(RalviRio.Common.WorkerFramework.AsyncWorker worker, long? profileID);
+    void RunWorker(AsyncWorker worker, long? profileID);
 
     /// <summary>
     /// Runs the method with a terminal ID and returns its result.

@@ -10,4 +10,20 @@ internal static class DisposeHelper
             value = null;
         }
     }
+
+    /// <summary>
+    /// Disposes the object; an error while disposing is logged, not thrown.
+    /// </summary>
+    public static void SafeDispose(IDisposable value)
+    {
+        try
+        {
+            if (value != null)
+                value.Dispose();
+        }
+        catch (Exception ex)
+        {
+            RalviRio.Core.ErrorLogger.Exception("DisposeHelper.SafeDispose", ex);
+        }
+    }
 }

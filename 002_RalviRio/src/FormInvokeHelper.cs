@@ -14,6 +14,11 @@ internal static class FormInvokeHelper
     }
 
     /// <summary>
+    /// The thread that runs the main window's message loop.
+    /// </summary>
+    public static int UIThreadId;
+
+    /// <summary>
     /// Raised for an exception that ends a thread made by CreateSafeThread.
     /// </summary>
     public static event EventHandler<SafeThreadExceptionEventArgs> SafeThreadException;

@@ -1,18 +1,9 @@
 /// <summary>
-/// Page hosted in the main window.
+/// Component that gets Host set before Initialize runs.
 /// </summary>
-internal interface IHostedPage : IHostedComponent
+internal interface IHostedPage
 {
-    void Initialize(object[] args);
+    IMainFormHost Host { get; set; }
 
-    void InitializedAndShown();
-
-    /// <summary>
-    /// Returning false keeps the page open.
-    /// </summary>
-    bool CloseQuery();
-
-    WindowOptions Options { get; }
-
-
+    void Initialize();
 }

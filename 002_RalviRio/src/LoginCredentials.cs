@@ -14,9 +14,9 @@ internal static class LoginCredentials
 		{
 			if (rk != null)
 			{
-				CredentialStore settings = new CredentialStore(CredentialStore.EntityFingerprint.Enterprise);
+				CredentialStore settings = new CredentialStore(CredentialStore.CredentialStoreKind.Enterprise);
 
-				string userName = ValueConversion.Normalize(rk.GetValue("User Name", null) as string);
+				string userName = PathNormalizer.Normalize(rk.GetValue("User Name", null) as string);
 				string password = PasswordProtector.DecryptPassword(rk.GetValue("Password", null) as string);
 
 				if (!string.IsNullOrEmpty(userName)) { settings[CredentialStore.ClientLoginUsernameKey, true] = userName; }
@@ -31,16 +31,16 @@ internal static class LoginCredentials
 	//------------------------------------------------------------------------------------------
 	public static void Read(out string userName, out string password)
 	{
-		CredentialStore settings = new CredentialStore(CredentialStore.EntityFingerprint.Enterprise);
+		CredentialStore settings = new CredentialStore(CredentialStore.CredentialStoreKind.Enterprise);
 
-		userName = ValueConversion.Normalize(settings[CredentialStore.ClientLoginUsernameKey, true]);
+		userName = PathNormalizer.Normalize(settings[CredentialStore.ClientLoginUsernameKey, true]);
 		password = settings[CredentialStore.ClientLoginPasswordKey, true];
 	}
 
 	//------------------------------------------------------------------------------------------
 	public static void Write(string userName, string password)
 	{
-		CredentialStore settings = new CredentialStore(CredentialStore.EntityFingerprint.Enterprise);
+		CredentialStore settings = new CredentialStore(CredentialStore.CredentialStoreKind.Enterprise);
 
 		// The authentication value is cleared on every write; a null password removes the saved
 		// one.

@@ -29,11 +29,11 @@ sealed class MasterTreeModel : ITreeNodeProvider
 
 	public MasterTreeModel()
 	{
-		string				userName = ServerContext.Current.UserName;
-		bool				isAdmin = ServerContext.Current.UserInfo.IsAdmin;
-		UserRights			rights = ServerContext.Current.UserEffectiveRights;
-		bool isServiceProviderEdition = ServerContext.Current.ProductType == ProductType.ServiceProviderEdition;
-		bool isCloudAdmin = ServerContext.Current.UserInfo.IsCloudArchiveAdmin;
+		string				userName = ClientSession.Current.UserName;
+		bool				isAdmin = ClientSession.Current.UserInfo.IsAdmin;
+		UserRights			rights = ClientSession.Current.UserEffectiveRights;
+		bool isServiceProviderEdition = ClientSession.Current.ProductType == ProductType.ServiceProviderEdition;
+		bool isCloudAdmin = ClientSession.Current.UserInfo.IsCloudArchiveAdmin;
 
 		Type	searchType = null; 
 		searchType = typeof(ExtendedSearch);
@@ -42,7 +42,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 			SR.NodeStartPage, MasterTreeImages.StartPageImageKey, typeof(StartPage))));
 
 		// Fetches the top level of archive folders, one per mailbox owner.
-		FolderTreeNode	topResult = ServerContext.Current.Intf.FolderGetChildFolders(null, 1, true);
+		FolderTreeNode	topResult = ClientSession.Current.Intf.FolderGetChildFolders(null, 1, true);
 		if (topResult.HasChildFolders) {
 			List<FolderTreeNode>	folders = new List<FolderTreeNode>(topResult.ChildFolders);
 			folders.Sort(
@@ -58,7 +58,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 					return string.Compare(folderTreeNode.Name, userName, StringComparison.InvariantCultureIgnoreCase) == 0;
 				});
 			if (myArchiveTreeNode != null) {
-				FolderNode	info = new FolderNode(ServerContext.Current.Intf, myArchiveTreeNode, MasterTreeImages.FolderClosedImageKey);
+				FolderNode	info = new FolderNode(ClientSession.Current.Intf, myArchiveTreeNode, MasterTreeImages.FolderClosedImageKey);
 				info.OverrideText = SR.NodeMyArchive;
 				_nodes.Add(info);
 
@@ -68,15 +68,15 @@ sealed class MasterTreeModel : ITreeNodeProvider
 			// Other archives
 			if ((myArchiveTreeNode != null && folders.Count > 1) || (myArchiveTreeNode == null && folders.Count > 0)) {
 				bool isCloudAdminBlocked = false;
-				if (ServerContext.Current.UserInfo.IsAdmin) {
+				if (ClientSession.Current.UserInfo.IsAdmin) {
 					// Admins see the folder greyed and with a different label when admin preview
 					// is blocked or they are cloud archive admins.
-					isCloudAdminBlocked = ServerContext.Current.StoreGetGlobalProperty("compliance.adminPreviewBlocked") == "1" || ServerContext.Current.UserInfo.IsCloudArchiveAdmin;
+					isCloudAdminBlocked = ClientSession.Current.StoreGetGlobalProperty("compliance.adminPreviewBlocked") == "1" || ClientSession.Current.UserInfo.IsCloudArchiveAdmin;
 				}
 				ImageTreeNode otherArchivesFolder = new ImageTreeNode(isCloudAdminBlocked ? SR.NodeOtherArchivesBlocked : SR.NodeOtherArchives, isCloudAdminBlocked ? MasterTreeImages.FolderClosedGrayscaleImageKey : MasterTreeImages.FolderClosedImageKey, null);
 				foreach (FolderTreeNode folderTreeNode in folders) {
 					if (folderTreeNode != myArchiveTreeNode) {
-						FolderNode	info = new FolderNode(ServerContext.Current.Intf, folderTreeNode, otherArchivesFolder.ImageKey);
+						FolderNode	info = new FolderNode(ClientSession.Current.Intf, folderTreeNode, otherArchivesFolder.ImageKey);
 						info.OverrideText = SR.NodeArchiveOf(folderTreeNode.Name);
 						otherArchivesFolder.Children.Add(info);
 					}
@@ -93,10 +93,10 @@ sealed class MasterTreeModel : ITreeNodeProvider
 					SR.NodeSearch, MasterTreeImages.SearchImageKey, searchType));
 			searchNode.Children.Add(
 				Register(PageId.SearchResult, new ImageTreeNode(
-					SR.NodeSearchResult, MasterTreeImages.SearchImageKey, new SearchFolderKey(null))));
+					SR.NodeSearchResult, MasterTreeImages.SearchImageKey, new SearchFolder(null))));
 			// Saved searches are listed once at construction; later saves, renames or deletes are
 			// not reflected in this model.
-			foreach (SearchFolderKey searchFolderKey in SearchCriteriaStore.EnumSearchFolders()) {
+			foreach (SearchFolder searchFolderKey in SearchFolderActions.EnumSearchFolders()) {
 				searchNode.Children.Add(new ImageTreeNode(searchFolderKey.Name, MasterTreeImages.SearchImageKey, searchFolderKey));
 			}
 			_nodes.Add(searchNode);
@@ -107,7 +107,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 		if ((rights & (UserRights.Import | UserRights.ModifyImportProfiles)) != 0) {
 			ImageTreeNode	migrationNode =
 				(ImageTreeNode) Register(PageId.Archive, new ImageTreeNode(
-					SR.NodeArchive, MasterTreeImages.ImportImageKey, new PageDescriptor(typeof(PageProfiles), new object[] { 'I' })));
+					SR.NodeArchive, MasterTreeImages.ImportImageKey, new PageInfo(typeof(PageProfiles), new object[] { 'I' })));
 			_nodes.Add(migrationNode);
 		}
 
@@ -115,7 +115,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 			if ((rights & (UserRights.Export | UserRights.ModifyExportProfiles)) != 0) {
 				ImageTreeNode exportNode =
 					(ImageTreeNode)Register(PageId.ExportBackup, new ImageTreeNode(
-						SR.NodeExportBackup, MasterTreeImages.ExportImageKey, new PageDescriptor(typeof(PageProfiles), new object[] { 'E' })));
+						SR.NodeExportBackup, MasterTreeImages.ExportImageKey, new PageInfo(typeof(PageProfiles), new object[] { 'E' })));
 				_nodes.Add(exportNode);
 			}
 		}
@@ -124,15 +124,15 @@ sealed class MasterTreeModel : ITreeNodeProvider
 		if ((rights & (UserRights.Import | UserRights.ModifyImportProfiles | UserRights.Export | UserRights.ModifyExportProfiles)) != 0) {
 			_nodes.Add(
 				Register(PageId.WorkerResults, new ImageTreeNode(
-					SR.NodeTasks, MasterTreeImages.JobOrWorkerResultsImageKey, new PageDescriptor(typeof(PageWorkerResults), new object[] { PageWorkerResults.ResultType.Profiles }))));
+					SR.NodeTasks, MasterTreeImages.JobOrWorkerResultsImageKey, new PageInfo(typeof(PageWorkerResults), new object[] { PageWorkerResults.ResultType.Profiles }))));
 		}
 
 		// Home edition gets only general settings and About, even for admins.
-		if (AppEnvironment.ProductType == ProductType.Home) {
+		if (ProductInfo.ProductType == ProductType.Home) {
 			_nodes.Add(Register(PageId.HomeGeneral, new ImageTreeNode(
 				SR.NodeHomeGeneral, MasterTreeImages.PreferencesImageKey, typeof(PageHomeGeneral))));
 			_nodes.Add(Register(PageId.About, new ImageTreeNode(
-				SR.NodeAbout(AppEnvironment.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout))));
+				SR.NodeAbout(ProductInfo.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout))));
 		}
 		else if (isAdmin) {
 			ImageTreeNode	administrationFolder =
@@ -160,11 +160,11 @@ sealed class MasterTreeModel : ITreeNodeProvider
 				Register(PageId.ComplianceGeneral, new ImageTreeNode(SR.NodeComplianceGeneral, MasterTreeImages.ComplianceGeneralImageKey, typeof(PageComplianceGeneral))));
 			// Auditing is offered for event log and file system audit logs; the audit log viewer
 			// only for the file system.
-			if (CollectionHelper.In(ServerContext.Current.ServerEnvironmentInfo.AuditLogType, AuditLogType.EventLog, AuditLogType.FileSystem)) {
+			if (CollectionHelper.In(ClientSession.Current.ServerEnvironmentInfo.AuditLogType, AuditLogType.EventLog, AuditLogType.FileSystem)) {
 				complianceChildren.Add(
 					Register(PageId.Auditing, new ImageTreeNode(SR.NodeAuditing, MasterTreeImages.AuditingImageKey, typeof(PageAuditing))));
 			}
-			if (ServerContext.Current.ServerEnvironmentInfo.AuditLogType == AuditLogType.FileSystem) {
+			if (ClientSession.Current.ServerEnvironmentInfo.AuditLogType == AuditLogType.FileSystem) {
 				complianceChildren.Add(
 					Register(PageId.AuditLog, new ImageTreeNode(SR.NodeAuditLog, MasterTreeImages.AuditLogImageKey, typeof(PageAuditLog))));
 			}
@@ -185,7 +185,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 						Register(PageId.Jobs, new ImageTreeNode(
 							SR.NodeJobs, MasterTreeImages.JobsImageKey, typeof(PageJobs))),
 						Register(PageId.JobResults, new ImageTreeNode(
-							SR.NodeJobResults, MasterTreeImages.JobOrWorkerResultsImageKey, new PageDescriptor(typeof(PageWorkerResults), new object[] { PageWorkerResults.ResultType.Job })))));
+							SR.NodeJobResults, MasterTreeImages.JobOrWorkerResultsImageKey, new PageInfo(typeof(PageWorkerResults), new object[] { PageWorkerResults.ResultType.Job })))));
 
 				#endregion
 
@@ -201,7 +201,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 						Register(PageId.Deployment, new ImageTreeNode(
 								SR.NodeDeployment, MasterTreeImages.DeploymentImageKey, typeof(PageDeployment))),
 						Register(PageId.About, new ImageTreeNode(
-							SR.NodeAbout(AppEnvironment.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout)))));
+							SR.NodeAbout(ProductInfo.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout)))));
 
 				#endregion
 			}
@@ -228,7 +228,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 						Register(PageId.Jobs, new ImageTreeNode(
 							SR.NodeJobs, MasterTreeImages.JobsImageKey, typeof(PageJobs))),
 						Register(PageId.JobResults, new ImageTreeNode(
-							SR.NodeJobResults, MasterTreeImages.JobOrWorkerResultsImageKey, new PageDescriptor(typeof(PageWorkerResults), new object[] { PageWorkerResults.ResultType.Job })))));
+							SR.NodeJobResults, MasterTreeImages.JobOrWorkerResultsImageKey, new PageInfo(typeof(PageWorkerResults), new object[] { PageWorkerResults.ResultType.Job })))));
 
 				#endregion
 
@@ -246,7 +246,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 						Register(PageId.ProductUpdates, new ImageTreeNode(
 							SR.NodeProductUpdates, MasterTreeImages.ProductUpdatesImageKey, typeof(PageProductUpdates))),
 						Register(PageId.About, new ImageTreeNode(
-							SR.NodeAbout(AppEnvironment.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout)))));
+							SR.NodeAbout(ProductInfo.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout)))));
 
 				#endregion
 			}
@@ -255,7 +255,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 		}
 		else {
 			_nodes.Add(Register(PageId.About, new ImageTreeNode(
-				SR.NodeAbout(AppEnvironment.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout))));
+				SR.NodeAbout(ProductInfo.GetFullAppName(false)), MasterTreeImages.AboutImageKey, typeof(PageAbout))));
 		}
 
 		// Parent links are recorded after the whole tree is built, so folder nodes whose children

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class ProfileWizardGroup
 {
-	private List<ProfileWizard> _wizards = new List<ProfileWizard>();
+	private List<ExportWizard> _wizards = new List<ExportWizard>();
 	private string _title;
 
 	public ProfileWizardGroup(string title)
@@ -19,7 +19,7 @@ internal sealed class ProfileWizardGroup
 		get { return _title; }
 	}
 
-	public List<ProfileWizard> Wizards
+	public List<ExportWizard> Wizards
 	{
 		get { return _wizards; }
 	}

@@ -37,6 +37,25 @@ internal sealed class ServerConnection : ClientSession, IDisposable
         intf = (IServerInterface)new IntfProxy(this).GetTransparentProxy();
     }
 
+    /// <summary>
+    /// Logon with a user name and password.
+    /// </summary>
+    public ServerConnection(string server, string userName, string password, bool unattended, object reserved, CultureInfo culture)
+        : this(server, PasswordAuthentication(server, ref userName, password, false, null, out _, out _), userName, unattended, ServerAuthentication.AuthenticationMode.Standard, culture)
+    {
+        LoggedInWithUserNameAndPassword = true;
+    }
+
+    /// <summary>
+    /// Windows logon as the user of this process.
+    /// </summary>
+    public ServerConnection(string server, bool unattended, object reserved, CultureInfo culture)
+        : this(server, null, Environment.UserDomainName + "\\" + Environment.UserName, unattended, ServerAuthentication.AuthenticationMode.Windows, culture)
+    {
+    }
+
+    public bool LoggedInWithUserNameAndPassword { get; private set; }
+
     public string Host { get; private set; }
 
     public RemoteCertificateValidationCallback RemoteCertificateValidationCallback { get; set; }

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using RalviRio.Common.Interfaces;
 using RalviRio.Common.Types;
@@ -111,15 +112,30 @@ namespace RalviRio
             {
                 response.Error = ex;
             }
+            MemoryStream body = new MemoryStream();
+            try
+            {
+                RpcSerializer.Write(body, response);
+            }
+            catch (SerializationException ex)
+            {
+                // An error of a library (such as Firebird's) that can't travel is sent as its text.
+                Exception failed = response.Error ?? ex;
+                body.SetLength(0);
+                RpcSerializer.Write(body, new RpcResponse { Error = new ServerException(failed.GetType().Name + ": " + failed.Message) });
+            }
             try
             {
                 context.Response.ContentType = "application/octet-stream";
-                RpcSerializer.Write(context.Response.OutputStream, response);
-                context.Response.Close();
+                context.Response.OutputStream.Write(body.GetBuffer(), 0, (int)body.Length);
             }
             catch (Exception ex)
             {
                 Console.Error.WriteLine("Answer failed: " + ex.Message);
+            }
+            finally
+            {
+                context.Response.Close();
             }
         }
     }

@@ -7,7 +7,7 @@ using RalviRio.Common.WorkerFramework;
 
 namespace RalviRio.Common.Interfaces
 {
-    public interface IServerInterface
+    public partial interface IServerInterface
     {
         void SessionLogout();
 

@@ -42,7 +42,31 @@ namespace RalviRio.Common.Interfaces
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
-                return typeof(RpcSerializer).Assembly.GetType(typeName) ?? Type.GetType(typeName + ", " + assemblyName, true);
+                return Type.GetType(typeName + ", " + assemblyName, LoadAssembly, FindType, true);
+            }
+
+            /// <summary>
+            /// The other program's assembly is not there: its types are looked up here.
+            /// </summary>
+            private static Assembly LoadAssembly(AssemblyName name)
+            {
+                try
+                {
+                    return Assembly.Load(name);
+                }
+                catch (IOException)
+                {
+                    return typeof(RpcSerializer).Assembly;
+                }
+            }
+
+            /// <summary>
+            /// A type of the protocol is always this program's own, also where the other program's
+            /// assembly is loaded beside it.
+            /// </summary>
+            private static Type FindType(Assembly assembly, string name, bool ignoreCase)
+            {
+                return typeof(RpcSerializer).Assembly.GetType(name, false, ignoreCase) ?? assembly.GetType(name, false, ignoreCase);
             }
         }
 

@@ -12,5 +12,7 @@ namespace RalviRio.Common.Types
         /// Null where the server is no cloud instance.
         /// </summary>
         public string CloudInstanceID { get; set; }
+
+        public AuditLogType AuditLogType { get; set; }
     }
 }

@@ -12,6 +12,11 @@ namespace RalviRio.Common
     {
         private static string acceptedThumbprint;
 
+        /// <summary>
+        /// Why the last server certificate was refused, or null.
+        /// </summary>
+        public static Exception LastCaughtCertificateValidationException { get; private set; }
+
         public static void InitializeNonInteractive(RegistrySettings settings, string certificateThumbprint)
         {
             acceptedThumbprint = certificateThumbprint ?? settings.CertificateThumbprint;
@@ -21,10 +26,14 @@ namespace RalviRio.Common
         {
             return delegate (object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
             {
+                LastCaughtCertificateValidationException = null;
                 if (errors == SslPolicyErrors.None)
                     return true;
-                return acceptedThumbprint != null && certificate != null
-                    && string.Equals(new X509Certificate2(certificate).Thumbprint, acceptedThumbprint.Replace(" ", ""), StringComparison.OrdinalIgnoreCase);
+                if (acceptedThumbprint != null && certificate != null
+                    && string.Equals(new X509Certificate2(certificate).Thumbprint, acceptedThumbprint.Replace(" ", ""), StringComparison.OrdinalIgnoreCase))
+                    return true;
+                LastCaughtCertificateValidationException = new System.Security.Authentication.AuthenticationException("The server certificate is not trusted (" + errors + ").");
+                return false;
             };
         }
     }

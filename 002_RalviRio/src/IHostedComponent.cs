@@ -1,9 +1,0 @@
-/// <summary>
-/// Component that gets Host set before Initialize runs.
-/// </summary>
-internal interface IHostedComponent
-{
-    IMainHost Host { get; set; }
-
-    void Initialize();
-}

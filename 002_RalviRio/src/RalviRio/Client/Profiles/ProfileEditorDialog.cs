@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using RalviRio.Controls;
+
+namespace RalviRio.Client.Profiles
+{
+    /// <summary>
+    /// Edits a profile's name and settings before it is run.
+    /// </summary>
+    internal sealed class ProfileEditorDialog : MSForm
+    {
+        private readonly MSTextBox txtName = new MSTextBox();
+        private readonly DataGridView gridSettings = new DataGridView();
+
+        private ProfileEditorDialog(ArchiveProfile profile)
+        {
+            Text = profile.Connector.GetDisplayName();
+            ClientSize = new Size(480, 340);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+
+            Controls.Add(new MSLabel { Text = "Name:", Location = new Point(12, 15), AutoSize = true });
+            txtName.Location = new Point(100, 12);
+            txtName.Size = new Size(368, 20);
+            txtName.Text = profile.Name;
+            Controls.Add(txtName);
+
+            ExportProfile exportProfile = profile as ExportProfile;
+            if (exportProfile != null && exportProfile.OverrideScope != null)
+            {
+                Controls.Add(new MSLabel { Text = "Exports:", Location = new Point(12, 43), AutoSize = true });
+                Controls.Add(new MSLabel { Text = exportProfile.OverrideScope.Name, Location = new Point(100, 43), AutoSize = true });
+            }
+
+            Controls.Add(new MSLabel { Text = "Settings:", Location = new Point(12, 70), AutoSize = true });
+            gridSettings.Location = new Point(12, 88);
+            gridSettings.Size = new Size(456, 204);
+            gridSettings.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            gridSettings.RowHeadersVisible = false;
+            gridSettings.Columns.Add("Setting", "Setting");
+            gridSettings.Columns.Add("Value", "Value");
+            foreach (KeyValuePair<string, string> setting in profile.Settings)
+            {
+                gridSettings.Rows.Add(setting.Key, setting.Value);
+            }
+            Controls.Add(gridSettings);
+
+            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(302, 305), Size = new Size(80, 23) };
+            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(388, 305), Size = new Size(80, 23) };
+            Controls.Add(btnOK);
+            Controls.Add(btnCancel);
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+        }
+
+        /// <summary>
+        /// The profile with the entered name and settings, or null when cancelled.
+        /// </summary>
+        public static ArchiveProfile ShowDialog(IWin32Window owner, IMainFormHost host, ArchiveProfile profile)
+        {
+            using (ProfileEditorDialog dialog = new ProfileEditorDialog(profile))
+            {
+                if (dialog.ShowDialog(owner) != DialogResult.OK)
+                {
+                    return null;
+                }
+
+                profile.Name = dialog.txtName.Text;
+                profile.Settings.Clear();
+                foreach (DataGridViewRow row in dialog.gridSettings.Rows)
+                {
+                    string key = row.Cells[0].Value as string;
+                    if (!string.IsNullOrEmpty(key))
+                    {
+                        profile.Settings[key] = row.Cells[1].Value as string;
+                    }
+                }
+                return profile;
+            }
+        }
+    }
+}

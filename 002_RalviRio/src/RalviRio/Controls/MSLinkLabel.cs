@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace RalviRio.Controls
+{
+    internal class MSLinkLabel : LinkLabel
+    {
+    }
+}
