@@ -1,6 +1,8 @@
 extern alias server;
 using System;
 using System.IO;
+using RalviRio.Common.Interfaces;
+using RalviRio.Common.Types;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -32,6 +34,38 @@ public sealed class ArchiveServerFixture : IDisposable
     public string DataDirectory { get; private set; }
 
     public string Server { get; private set; }
+
+    public const string NewAdminPassword = "s3cret-Password";
+
+    private bool passwordChanged;
+
+    /// <summary>
+    /// Changes the default password of admin to NewAdminPassword, as the login dialog does.
+    /// </summary>
+    public void ChangeDefaultPassword()
+    {
+        if (passwordChanged)
+            return;
+        string user = "admin";
+        using (ServerConnection connection = new ServerConnection(Server, user, "admin", false, null, null))
+        {
+            connection.AuthenticateAndInitialize();
+            connection.Intf.SessionChangePassword(PasswordHash.Compute(user, "admin"), PasswordHash.Compute(user, NewAdminPassword));
+        }
+        passwordChanged = true;
+    }
+
+    public void ResetDefaultPassword()
+    {
+        using (var connection = host.Database.OpenMaster())
+            host.Database.Execute(connection, "UPDATE USERS SET PASSWORDHASH = @p0 WHERE NAME = 'admin'", Convert.ToBase64String(PasswordHash.Compute("admin", "admin")));
+        passwordChanged = false;
+    }
+
+    public void CreateUser(string name, string password, bool isAdmin)
+    {
+        host.Database.CreateUser(name, password, isAdmin);
+    }
 
     public void Dispose()
     {

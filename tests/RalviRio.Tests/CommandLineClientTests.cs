@@ -3,13 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RalviRio.Common.Interfaces;
-using RalviRio.Common.Types;
 using Xunit;
 
 public class CommandLineClientTests : IClassFixture<ArchiveServerFixture>, IDisposable
 {
-    private const string NewPassword = "s3cret-Password";
-    private static bool passwordChanged;
+    private const string NewPassword = ArchiveServerFixture.NewAdminPassword;
     private readonly ArchiveServerFixture archive;
     private readonly TextWriter console = Console.Out;
 
@@ -33,7 +31,7 @@ public class CommandLineClientTests : IClassFixture<ArchiveServerFixture>, IDisp
         Console.SetOut(writer);
         try
         {
-            return Program3.Main_(args);
+            return Program2.Main(new[] { "cmd" }.Concat(args).ToArray());
         }
         finally
         {
@@ -42,26 +40,10 @@ public class CommandLineClientTests : IClassFixture<ArchiveServerFixture>, IDisp
         }
     }
 
-    private void ChangeDefaultPassword()
-    {
-        if (passwordChanged)
-            return;
-        string user = "admin";
-        bool blank;
-        string reason;
-        MSBinaryString oldHash = ServerConnection.PasswordAuthentication(archive.Server, ref user, "admin", true, null, out blank, out reason);
-        using (ServerConnection connection = new ServerConnection(archive.Server, oldHash, user, false, ServerAuthentication.AuthenticationMode.Standard, null))
-        {
-            connection.AuthenticateAndInitialize();
-            connection.Intf.SessionChangePassword(oldHash.ToArray(), PasswordHash.Compute(user, NewPassword));
-        }
-        passwordChanged = true;
-    }
-
     [Fact]
     public void RunsARegisteredCommandAgainstTheServer()
     {
-        ChangeDefaultPassword();
+        archive.ChangeDefaultPassword();
 
         int exitCode = Run(out string output, "-h", archive.Server, "-u", "admin", "-p", NewPassword, "-c", "x-mailbox-ui");
 
@@ -74,12 +56,10 @@ public class CommandLineClientTests : IClassFixture<ArchiveServerFixture>, IDisp
     [Fact]
     public void RefusesTheDefaultPasswordAWrongPasswordAndUnknownCommands()
     {
-        if (!passwordChanged)
-        {
-            Assert.Equal(1, Run(out string refused, "-h", archive.Server, "-u", "admin", "-p", "admin", "-nologo", "-c", "x-mailbox-ui"));
-            Assert.Contains("ERROR: The default admin password is not allowed", refused);
-            ChangeDefaultPassword();
-        }
+        archive.ResetDefaultPassword();
+        Assert.Equal(1, Run(out string refused, "-h", archive.Server, "-u", "admin", "-p", "admin", "-nologo", "-c", "x-mailbox-ui"));
+        Assert.Contains("ERROR: The default admin password is not allowed", refused);
+        archive.ChangeDefaultPassword();
 
         Assert.Equal(1, Run(out string wrong, "-h", archive.Server, "-u", "admin", "-p", "wrong", "-nologo", "-c", "x-mailbox-ui"));
         Assert.Contains("ERROR: " + new ServerLoginFailedException().Message, wrong);
