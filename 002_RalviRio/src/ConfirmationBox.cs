@@ -13,12 +13,12 @@ internal static class ConfirmationBox
     }
 
     /// <summary>
-    /// Shows the exception's message, after the given message where there is one, and logs it.
+    /// Shows the message that tells of the exception (its own messages where none is given) and logs it.
     /// </summary>
     public static void Exception(IWin32Window owner, Exception ex, string message)
     {
         ErrorLogger.Exception(ex);
-        Show(owner, message == null ? ex.Message : message + Environment.NewLine + Environment.NewLine + ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        Show(owner, message ?? ExceptionHelper.Format(ex), MessageBoxButtons.OK, MessageBoxIcon.Error);
     }
 
     public static void Exception(IWin32Window owner, Exception ex)
