@@ -59,6 +59,8 @@ namespace RalviRio
         /// </summary>
         public ServerSession OpenLocalSession(string userName)
         {
+            using (var connection = Database.OpenMaster())
+                userName = Database.Scalar(connection, "SELECT NAME FROM USERS WHERE LOWER(NAME) = LOWER(@p0)", userName) as string ?? userName;
             ServerSession session = new ServerSession(this, userName);
             sessions[session.SessionID] = session;
             return session;

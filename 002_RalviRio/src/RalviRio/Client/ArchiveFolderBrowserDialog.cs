@@ -22,6 +22,7 @@ namespace RalviRio.Client
 
         private readonly TreeView tree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
         private readonly bool allArchives;
+        private string picked;
 
         private ArchiveFolderBrowserDialog(Options options, bool allArchives, string title)
         {
@@ -40,6 +41,7 @@ namespace RalviRio.Client
                 btnCreate.Click += delegate { CreateFolder(); };
                 buttons.Controls.Add(btnCreate);
             }
+            tree.AfterSelect += delegate (object sender, TreeViewEventArgs e) { picked = (string)e.Node.Tag; };
             Controls.Add(tree);
             Controls.Add(buttons);
             AcceptButton = btnOK;
@@ -56,9 +58,9 @@ namespace RalviRio.Client
             using (ArchiveFolderBrowserDialog dialog = new ArchiveFolderBrowserDialog(options, allArchives, title))
             {
                 dialog.LoadTree(selectedFolder);
-                if (dialog.ShowDialog(owner) != DialogResult.OK || dialog.tree.SelectedNode == null)
+                if (dialog.ShowDialog(owner) != DialogResult.OK || dialog.picked == null)
                     return false;
-                folder = (string)dialog.tree.SelectedNode.Tag;
+                folder = dialog.picked;
                 return true;
             }
         }

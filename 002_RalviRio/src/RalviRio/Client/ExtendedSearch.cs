@@ -22,6 +22,7 @@ namespace RalviRio.Client
         private readonly MSCheckBox _queryAttachments = new MSCheckBox();
         private readonly MSCheckBox _queryAttachmentContents = new MSCheckBox();
         private readonly MSButton _search = new MSButton();
+        private readonly MSButton _save = new MSButton();
         private MessageSearchCriteria _criteria;
 
         public ExtendedSearch()
@@ -43,6 +44,10 @@ namespace RalviRio.Client
             _search.AutoSize = true;
             _search.Click += new EventHandler(search_Click);
             AddRow(table, null, _search);
+            _save.Text = "Save search...";
+            _save.AutoSize = true;
+            _save.Click += new EventHandler(save_Click);
+            AddRow(table, null, _save);
             AddContent(table);
         }
 
@@ -133,7 +138,7 @@ namespace RalviRio.Client
         /// <summary>
         /// A loaded search keeps the criteria this form does not show.
         /// </summary>
-        private void search_Click(object sender, EventArgs e)
+        private MessageSearchCriteria ReadCriteria()
         {
             MessageSearchCriteria criteria = _criteria ?? new MessageSearchCriteria();
             criteria.Query = _query.TextNormalized;
@@ -144,8 +149,23 @@ namespace RalviRio.Client
             criteria.QueryFromToCcBcc = _queryFromToCcBcc.Checked;
             criteria.QueryAttachments = _queryAttachments.Checked;
             criteria.QueryAttachmentContents = _queryAttachmentContents.Checked;
+            return criteria;
+        }
+
+        private void search_Click(object sender, EventArgs e)
+        {
+            MessageSearchCriteria criteria = ReadCriteria();
             Host.SearchResultFolderCriteria = criteria;
             Host.OpenPage(PageId.SearchResult, new object[] { criteria });
+        }
+
+        /// <summary>
+        /// The search is kept as a search folder under Search in the tree.
+        /// </summary>
+        private void save_Click(object sender, EventArgs e)
+        {
+            if (SearchFolderActions.InteractiveSaveAs(this, ReadCriteria()))
+                Host.RefreshFolders();
         }
     }
 }

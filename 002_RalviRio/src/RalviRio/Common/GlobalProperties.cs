@@ -18,5 +18,10 @@ namespace RalviRio.Common
         {
             return intf.StoreGetGlobalProperty(name);
         }
+
+        public void WriteString(string name, string value)
+        {
+            intf.StoreSetGlobalProperty(name, value, null);
+        }
     }
 }

@@ -335,7 +335,7 @@ namespace RalviRio.Home
 			}
 		}
 
-		private static void WriteDataDirectoryToRegistry(string dataDirectory)
+		internal static void WriteDataDirectoryToRegistry(string dataDirectory)
 		{
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\zaldatix\\RalviRio Home"))
 			{

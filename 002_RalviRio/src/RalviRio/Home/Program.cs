@@ -39,7 +39,7 @@ namespace RalviRio.Home {
 			}
 		}
 
-		public static int RecoveryMain(ArgumentParser2 cargs) {
+		internal static int RecoveryMain(ArgumentParser2 cargs) {
 			bool recoveryDone = false;
 			AppInitializer.Initialize();
 			Application.SetCompatibleTextRenderingDefault(false);

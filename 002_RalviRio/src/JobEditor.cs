@@ -1,9 +1,9 @@
 /// <summary>
 /// Editor for a job and its profile type.
 /// </summary>
-internal interface IJobProfileEditor
+internal interface JobEditor
 {
-    ArchiveJob Job { set; get; }
+    ScheduledJob Job { set; get; }
 
     char? ProfileType { set; get; }
 

@@ -1,9 +1,9 @@
 /// <summary>
 /// Step returning a detailed result and its own Next label.
 /// </summary>
-internal interface IStepResultProcessor
+internal interface IWizardPage
 {
-    StepResult ProcessPage();
+    PageResult ProcessPage();
 
     string NextButtonText();
 

@@ -1,9 +1,11 @@
+using RalviRio;
+
 /// <summary>
 /// Step that collects the master key password.
 /// </summary>
-internal interface IMasterKeyStep
+internal interface IRecoveryWizard
 {
-    KeyManager KeyManagement { get; }
+    KeyFile KeyManagement { get; }
 
     byte[] MasterKeyPassword {
         get; set;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Outcome of a wizard step.
 /// </summary>
-internal enum StepResult
+internal enum PageResult
 {
     Finished,
     Incomplete,

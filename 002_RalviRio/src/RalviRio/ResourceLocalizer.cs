@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Resources;
 
-namespace RalviRio.Controls
+namespace RalviRio
 {
     /// <summary>
     /// Sets the texts of a form's components from embedded string resources. Each component
