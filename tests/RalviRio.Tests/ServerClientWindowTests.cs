@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RalviRio.Client;
@@ -9,6 +11,7 @@ using Xunit;
 public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
 {
     private readonly ArchiveServerFixture archive;
+    private readonly List<string> dialogs = new List<string>();
 
     public ServerClientWindowTests(ArchiveServerFixture archive)
     {
@@ -21,8 +24,18 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
     /// </summary>
     private string[] RunGui(string user, string password, out int exitCode)
     {
+        return RunGui(user, password, null, out exitCode);
+    }
+
+    /// <summary>
+    /// With an action, it runs once the tree is read, on the window's thread, before the window
+    /// is closed; dialogs it opens are closed as they come.
+    /// </summary>
+    private string[] RunGui(string user, string password, Action<MainForm> action, out int exitCode)
+    {
         string[] nodes = null;
         int code = -1;
+        dialogs.Clear();
         Exception error = null;
         Thread thread = new Thread(delegate ()
         {
@@ -32,9 +45,20 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
                 MainForm main = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
                 if (main == null || !main.Visible)
                     return;
-                Application.Idle -= onIdle;
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Visible);
+                if (dialog != null)
+                {
+                    dialogs.Add(dialog.GetType().Name);
+                    dialog.Close();
+                    return;
+                }
+                if (nodes != null)
+                    return;
                 MSTreeView tree = Find<MSTreeView>(main);
                 nodes = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                if (action != null)
+                    action(main);
+                Application.Idle -= onIdle;
                 main.Close();
             };
             Application.Idle += onIdle;
@@ -55,7 +79,15 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
         return nodes;
     }
 
-    private static T Find<T>(Control parent) where T : Control
+    public string[] RunGuiWith(string user, string password, Action<MainForm> action, out string[] dialogsShown)
+    {
+        string[] nodes = RunGui(user, password, action, out int exitCode);
+        Assert.Equal(0, exitCode);
+        dialogsShown = dialogs.ToArray();
+        return nodes;
+    }
+
+    internal static T Find<T>(Control parent) where T : Control
     {
         foreach (Control child in parent.Controls)
         {
@@ -87,5 +119,34 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
         Assert.Equal(0, exitCode);
         Assert.Contains("My archive", nodes);
         Assert.DoesNotContain("Admin tools", nodes);
+    }
+}
+
+public class ArchiveRootRenameTests : IClassFixture<ArchiveServerFixture>
+{
+    private readonly ArchiveServerFixture archive;
+
+    public ArchiveRootRenameTests(ArchiveServerFixture archive)
+    {
+        this.archive = archive;
+    }
+
+    [Fact]
+    public void OnlyAnAdministratorRenamesAnArchiveRoot()
+    {
+        archive.CreateUser("noah", "noah-Password1", false);
+        var window = new ServerClientWindowTests(archive);
+        string[] folders = null;
+
+        window.RunGuiWith("noah", "noah-Password1", main =>
+        {
+            TreeNode myArchive = ServerClientWindowTests.Find<MSTreeView>(main).Nodes.Cast<TreeNode>().Single(n => n.Text == "My archive");
+            typeof(MainForm).GetMethod("DoMoveFolder", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { myArchive, true });
+            folders = ClientSession.Current.Intf.FolderGetChildFolders(null, 1, true).ChildFolders.Select(f => f.Name).ToArray();
+        }, out string[] dialogsShown);
+
+        // The refusal is a message box; the rename prompt (InputBox) never opens.
+        Assert.Equal(new[] { "noah" }, folders);
+        Assert.Equal("MessageBoxForm", Assert.Single(dialogsShown));
     }
 }
