@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
-using RalviRio.Common.WorkerFramework;
 using RalviRio.Core;
 
 namespace RalviRio.Common.Progress
@@ -18,10 +16,6 @@ namespace RalviRio.Common.Progress
         private readonly TextBox edtMessages = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
         private readonly ProgressBar progress = new ProgressBar { Style = ProgressBarStyle.Marquee, Dock = DockStyle.Bottom };
         private readonly Button btnClose = new Button { Text = "Close", Dock = DockStyle.Bottom, Enabled = false, DialogResult = DialogResult.OK };
-        private Guid terminalID;
-        private Thread thread;
-        private object result;
-        private Exception error;
 
         private TerminalProgressDialog(string name, bool cancellable)
         {
@@ -38,54 +32,14 @@ namespace RalviRio.Common.Progress
         public static object Run(IWin32Window owner, TerminalAction action, string name, bool cancellable)
         {
             using (TerminalProgressDialog dialog = new TerminalProgressDialog(name, cancellable))
-            {
-                dialog.terminalID = ClientSession.Current.Intf.TerminalCreate();
-                try
-                {
-                    dialog.thread = new Thread(delegate ()
-                    {
-                        try
-                        {
-                            dialog.result = action(dialog.terminalID);
-                        }
-                        catch (Exception ex)
-                        {
-                            ExceptionHelper.PreserveStackTraceBeforeRethrow(ex);
-                            dialog.error = ex;
-                        }
-                    }) { IsBackground = true };
-                    dialog.Shown += delegate { dialog.thread.Start(); dialog.Poll(); };
-                    dialog.ShowDialog(owner);
-                }
-                finally
-                {
-                    ClientSession.Current.Intf.TerminalClose(dialog.terminalID);
-                }
-                if (dialog.error != null)
-                    throw dialog.error;
-                return dialog.result;
-            }
+                return TerminalSimpleProgressDialog.RunShowingMessages(dialog, owner, action, text => dialog.edtMessages.AppendText(text + Environment.NewLine), dialog.Ended);
         }
 
         /// <summary>
-        /// Adds the terminal's messages until the operation's thread has ended, then lets the
-        /// user close the dialog.
+        /// The operation has ended: the user may read the messages and close the dialog.
         /// </summary>
-        private void Poll()
+        private void Ended(Exception error)
         {
-            while (thread.IsAlive)
-            {
-                TerminalMessage[] messages = ClientSession.Current.Intf.TerminalReadMessages(terminalID, 100, true);
-                if (messages != null)
-                {
-                    foreach (TerminalMessage message in messages)
-                    {
-                        if (!(message is TerminalCompletedMessage) && message.ToString() != null)
-                            edtMessages.AppendText(message.ToString() + Environment.NewLine);
-                    }
-                }
-                Application.DoEvents();
-            }
             if (error != null)
                 edtMessages.AppendText(error.Message + Environment.NewLine);
             progress.Style = ProgressBarStyle.Continuous;

@@ -14,10 +14,6 @@ namespace RalviRio.Common.Progress
     internal sealed class TerminalSimpleProgressDialog : Form
     {
         private readonly Label lblMessage = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true };
-        private Guid terminalID;
-        private Thread thread;
-        private object result;
-        private Exception error;
 
         private TerminalSimpleProgressDialog(string title, bool cancellable)
         {
@@ -33,51 +29,56 @@ namespace RalviRio.Common.Progress
         public static object Run(IWin32Window owner, string title, bool cancellable, TerminalAction action)
         {
             using (TerminalSimpleProgressDialog dialog = new TerminalSimpleProgressDialog(title, cancellable))
-            {
-                dialog.terminalID = ClientSession.Current.Intf.TerminalCreate();
-                try
-                {
-                    dialog.thread = new Thread(delegate ()
-                    {
-                        try
-                        {
-                            dialog.result = action(dialog.terminalID);
-                        }
-                        catch (Exception ex)
-                        {
-                            ExceptionHelper.PreserveStackTraceBeforeRethrow(ex);
-                            dialog.error = ex;
-                        }
-                    }) { IsBackground = true };
-                    dialog.Shown += delegate { dialog.thread.Start(); dialog.Poll(); };
-                    dialog.ShowDialog(owner);
-                }
-                finally
-                {
-                    ClientSession.Current.Intf.TerminalClose(dialog.terminalID);
-                }
-                if (dialog.error != null)
-                    throw dialog.error;
-                return dialog.result;
-            }
+                return RunShowingMessages(dialog, owner, action, text => dialog.lblMessage.Text = text, error => dialog.Close());
         }
 
         /// <summary>
-        /// Shows the terminal's messages until the operation's thread has ended.
+        /// Shows the dialog and runs the operation on a new terminal on a thread of its own; each
+        /// message of the terminal goes to showMessage until the thread has ended, then ended is
+        /// called with the operation's error (or null), which is thrown again once the dialog closes.
         /// </summary>
-        private void Poll()
+        internal static object RunShowingMessages(Form dialog, IWin32Window owner, TerminalAction action, Action<string> showMessage, Action<Exception> ended)
         {
-            while (thread.IsAlive)
+            Guid terminalID = ClientSession.Current.Intf.TerminalCreate();
+            object result = null;
+            Exception error = null;
+            try
             {
-                TerminalMessage[] messages = ClientSession.Current.Intf.TerminalReadMessages(terminalID, 100, true);
-                foreach (TerminalMessage message in messages)
+                Thread thread = new Thread(delegate ()
                 {
-                    if (!(message is TerminalCompletedMessage) && message.ToString() != null)
-                        lblMessage.Text = message.ToString();
-                }
-                Application.DoEvents();
+                    try
+                    {
+                        result = action(terminalID);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHelper.PreserveStackTraceBeforeRethrow(ex);
+                        error = ex;
+                    }
+                }) { IsBackground = true };
+                dialog.Shown += delegate
+                {
+                    thread.Start();
+                    while (thread.IsAlive)
+                    {
+                        foreach (TerminalMessage message in ClientSession.Current.Intf.TerminalReadMessages(terminalID, 100, true))
+                        {
+                            if (!(message is TerminalCompletedMessage) && message.ToString() != null)
+                                showMessage(message.ToString());
+                        }
+                        Application.DoEvents();
+                    }
+                    ended(error);
+                };
+                dialog.ShowDialog(owner);
             }
-            Close();
+            finally
+            {
+                ClientSession.Current.Intf.TerminalClose(terminalID);
+            }
+            if (error != null)
+                throw error;
+            return result;
         }
     }
 }
