@@ -1,43 +1,15 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 using RalviRio.Client.Profiles;
-using RalviRio.Controls;
 
 namespace RalviRio.Client.ProfileWizards
 {
     /// <summary>
     /// Asks for the folder whose e-mail files are archived.
     /// </summary>
-    internal sealed class EmailFilesProfileWizardDialog : MSForm
+    internal sealed class EmailFilesProfileWizardDialog : PathWizardDialog
     {
-        private readonly MSTextBox txtFolder = new MSTextBox();
-
-        private EmailFilesProfileWizardDialog()
+        private EmailFilesProfileWizardDialog() : base(SR.WizardEmailFiles, "Folder:")
         {
-            Text = SR.WizardEmailFiles;
-            ClientSize = new Size(420, 110);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-
-            Controls.Add(new MSLabel { Text = "Folder:", Location = new Point(12, 22), AutoSize = true });
-            txtFolder.Location = new Point(70, 19);
-            txtFolder.Size = new Size(252, 20);
-            Controls.Add(txtFolder);
-            MSButton btnBrowse = new MSButton { Text = "Browse...", Location = new Point(328, 17), Size = new Size(80, 23) };
-            btnBrowse.Click += btnBrowse_Click;
-            Controls.Add(btnBrowse);
-
-            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(242, 75), Size = new Size(80, 23) };
-            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(328, 75), Size = new Size(80, 23) };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
         }
 
         /// <summary>
@@ -53,20 +25,17 @@ namespace RalviRio.Client.ProfileWizards
                 }
 
                 FileSystemImportProfile profile = new FileSystemImportProfile(new ProfileContext(ClientSession.Current));
-                profile.Settings["Folder"] = dialog.txtFolder.Text;
+                profile.Settings["Folder"] = dialog.txtPath.Text;
                 return profile;
             }
         }
 
-        private void btnBrowse_Click(object sender, EventArgs e)
+        protected override string Browse(string current)
         {
             using (FolderBrowserDialog browser = new FolderBrowserDialog())
             {
-                browser.SelectedPath = txtFolder.Text;
-                if (browser.ShowDialog(this) == DialogResult.OK)
-                {
-                    txtFolder.Text = browser.SelectedPath;
-                }
+                browser.SelectedPath = current;
+                return browser.ShowDialog(this) == DialogResult.OK ? browser.SelectedPath : null;
             }
         }
     }

@@ -1,43 +1,15 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 using RalviRio.Client.Profiles;
-using RalviRio.Controls;
 
 namespace RalviRio.Client.ProfileWizards
 {
     /// <summary>
     /// Asks for the Outlook PST file that is archived.
     /// </summary>
-    internal sealed class OutlookPstProfileWizardDialog : MSForm
+    internal sealed class OutlookPstProfileWizardDialog : PathWizardDialog
     {
-        private readonly MSTextBox txtFile = new MSTextBox();
-
-        private OutlookPstProfileWizardDialog()
+        private OutlookPstProfileWizardDialog() : base(SR.WizardOutlookPSTFile, "PST file:")
         {
-            Text = SR.WizardOutlookPSTFile;
-            ClientSize = new Size(420, 110);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-
-            Controls.Add(new MSLabel { Text = "PST file:", Location = new Point(12, 22), AutoSize = true });
-            txtFile.Location = new Point(70, 19);
-            txtFile.Size = new Size(252, 20);
-            Controls.Add(txtFile);
-            MSButton btnBrowse = new MSButton { Text = "Browse...", Location = new Point(328, 17), Size = new Size(80, 23) };
-            btnBrowse.Click += btnBrowse_Click;
-            Controls.Add(btnBrowse);
-
-            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(242, 75), Size = new Size(80, 23) };
-            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(328, 75), Size = new Size(80, 23) };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
         }
 
         /// <summary>
@@ -54,21 +26,18 @@ namespace RalviRio.Client.ProfileWizards
                 }
 
                 OutlookImportProfile profile = new OutlookImportProfile(new ProfileContext(ClientSession.Current)) { OutlookProfile = "\\" };
-                profile.Settings["PstFile"] = dialog.txtFile.Text;
+                profile.Settings["PstFile"] = dialog.txtPath.Text;
                 return profile;
             }
         }
 
-        private void btnBrowse_Click(object sender, EventArgs e)
+        protected override string Browse(string current)
         {
             using (OpenFileDialog browser = new OpenFileDialog())
             {
                 browser.Filter = "Outlook PST files (*.pst)|*.pst";
-                browser.FileName = txtFile.Text;
-                if (browser.ShowDialog(this) == DialogResult.OK)
-                {
-                    txtFile.Text = browser.FileName;
-                }
+                browser.FileName = current;
+                return browser.ShowDialog(this) == DialogResult.OK ? browser.FileName : null;
             }
         }
     }

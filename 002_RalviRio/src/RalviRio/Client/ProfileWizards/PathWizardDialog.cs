@@ -1,0 +1,51 @@
+using System.Drawing;
+using System.Windows.Forms;
+using RalviRio.Controls;
+
+namespace RalviRio.Client.ProfileWizards
+{
+    /// <summary>
+    /// A wizard dialog that asks for one path, typed or browsed for.
+    /// </summary>
+    internal abstract class PathWizardDialog : MSForm
+    {
+        protected readonly MSTextBox txtPath = new MSTextBox();
+
+        protected PathWizardDialog(string title, string label)
+        {
+            Text = title;
+            ClientSize = new Size(420, 110);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+
+            Controls.Add(new MSLabel { Text = label, Location = new Point(12, 22), AutoSize = true });
+            txtPath.Location = new Point(70, 19);
+            txtPath.Size = new Size(252, 20);
+            Controls.Add(txtPath);
+            MSButton btnBrowse = new MSButton { Text = "Browse...", Location = new Point(328, 17), Size = new Size(80, 23) };
+            btnBrowse.Click += delegate
+            {
+                string path = Browse(txtPath.Text);
+                if (path != null)
+                    txtPath.Text = path;
+            };
+            Controls.Add(btnBrowse);
+
+            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(242, 75), Size = new Size(80, 23) };
+            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(328, 75), Size = new Size(80, 23) };
+            Controls.Add(btnOK);
+            Controls.Add(btnCancel);
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+        }
+
+        /// <summary>
+        /// The path the user browsed to from the current one, or null.
+        /// </summary>
+        protected abstract string Browse(string current);
+    }
+}
