@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Wizard with no dialog of its own. It asks the connector for the profile directly.
 /// </summary>
-internal sealed class ConnectorProfileWizard : ExportWizard
+internal class ConnectorProfileWizard : ExportWizard
 {
 	private ConnectorInstance _connector;
 	private char _type;

@@ -1,25 +1,10 @@
-using System.Windows.Forms;
-
 /// <summary>
 /// Archives an e-mail account as a mail program reads it, over IMAP; the profile editor collects the settings.
 /// </summary>
-internal sealed class MailUserAgentWizard : ExportWizard
+internal sealed class MailUserAgentWizard : ConnectorProfileWizard
 {
-    private readonly ConnectorInstance _connector = new ImapServerConnector();
-
-    public override ArchiveProfile Run(IWin32Window owner, out bool showEditor)
+    public MailUserAgentWizard()
+        : base(new ImapServerConnector(), 'I')
     {
-        showEditor = true;
-        return _connector.CreateProfile(new ProfileContext(ClientSession.Current), 'I');
-    }
-
-    public override string GetImageKey()
-    {
-        return _connector.GetImageKey();
-    }
-
-    public override string GetDisplayName()
-    {
-        return _connector.GetDisplayName();
     }
 }

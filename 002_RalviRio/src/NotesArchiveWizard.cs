@@ -1,25 +1,10 @@
-using System.Windows.Forms;
-
 /// <summary>
 /// Archives Lotus Notes databases; the profile editor collects the settings.
 /// </summary>
-internal sealed class NotesArchiveWizard : ExportWizard
+internal sealed class NotesArchiveWizard : ConnectorProfileWizard
 {
-    private readonly ConnectorInstance _connector = new LotusNotesConnector();
-
-    public override ArchiveProfile Run(IWin32Window owner, out bool showEditor)
+    public NotesArchiveWizard()
+        : base(new LotusNotesConnector(), 'I')
     {
-        showEditor = true;
-        return _connector.CreateProfile(new ProfileContext(ClientSession.Current), 'I');
-    }
-
-    public override string GetImageKey()
-    {
-        return _connector.GetImageKey();
-    }
-
-    public override string GetDisplayName()
-    {
-        return _connector.GetDisplayName();
     }
 }

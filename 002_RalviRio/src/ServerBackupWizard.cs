@@ -1,25 +1,10 @@
-using System.Windows.Forms;
-
 /// <summary>
 /// Archives the mailboxes of a Microsoft Exchange server; the profile editor collects the settings.
 /// </summary>
-internal sealed class ServerBackupWizard : ExportWizard
+internal sealed class ServerBackupWizard : ConnectorProfileWizard
 {
-    private readonly ConnectorInstance _connector = new ExchangeServerConnector();
-
-    public override ArchiveProfile Run(IWin32Window owner, out bool showEditor)
+    public ServerBackupWizard()
+        : base(new ExchangeServerConnector(), 'I')
     {
-        showEditor = true;
-        return _connector.CreateProfile(new ProfileContext(ClientSession.Current), 'I');
-    }
-
-    public override string GetImageKey()
-    {
-        return _connector.GetImageKey();
-    }
-
-    public override string GetDisplayName()
-    {
-        return _connector.GetDisplayName();
     }
 }

@@ -1,25 +1,10 @@
-using System.Windows.Forms;
-
 /// <summary>
 /// Archives the e-mail files in a ZIP file; the profile editor collects the settings.
 /// </summary>
-internal sealed class ZipFileWizard : ExportWizard
+internal sealed class ZipFileWizard : ConnectorProfileWizard
 {
-    private readonly ConnectorInstance _connector = new ZipFileConnector();
-
-    public override ArchiveProfile Run(IWin32Window owner, out bool showEditor)
+    public ZipFileWizard()
+        : base(new ZipFileConnector(), 'I')
     {
-        showEditor = true;
-        return _connector.CreateProfile(new ProfileContext(ClientSession.Current), 'I');
-    }
-
-    public override string GetImageKey()
-    {
-        return _connector.GetImageKey();
-    }
-
-    public override string GetDisplayName()
-    {
-        return _connector.GetDisplayName();
     }
 }
