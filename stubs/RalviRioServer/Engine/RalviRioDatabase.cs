@@ -160,14 +160,17 @@ namespace RalviRio
 
         public FbConnection OpenMaster()
         {
-            FbConnection connection = new FbConnection(ConnectionString(Path.Combine(FullPath, MasterFileName)));
-            connection.Open();
-            return connection;
+            return Open(MasterFileName);
         }
 
         public FbConnection OpenFileGroup()
         {
-            FbConnection connection = new FbConnection(ConnectionString(Path.Combine(FullPath, FileGroupFileName)));
+            return Open(FileGroupFileName);
+        }
+
+        private FbConnection Open(string fileName)
+        {
+            FbConnection connection = new FbConnection(ConnectionString(Path.Combine(FullPath, fileName)));
             connection.Open();
             return connection;
         }

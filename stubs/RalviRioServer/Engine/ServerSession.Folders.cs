@@ -2,7 +2,6 @@
 // messages in the MESSAGES table of the file group database.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using FirebirdSql.Data.FirebirdClient;
 using RalviRio.Common.Interfaces;
@@ -86,7 +85,7 @@ namespace RalviRio
                         throw new ServerException("The folder '" + fullName + "' does not exist.");
                     transaction.Commit();
                 }
-                using (FbConnection messages = OpenFileGroup())
+                using (FbConnection messages = Database.OpenFileGroup())
                 {
                     foreach (long id in ids)
                         Database.Execute(messages, "DELETE FROM MESSAGES WHERE FOLDERID = @p0", id);
@@ -118,13 +117,6 @@ namespace RalviRio
         {
             if (fullName.Split('/')[0] != UserName.ToLowerInvariant() && !SessionGetUserIsAdmin())
                 throw new ServerAccessDeniedException();
-        }
-
-        private FbConnection OpenFileGroup()
-        {
-            FbConnection connection = new FbConnection(RalviRioDatabase.ConnectionString(Path.Combine(Database.FullPath, RalviRioDatabase.FileGroupFileName)));
-            connection.Open();
-            return connection;
         }
 
         private long? FolderID(FbConnection connection, string fullName, FbTransaction transaction = null)
@@ -159,7 +151,7 @@ namespace RalviRio
         {
             long fromID = (long)FolderID(connection, fromName, transaction);
             long toID = (long)FolderID(connection, toName, transaction);
-            using (FbConnection messages = OpenFileGroup())
+            using (FbConnection messages = Database.OpenFileGroup())
                 Database.Execute(messages, "UPDATE MESSAGES SET FOLDERID = @p0 WHERE FOLDERID = @p1", toID, fromID);
             Execute(connection, transaction, "DELETE FROM FOLDERS WHERE ID = @p0", fromID);
         }

@@ -16,7 +16,7 @@ namespace RalviRio
             MessageInfo message = null;
             if (messageStore == MessageStoreID)
             {
-                using (FbConnection connection = OpenFileGroup())
+                using (FbConnection connection = Database.OpenFileGroup())
                 using (FbCommand command = Database.CreateCommand(connection, "SELECT FOLDERID, SUBJECT, SENDER, RECEIVED, OCTET_LENGTH(CONTENT) FROM MESSAGES WHERE ID = @p0", messageID))
                 using (FbDataReader reader = command.ExecuteReader())
                 {
