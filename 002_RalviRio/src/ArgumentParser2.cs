@@ -58,7 +58,7 @@ internal sealed class ArgumentParser2
     {
         string value = this[name];
         if (string.IsNullOrEmpty(value))
-            throw new ArgumentException("The argument '" + name + "' is required.", name);
+            throw new UserErrorException("The argument '" + name + "' is required.");
         return value;
     }
 }

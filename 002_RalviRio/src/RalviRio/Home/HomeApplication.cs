@@ -286,7 +286,14 @@ namespace RalviRio.Home
 						ErrorLogger.AddOutput(new FileLogOutput(path));
 						ConnectionLog.SetOverrideDirectory(path);
 						ConnectionLog.Enabled = true;
-						Process.Start("explorer.exe", string.Concat("\"", path, "\""));
+						if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+						{
+							Process.Start("explorer.exe", string.Concat("\"", path, "\""));
+						}
+						else
+						{
+							Console.Error.WriteLine("Note: Explorer is not there on this system; the debug log is written to " + path + ".");
+						}
 					}
 					return true;
 				}

@@ -48,8 +48,9 @@ namespace RalviRio.Home
                 {
                     mainForm.Invoke(new MethodInvoker(() => mainForm.ExecuteHomeCommand(command)));
                 }
-                catch (ObjectDisposedException)
+                catch (InvalidOperationException) when (mainForm.IsDisposed || !mainForm.IsHandleCreated)
                 {
+                    // The main window has closed: no later command is run.
                     return;
                 }
             }
