@@ -36,20 +36,6 @@ public class HomeEditionTests : IDisposable
 
     public void Dispose()
     {
-        // A normal start leaves its command server listening; an empty command ends it, as the
-        // window it served is gone.
-        try
-        {
-            using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", HomeApplication.GetPipeName(), PipeDirection.Out))
-            {
-                pipe.Connect(300);
-                new BinaryWriter(pipe).Write(0);
-            }
-            Thread.Sleep(500);
-        }
-        catch (TimeoutException)
-        {
-        }
         if (registeredBefore != null)
             HomeApplication.WriteDataDirectoryToRegistry(registeredBefore);
         else
@@ -61,7 +47,7 @@ public class HomeEditionTests : IDisposable
     /// Runs RalviRioHome on a window thread. The form on top is handed to answer, and again once
     /// another form has had the top; where answer returns false the first-run dialog is confirmed,
     /// message boxes and the main window (after two seconds on top) are closed, and a progress
-    /// dialog is closed once it may be. The type names of the forms seen go to shown.
+    /// dialog is closed once it may be. The type names of the forms handed on go to shown.
     /// </summary>
     private int RunHome(string[] args, Func<Form, bool> answer = null)
     {
@@ -79,7 +65,8 @@ public class HomeEditionTests : IDisposable
                 if (top == null || top == answered)
                     return;
                 mainTicks = top is MainForm ? mainTicks + 1 : 0;
-                if (top is MainForm && mainTicks < 4)
+                // Progress dialogs that close by themselves need no answer.
+                if (top is MainForm && mainTicks < 4 || top is TerminalSimpleProgressDialog || top is HomeUpgradeProgressDialog)
                     return;
                 if (seen.Add(top))
                     shown.Add(top.GetType().Name);
@@ -106,13 +93,27 @@ public class HomeEditionTests : IDisposable
         thread.Start();
         Assert.True(thread.Join(TimeSpan.FromSeconds(90)), "RalviRio Home did not end.");
         Assert.Null(error);
+        // A normal start leaves its command server listening; an empty command ends it, as the
+        // window it served is gone.
+        try
+        {
+            using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", HomeApplication.GetPipeName(), PipeDirection.Out))
+            {
+                pipe.Connect(300);
+                new BinaryWriter(pipe).Write(0);
+            }
+            Thread.Sleep(500);
+        }
+        catch (TimeoutException)
+        {
+        }
         return exitCode;
     }
 
     private static bool AnswerAsTheUser(Form form)
     {
         if (form is HomeFirstRunConfigDialog)
-            form.DialogResult = DialogResult.OK;
+            Click(form, "btnFinish");
         else if (form is TerminalProgressDialog || form is ConsoleOutputDialog)
         {
             if (!ServerClientWindowTests.Find<Button>(form).Enabled)
@@ -157,7 +158,38 @@ public class HomeEditionTests : IDisposable
         Assert.Contains("My archive", nodes);
         Assert.Contains("General", nodes);
         Assert.DoesNotContain("Admin tools", nodes);
-        Assert.Equal("HomeFirstRunConfigDialog", shown.First(name => name != "TerminalSimpleProgressDialog"));
+        Assert.Equal(new[] { "HomeFirstRunConfigDialog", "MainForm" }, shown);
+
+        // The first-run settings are kept; the dialog comes once per version.
+        shown.Clear();
+        Assert.Equal(0, RunHome(new string[0]));
+        Assert.Equal(new[] { "MainForm" }, shown);
+        using (FbConnection master = OpenArchive().OpenMaster())
+            Assert.Equal("1", OpenArchive().Scalar(master, "SELECT PROPVALUE FROM GLOBALPROPERTIES WHERE NAME = 'updatecheck.enabled'"));
+    }
+
+    [Fact]
+    public void AnArchiveOfAnOlderSchemaIsUpgradedOnceTheUserAgrees()
+    {
+        RalviRioDatabase database = OpenArchive();
+        using (FbConnection master = database.OpenMaster())
+            database.Execute(master, "UPDATE GLOBALPROPERTIES SET PROPVALUE = '0' WHERE NAME = 'filegroup.schema'");
+        using (FbConnection messages = database.OpenFileGroup())
+            database.Execute(messages, "DROP INDEX MESSAGES_FOLDER");
+
+        int exitCode = RunHome(new string[0], form =>
+        {
+            if (form.GetType().Name != "MessageBoxForm")
+                return false;
+            form.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            return true;
+        });
+
+        Assert.Equal(0, exitCode);
+        Assert.Equal(new[] { "MessageBoxForm", "TerminalProgressDialog" }, shown.Take(2));
+        Assert.True(Assert.Single(OpenArchive().FileGroupList(false)).NeedsUpgrade == false);
+        using (FbConnection messages = OpenArchive().OpenFileGroup())
+            Assert.NotNull(OpenArchive().Scalar(messages, "SELECT RDB$INDEX_NAME FROM RDB$INDICES WHERE RDB$INDEX_NAME = 'MESSAGES_FOLDER'"));
     }
 
     [Fact]
