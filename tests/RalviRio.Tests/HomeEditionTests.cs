@@ -164,8 +164,9 @@ public class HomeEditionTests : IDisposable
         shown.Clear();
         Assert.Equal(0, RunHome(new string[0]));
         Assert.Equal(new[] { "MainForm" }, shown);
-        using (FbConnection master = OpenArchive().OpenMaster())
-            Assert.Equal("1", OpenArchive().Scalar(master, "SELECT PROPVALUE FROM GLOBALPROPERTIES WHERE NAME = 'updatecheck.enabled'"));
+        RalviRioDatabase database = OpenArchive();
+        using (FbConnection master = database.OpenMaster())
+            Assert.Equal("1", database.Scalar(master, "SELECT PROPVALUE FROM GLOBALPROPERTIES WHERE NAME = 'updatecheck.enabled'"));
     }
 
     [Fact]
@@ -187,9 +188,10 @@ public class HomeEditionTests : IDisposable
 
         Assert.Equal(0, exitCode);
         Assert.Equal(new[] { "MessageBoxForm", "TerminalProgressDialog" }, shown.Take(2));
-        Assert.True(Assert.Single(OpenArchive().FileGroupList(false)).NeedsUpgrade == false);
-        using (FbConnection messages = OpenArchive().OpenFileGroup())
-            Assert.NotNull(OpenArchive().Scalar(messages, "SELECT RDB$INDEX_NAME FROM RDB$INDICES WHERE RDB$INDEX_NAME = 'MESSAGES_FOLDER'"));
+        database = OpenArchive();
+        Assert.True(Assert.Single(database.FileGroupList(false)).NeedsUpgrade == false);
+        using (FbConnection messages = database.OpenFileGroup())
+            Assert.NotNull(database.Scalar(messages, "SELECT RDB$INDEX_NAME FROM RDB$INDICES WHERE RDB$INDEX_NAME = 'MESSAGES_FOLDER'"));
     }
 
     [Fact]

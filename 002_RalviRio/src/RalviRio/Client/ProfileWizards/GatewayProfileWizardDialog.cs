@@ -11,23 +11,11 @@ namespace RalviRio.Client.ProfileWizards
     {
         private GatewayProfileWizardDialog()
         {
-            Text = SR.WizardGatewayTitle(ProductInfo.GetGatewayName());
-            ClientSize = new Size(420, 90);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            InitializeFixedDialog(SR.WizardGatewayTitle(ProductInfo.GetGatewayName()), new Size(420, 90));
 
             Controls.Add(new MSLabel { Text = SR.WizardGatewayMenuText(ProductInfo.GetGatewayName()), Location = new Point(12, 15), AutoSize = true });
 
-            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(242, 55), Size = new Size(80, 23) };
-            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(328, 55), Size = new Size(80, 23) };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            AddOkCancelButtons();
         }
 
         /// <summary>

@@ -13,14 +13,7 @@ namespace RalviRio.Client.ProfileWizards
 
         protected PathWizardDialog(string title, string label)
         {
-            Text = title;
-            ClientSize = new Size(420, 110);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            InitializeFixedDialog(title, new Size(420, 110));
 
             Controls.Add(new MSLabel { Text = label, Location = new Point(12, 22), AutoSize = true });
             txtPath.Location = new Point(70, 19);
@@ -35,12 +28,7 @@ namespace RalviRio.Client.ProfileWizards
             };
             Controls.Add(btnBrowse);
 
-            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(242, 75), Size = new Size(80, 23) };
-            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(328, 75), Size = new Size(80, 23) };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            AddOkCancelButtons();
         }
 
         /// <summary>

@@ -15,14 +15,7 @@ namespace RalviRio.Client.Profiles
 
         private ProfileEditorDialog(ArchiveProfile profile)
         {
-            Text = profile.Connector.GetDisplayName();
-            ClientSize = new Size(480, 340);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            InitializeFixedDialog(profile.Connector.GetDisplayName(), new Size(480, 340));
 
             Controls.Add(new MSLabel { Text = "Name:", Location = new Point(12, 15), AutoSize = true });
             txtName.Location = new Point(100, 12);
@@ -50,12 +43,7 @@ namespace RalviRio.Client.Profiles
             }
             Controls.Add(gridSettings);
 
-            MSButton btnOK = new MSButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(302, 305), Size = new Size(80, 23) };
-            MSButton btnCancel = new MSButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(388, 305), Size = new Size(80, 23) };
-            Controls.Add(btnOK);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            AddOkCancelButtons();
         }
 
         /// <summary>
