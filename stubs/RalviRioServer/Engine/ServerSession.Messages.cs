@@ -42,5 +42,30 @@ namespace RalviRio
             RequireAccess(message.FolderFullName);
             return message;
         }
+
+        public long MessageStoreContent(string folderFullName, byte[] content)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MessageInfo[] MessageList(string folderFullName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public MessageInfo[] MessageSearch(MessageSearchCriteria criteria)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void MessageMove(int messageStore, long[] messageIDs, string targetFolderFullName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public byte[] MessageGetContent(int messageStore, long messageID)
+        {
+            throw new NotImplementedException();
+        }
     }
 }
