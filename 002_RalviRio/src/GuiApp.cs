@@ -88,6 +88,10 @@ static class GuiApp
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static void DisableIENavigationSounds()
 	{
+		if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
+			Console.Error.WriteLine("Note: the navigation sounds of Internet Explorer can't be turned off on this system.");
+			return;
+		}
 		try {
 			CoInternetSetFeatureEnabled(21, 2, true); // FEATURE_DISABLE_NAVIGATION_SOUNDS, SET_FEATURE_ON_PROCESS
 		}

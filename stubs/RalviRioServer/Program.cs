@@ -6,6 +6,8 @@ using System.Net;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
+using Mono.Unix;
+using Mono.Unix.Native;
 using RalviRio.Common.Interfaces;
 using RalviRio.Common.Types;
 
@@ -41,10 +43,22 @@ namespace RalviRio
             using (SessionHost host = OpenArchive(data))
             using (HttpListener listener = Listen(host, port))
             {
-                Console.WriteLine("RalviRio archive server stand-in: " + host.Database.FullPath + " on 127.0.0.1:" + port);
-                Thread.Sleep(Timeout.Infinite);
+                Console.WriteLine("RalviRio archive server stand-in: " + host.Database.FullPath + " on 127.0.0.1:" + port + " (Ctrl+C or SIGTERM ends it)");
+                WaitForStopSignal();
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Waits for Ctrl+C (SIGINT) or SIGTERM. The handlers are set once the archive is open,
+        /// since the embedded Firebird client sets its own, which do not end the process.
+        /// </summary>
+        private static void WaitForStopSignal()
+        {
+            using (UnixSignal interrupt = new UnixSignal(Signum.SIGINT))
+            using (UnixSignal terminate = new UnixSignal(Signum.SIGTERM))
+                UnixSignal.WaitAny(new[] { interrupt, terminate });
+            Console.WriteLine("Stopping: closing the archive.");
         }
 
         public static SessionHost OpenArchive(string data)

@@ -36,5 +36,16 @@ namespace RalviRio.Controls
             AcceptButton = btnOK;
             CancelButton = btnCancel;
         }
+
+        /// <summary>
+        /// Close at the bottom right of a dialog built in code; Enter and Esc close it too.
+        /// </summary>
+        protected void AddCloseButton()
+        {
+            MSButton btnClose = new MSButton { Text = "Close", DialogResult = DialogResult.Cancel, Location = new Point(ClientSize.Width - 92, ClientSize.Height - 35), Size = new Size(80, 23) };
+            Controls.Add(btnClose);
+            AcceptButton = btnClose;
+            CancelButton = btnClose;
+        }
     }
 }

@@ -74,10 +74,10 @@ namespace RalviRio.Client.Home
             this.lblForgottenPassword.Name = "lblForgottenPassword";
             this.localizer.SetPropertyName(this.lblForgottenPassword, "");
             this.localizer.SetResourceName(this.lblForgottenPassword, "ForgottenPassword");
-            this.lblForgottenPassword.Size = new System.Drawing.Size(386, 13);
+            this.lblForgottenPassword.Size = new System.Drawing.Size(386, 20);
             this.lblForgottenPassword.TabIndex = 3;
             this.lblForgottenPassword.TabStop = true;
-            this.lblForgottenPassword.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.lblForgottenPassword.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.lblForgottenPassword.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblForgottenPassword_LinkClicked);
             // 
             // edtPassword
