@@ -38,6 +38,11 @@ namespace RalviRio
                         host.Terminals.Post(terminalID, new TerminalMessage("Creating the index of messages by folder"));
                         Database.Execute(messages, "CREATE INDEX MESSAGES_FOLDER ON MESSAGES (FOLDERID)");
                     }
+                    if (Database.Scalar(messages, "SELECT RDB$FIELD_NAME FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'MESSAGES' AND RDB$FIELD_NAME = @p0", "ARCHIVED") == null)
+                    {
+                        host.Terminals.Post(terminalID, new TerminalMessage("Adding the archive date of messages"));
+                        Database.Execute(messages, "ALTER TABLE MESSAGES ADD ARCHIVED TIMESTAMP");
+                    }
                 }
                 StoreSetGlobalProperty("filegroup.schema", RalviRioDatabase.FileGroupSchemaVersion.ToString(), null);
             }

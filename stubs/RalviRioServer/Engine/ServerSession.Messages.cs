@@ -1,6 +1,9 @@
 // Stand-in for the archive engine: archived messages in the MESSAGES table of the file group
 // database (the archive's one message store, ID 1).
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 using FirebirdSql.Data.FirebirdClient;
 using RalviRio.Common.Interfaces;
 using RalviRio.Common.Types;
@@ -17,23 +20,14 @@ namespace RalviRio
             if (messageStore == MessageStoreID)
             {
                 using (FbConnection connection = Database.OpenFileGroup())
-                using (FbCommand command = Database.CreateCommand(connection, "SELECT FOLDERID, SUBJECT, SENDER, RECEIVED, OCTET_LENGTH(CONTENT) FROM MESSAGES WHERE ID = @p0", messageID))
+                using (FbCommand command = Database.CreateCommand(connection, "SELECT " + MessageColumns + " FROM MESSAGES WHERE ID = @p0", messageID))
                 using (FbDataReader reader = command.ExecuteReader())
                 {
                     if (reader.Read())
                     {
-                        message = new MessageInfo
-                        {
-                            MessageStore = messageStore,
-                            MessageID = messageID,
-                            Subject = reader.IsDBNull(1) ? null : reader.GetString(1),
-                            Sender = reader.IsDBNull(2) ? null : reader.GetString(2),
-                            Received = reader.IsDBNull(3) ? (DateTime?)null : reader.GetDateTime(3),
-                            Size = reader.IsDBNull(4) ? 0 : reader.GetInt64(4)
-                        };
-                        long folderID = reader.GetInt64(0);
+                        message = ReadMessage(reader);
                         using (FbConnection master = Database.OpenMaster())
-                            message.FolderFullName = Database.Scalar(master, "SELECT FULLNAME FROM FOLDERS WHERE ID = @p0", folderID) as string;
+                            message.FolderFullName = Database.Scalar(master, "SELECT FULLNAME FROM FOLDERS WHERE ID = @p0", reader.GetInt64(1)) as string;
                     }
                 }
             }
@@ -45,27 +39,151 @@ namespace RalviRio
 
         public long MessageStoreContent(string folderFullName, byte[] content)
         {
-            throw new NotImplementedException();
+            long folderID = ExistingFolderID(folderFullName);
+            MimePart message = new MimePart(content);
+            using (FbConnection connection = Database.OpenFileGroup())
+                return Convert.ToInt64(Database.Scalar(connection, "INSERT INTO MESSAGES (FOLDERID, SUBJECT, SENDER, RECEIVED, CONTENT, ARCHIVED) VALUES (@p0, @p1, @p2, @p3, @p4, @p5) RETURNING ID",
+                    folderID, Shortened(message["Subject"]), Shortened(message["From"]), message.Date, content, DateTime.UtcNow));
         }
 
         public MessageInfo[] MessageList(string folderFullName)
         {
-            throw new NotImplementedException();
+            long folderID = ExistingFolderID(folderFullName);
+            List<MessageInfo> list = new List<MessageInfo>();
+            using (FbConnection connection = Database.OpenFileGroup())
+            using (FbCommand command = Database.CreateCommand(connection, "SELECT " + MessageColumns + " FROM MESSAGES WHERE FOLDERID = @p0 ORDER BY RECEIVED, ID", folderID))
+            using (FbDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    MessageInfo message = ReadMessage(reader);
+                    message.FolderFullName = folderFullName;
+                    list.Add(message);
+                }
+            }
+            return list.ToArray();
         }
 
+        /// <summary>
+        /// A message is found when every word of the query is in one of the fields that the
+        /// criteria check (any message where there is no query) and its dates are within the
+        /// ranges, the date range checking the Date header and the archive date range the time it
+        /// was stored.
+        /// </summary>
         public MessageInfo[] MessageSearch(MessageSearchCriteria criteria)
         {
-            throw new NotImplementedException();
+            // A copy: in-process the caller's criteria keep their relative date ranges.
+            criteria = MessageSearchCriteria.Deserialize(criteria.SerializeAsString());
+            criteria.EvaluateDateRange(TimeZoneInfo.Local);
+            criteria.EvaluateArchiveDateRange(TimeZoneInfo.Local);
+            if (criteria.Folder != null)
+                ExistingFolderID(criteria.Folder);
+            Dictionary<long, string> folders = ReadableFolders();
+            foreach (long id in folders.Keys.ToList())
+            {
+                if (criteria.Folder != null && folders[id] != criteria.Folder && !(criteria.FolderRecurse && folders[id].StartsWith(criteria.Folder + "/")))
+                    folders.Remove(id);
+            }
+            string[] words = (criteria.Query ?? "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            List<MessageInfo> list = new List<MessageInfo>();
+            using (FbConnection connection = Database.OpenFileGroup())
+            using (FbCommand command = Database.CreateCommand(connection, "SELECT " + MessageColumns + ", ARCHIVED, CONTENT FROM MESSAGES ORDER BY RECEIVED, ID"))
+            using (FbDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    MessageInfo message = ReadMessage(reader);
+                    DateTime? archived = reader.IsDBNull(6) ? (DateTime?)null : reader.GetDateTime(6);
+                    if (!folders.TryGetValue(reader.GetInt64(1), out string folder) || !Within(message.Received, criteria.DateFrom, criteria.DateTo) || !Within(archived, criteria.ArchiveDateFrom, criteria.ArchiveDateTo))
+                        continue;
+                    string text = words.Length == 0 ? "" : SearchedText(new MimePart((byte[])reader.GetValue(7)), criteria);
+                    if (words.All(w => text.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0))
+                    {
+                        message.FolderFullName = folder;
+                        list.Add(message);
+                    }
+                }
+            }
+            return list.ToArray();
         }
 
         public void MessageMove(int messageStore, long[] messageIDs, string targetFolderFullName)
         {
-            throw new NotImplementedException();
+            long folderID = ExistingFolderID(targetFolderFullName);
+            foreach (long messageID in messageIDs)
+                MessageGetInfo(messageStore, messageID);
+            using (FbConnection connection = Database.OpenFileGroup())
+            using (FbTransaction transaction = connection.BeginTransaction())
+            {
+                foreach (long messageID in messageIDs)
+                    Execute(connection, transaction, "UPDATE MESSAGES SET FOLDERID = @p0 WHERE ID = @p1", folderID, messageID);
+                transaction.Commit();
+            }
         }
 
         public byte[] MessageGetContent(int messageStore, long messageID)
         {
-            throw new NotImplementedException();
+            MessageGetInfo(messageStore, messageID);
+            using (FbConnection connection = Database.OpenFileGroup())
+                return Database.Scalar(connection, "SELECT CONTENT FROM MESSAGES WHERE ID = @p0", messageID) as byte[];
+        }
+
+        /// <summary>
+        /// The columns that ReadMessage reads, the folder's ID second.
+        /// </summary>
+        private const string MessageColumns = "ID, FOLDERID, SUBJECT, SENDER, RECEIVED, OCTET_LENGTH(CONTENT)";
+
+        private static MessageInfo ReadMessage(FbDataReader reader)
+        {
+            return new MessageInfo
+            {
+                MessageStore = MessageStoreID,
+                MessageID = reader.GetInt64(0),
+                Subject = reader.IsDBNull(2) ? null : reader.GetString(2),
+                Sender = reader.IsDBNull(3) ? null : reader.GetString(3),
+                Received = reader.IsDBNull(4) ? (DateTime?)null : reader.GetDateTime(4),
+                Size = reader.IsDBNull(5) ? 0 : reader.GetInt64(5)
+            };
+        }
+
+        /// <summary>
+        /// The ID of a folder that the user may use.
+        /// </summary>
+        private long ExistingFolderID(string folderFullName)
+        {
+            RequireAccess(folderFullName);
+            using (FbConnection connection = Database.OpenMaster())
+                return FolderID(connection, folderFullName) ?? throw new ServerException("The folder '" + folderFullName + "' does not exist.");
+        }
+
+        /// <summary>
+        /// Subject and sender as far as their columns hold them (four bytes a character at most).
+        /// </summary>
+        private static string Shortened(string value)
+        {
+            return value != null && value.Length > 250 ? value.Substring(0, 250) : value;
+        }
+
+        private static bool Within(DateTime? date, DateTime? from, DateTime? to)
+        {
+            return (from == null || (date != null && date >= from)) && (to == null || (date != null && date < to));
+        }
+
+        private static string SearchedText(MimePart message, MessageSearchCriteria criteria)
+        {
+            StringBuilder text = new StringBuilder();
+            if (criteria.QuerySubject)
+                text.AppendLine(message["Subject"]);
+            if (criteria.QueryFromToCcBcc)
+                text.AppendLine(message["From"]).AppendLine(message["To"]).AppendLine(message["Cc"]).AppendLine(message["Bcc"]);
+            foreach (MimePart part in message.AllParts)
+            {
+                if (criteria.QueryAttachments && part.IsAttachment)
+                    text.AppendLine(part.FileName);
+                if (part.IsAttachment ? criteria.QueryAttachmentContents : criteria.QueryMessageBody)
+                    text.AppendLine(part.Text);
+            }
+            return text.ToString();
         }
     }
 }

@@ -70,22 +70,33 @@ namespace RalviRio
 
         public FolderTreeNode FolderGetChildFolders(string parentFullName, int depth, bool reserved)
         {
-            List<string> names = new List<string>();
-            using (FbConnection connection = Database.OpenMaster())
-            using (FbCommand command = Database.CreateCommand(connection, "SELECT FULLNAME FROM FOLDERS"))
-            using (FbDataReader reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                    names.Add(reader.GetString(0));
-            }
-            bool isAdmin = SessionGetUserIsAdmin();
-            names = names.Where(n => isAdmin || ArchiveOf(n) == UserName.ToLowerInvariant()).ToList();
+            List<string> names = ReadableFolders().Values.ToList();
             string parent = parentFullName ?? "";
             if (parent.Length > 0 && !names.Contains(parent))
                 throw new ServerException("The folder '" + parent + "' does not exist.");
             FolderTreeNode node = new FolderTreeNode { FullName = parent, Name = parent.Split('/').Last(), Level = Level(parent) };
             AddChildren(node, names, depth);
             return node;
+        }
+
+        /// <summary>
+        /// The folders (by ID) that the user sees: an administrator all, a user those of his archive.
+        /// </summary>
+        private Dictionary<long, string> ReadableFolders()
+        {
+            Dictionary<long, string> folders = new Dictionary<long, string>();
+            bool isAdmin = SessionGetUserIsAdmin();
+            using (FbConnection connection = Database.OpenMaster())
+            using (FbCommand command = Database.CreateCommand(connection, "SELECT ID, FULLNAME FROM FOLDERS"))
+            using (FbDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    if (isAdmin || ArchiveOf(reader.GetString(1)) == UserName.ToLowerInvariant())
+                        folders[reader.GetInt64(0)] = reader.GetString(1);
+                }
+            }
+            return folders;
         }
 
         private static string ArchiveOf(string fullName)

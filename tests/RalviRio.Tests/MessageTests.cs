@@ -1,0 +1,114 @@
+using System;
+using System.Linq;
+using System.Text;
+using RalviRio.Common.Interfaces;
+using RalviRio.Common.Types;
+using Xunit;
+
+/// <summary>
+/// The archive stand-in's message calls, over HTTP as the server client makes them.
+/// </summary>
+public class MessageCallsTests : IClassFixture<ArchiveServerFixture>
+{
+    private readonly ArchiveServerFixture archive;
+
+    public MessageCallsTests(ArchiveServerFixture archive)
+    {
+        this.archive = archive;
+    }
+
+    internal static byte[] Mail(string subject, string headers = "", string body = "Hello")
+    {
+        return Encoding.UTF8.GetBytes("From: Anna <anna@example.org>\r\nTo: Ben <ben@example.org>\r\nSubject: " + subject + "\r\n" + headers + "\r\n" + body + "\r\n");
+    }
+
+    private ServerConnection Logon(string user, string password)
+    {
+        ServerConnection connection = new ServerConnection(archive.Server, user, password, false, null, null);
+        connection.AuthenticateAndInitialize();
+        return connection;
+    }
+
+    private static string[] Found(IServerInterface intf, string query, Action<MessageSearchCriteria> set)
+    {
+        MessageSearchCriteria criteria = new MessageSearchCriteria { Query = query };
+        set(criteria);
+        return intf.MessageSearch(criteria).Select(m => m.Subject).OrderBy(s => s).ToArray();
+    }
+
+    [Fact]
+    public void TheHeadersGiveSubjectSenderAndDate()
+    {
+        archive.ChangeDefaultPassword();
+        using (ServerConnection connection = Logon("admin", ArchiveServerFixture.NewAdminPassword))
+        {
+            byte[] content = Encoding.ASCII.GetBytes("Subject: =?UTF-8?B?R3LDvMOfZQ==?=\r\n =?ISO-8859-1?Q?aus_K=F6ln?= and more\r\n"
+                + "From: =?utf-8?Q?J=C3=BCrgen?= <j@example.org>\r\nDate: Tue, 1 Jul 2003 10:52:37 +0200 (CEST)\r\n\r\nBody\r\n");
+            long id = connection.Intf.MessageStoreContent("admin", content);
+
+            MessageInfo message = connection.Intf.MessageGetInfo(1, id);
+            Assert.Equal("Grüßeaus Köln and more", message.Subject);
+            Assert.Equal("Jürgen <j@example.org>", message.Sender);
+            Assert.Equal(new DateTime(2003, 7, 1, 8, 52, 37), message.Received);
+            Assert.Equal(content, connection.Intf.MessageGetContent(1, id));
+            Assert.Null(connection.Intf.MessageGetInfo(1, connection.Intf.MessageStoreContent("admin", Mail("No date"))).Received);
+        }
+    }
+
+    [Fact]
+    public void ASearchChecksTheChosenFieldsInTheChosenFolders()
+    {
+        archive.ChangeDefaultPassword();
+        using (ServerConnection connection = Logon("admin", ArchiveServerFixture.NewAdminPassword))
+        {
+            IServerInterface intf = connection.Intf;
+            intf.FolderCreate("admin/Projects");
+            intf.FolderCreate("admin/Projects/Old");
+            intf.MessageStoreContent("admin/Projects", Mail("Budget plan"));
+            intf.MessageStoreContent("admin/Projects/Old", Mail("Old plan", "Cc: Zoe <zoe@example.org>\r\nDate: Mon, 3 Jan 2000 09:00:00 +0000\r\n"));
+            intf.MessageStoreContent("admin/Projects", Mail("Report", "MIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"b1\"\r\n",
+                "--b1\r\nContent-Type: text/plain\r\nContent-Transfer-Encoding: quoted-printable\r\n\r\nthe quarter=\r\nly figures\r\n"
+                + "--b1\r\nContent-Type: text/plain; name=\"notes.txt\"\r\nContent-Disposition: attachment; filename=\"notes.txt\"\r\nContent-Transfer-Encoding: base64\r\n\r\nc2VjcmV0IGFnZW5kYQ==\r\n--b1--"));
+
+            Assert.Equal(new[] { "Budget plan", "Old plan" }, Found(intf, "PLAN", c => c.QuerySubject = true));
+            Assert.Empty(Found(intf, "plan", c => c.QueryMessageBody = true));
+            Assert.Equal(new[] { "Report" }, Found(intf, "quarterly", c => c.QueryMessageBody = true));
+            Assert.Equal(new[] { "Report" }, Found(intf, "notes.txt", c => c.QueryAttachments = true));
+            Assert.Equal(new[] { "Report" }, Found(intf, "agenda", c => c.QueryAttachmentContents = true));
+            Assert.Empty(Found(intf, "agenda", c => c.QueryMessageBody = true));
+            Assert.Equal(new[] { "Old plan" }, Found(intf, "zoe", c => c.QueryFromToCcBcc = true));
+            Assert.Equal(new[] { "Budget plan" }, Found(intf, "plan", c => { c.QuerySubject = true; c.Folder = "admin/Projects"; }));
+            Assert.Equal(new[] { "Budget plan", "Old plan" }, Found(intf, "plan", c => { c.QuerySubject = true; c.Folder = "admin/Projects"; c.FolderRecurse = true; }));
+            Assert.Equal(new[] { "Old plan" }, Found(intf, "plan", c => { c.QuerySubject = true; c.DateTo = new DateTime(2001, 1, 1); }));
+            Assert.Equal(new[] { "Budget plan", "Old plan" }, Found(intf, "plan", c => { c.QuerySubject = true; c.ArchiveDateLastDays = 1; }));
+            Assert.Equal(new[] { "Budget plan", "Old plan", "Report" }, Found(intf, null, c => { c.Folder = "admin/Projects"; c.FolderRecurse = true; }));
+        }
+    }
+
+    [Fact]
+    public void AUserReadsAndWritesOnlyHisOwnArchive()
+    {
+        archive.ChangeDefaultPassword();
+        archive.CreateUser("lea", "lea-Password1", false);
+        long adminsMessage;
+        using (ServerConnection admin = Logon("admin", ArchiveServerFixture.NewAdminPassword))
+            adminsMessage = admin.Intf.MessageStoreContent("admin", Mail("Salary list"));
+        using (ServerConnection lea = Logon("lea", "lea-Password1"))
+        {
+            IServerInterface intf = lea.Intf;
+            intf.FolderCreate("lea/Inbox");
+            long own = intf.MessageStoreContent("lea", Mail("Lunch list"));
+
+            Assert.Throws<ServerAccessDeniedException>(() => intf.MessageMove(1, new[] { own }, "admin"));
+            Assert.Throws<ServerAccessDeniedException>(() => intf.MessageMove(1, new[] { adminsMessage }, "lea/Inbox"));
+            Assert.Throws<ServerAccessDeniedException>(() => intf.MessageStoreContent("admin", Mail("Spam")));
+            Assert.Throws<ServerAccessDeniedException>(() => intf.MessageGetContent(1, adminsMessage));
+            Assert.Equal(new[] { "Lunch list" }, Found(intf, "list", c => c.QuerySubject = true));
+            Assert.Equal("lea", Assert.Single(intf.MessageList("lea")).FolderFullName);
+
+            intf.MessageMove(1, new[] { own }, "lea/Inbox");
+            Assert.Empty(intf.MessageList("lea"));
+            Assert.Equal("Lunch list", Assert.Single(intf.MessageList("lea/Inbox")).Subject);
+        }
+    }
+}
