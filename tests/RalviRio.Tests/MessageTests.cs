@@ -1,6 +1,11 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
+using RalviRio.Client;
+using RalviRio.Controls;
 using RalviRio.Common.Interfaces;
 using RalviRio.Common.Types;
 using Xunit;
@@ -110,5 +115,75 @@ public class MessageCallsTests : IClassFixture<ArchiveServerFixture>
             Assert.Empty(intf.MessageList("lea"));
             Assert.Equal("Lunch list", Assert.Single(intf.MessageList("lea/Inbox")).Subject);
         }
+    }
+}
+
+public class MessageWindowTests : IClassFixture<ArchiveServerFixture>
+{
+    private readonly ArchiveServerFixture archive;
+
+    public MessageWindowTests(ArchiveServerFixture archive)
+    {
+        this.archive = archive;
+    }
+
+    private static object Field(MainForm main, string name)
+    {
+        return typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+    }
+
+    /// <summary>
+    /// The main window's handler of a drag event over the tree at the screen point; the effect it sets.
+    /// </summary>
+    private static DragDropEffects Drag(MainForm main, string handler, DataObject data, Point at)
+    {
+        DragEventArgs e = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.None);
+        typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, e });
+        return e.Effect;
+    }
+
+    [Fact]
+    public void AFolderListsItsMessagesWhichAreDraggedToAnotherFolderAndFoundByTheQuickSearch()
+    {
+        archive.ChangeDefaultPassword();
+        string[] listed = null, left = null, found = null;
+        DragDropEffects effect = DragDropEffects.None;
+        new ServerClientWindowTests(archive).RunGuiWith("admin", ArchiveServerFixture.NewAdminPassword, main =>
+        {
+            IServerInterface intf = ClientSession.Current.Intf;
+            intf.FolderCreate("admin/Inbox");
+            intf.FolderCreate("admin/Done");
+            foreach (string subject in new[] { "Offer one", "Offer two", "Invoice" })
+                intf.MessageStoreContent("admin/Inbox", MessageCallsTests.Mail(subject));
+            IMainFormHost host = main;
+            host.RefreshFolders();
+            host.SelectFolder("admin/Inbox");
+            PageFolderView page = ServerClientWindowTests.Find<PageFolderView>(main);
+            ListView messages = ServerClientWindowTests.Find<ListView>(page);
+            listed = messages.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+
+            messages.Items[0].Selected = messages.Items[1].Selected = true;
+            MSTreeView tree = (MSTreeView)Field(main, "masterTreeView");
+            TreeNode done = tree.FindNodeByPath(new[] { "My archive", "Done" });
+            DataObject data = new DataObject("RalviRioDataObject", page.CurrentSelectionIdentifier);
+            Point at = tree.PointToScreen(new Point(done.Bounds.X + 5, done.Bounds.Y + 5));
+            effect = Drag(main, "masterTreeView_DragOver", data, at);
+            Drag(main, "masterTreeView_DragDrop", data, at);
+            left = messages.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+
+            MSTextBox quickSearch = (MSTextBox)Field(main, "quickSearchTextBox");
+            quickSearch.Text = "offer";
+            ((MSButton)Field(main, "quickSearchButton")).PerformClick();
+            found = ServerClientWindowTests.Find<ListView>(ServerClientWindowTests.Find<PageFolderView>(main)).Items.Cast<ListViewItem>()
+                .Select(i => i.Text + " in " + i.SubItems[4].Text).ToArray();
+            quickSearch.Text = "1:" + intf.MessageList("admin/Done")[0].MessageID;
+            ((MSButton)Field(main, "quickSearchButton")).PerformClick();
+        }, out string[] dialogsShown);
+
+        Assert.Equal(new[] { "Offer one", "Offer two", "Invoice" }, listed);
+        Assert.Equal(DragDropEffects.Move, effect);
+        Assert.Equal(new[] { "Invoice" }, left);
+        Assert.Equal(new[] { "Offer one in admin/Done", "Offer two in admin/Done" }, found);
+        Assert.Equal(new[] { "MessageInspectorDialog" }, dialogsShown);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using RalviRio.Common.Types;
 using RalviRio.Controls;
@@ -6,14 +7,19 @@ using RalviRio.Controls;
 namespace RalviRio.Client
 {
     /// <summary>
-    /// Shows an archive folder (FolderTreeNode) with its subfolders, or a search folder
-    /// (SearchFolder, or the MessageSearchCriteria of the search result) with its criteria.
+    /// Shows an archive folder (FolderTreeNode) with its subfolders and messages, or a search
+    /// folder (SearchFolder, or the MessageSearchCriteria of the search result) with its criteria
+    /// and the messages they find. Selected messages are dragged onto a folder of the main window's
+    /// tree to move them there.
     /// </summary>
     internal sealed class PageFolderView : PageBase, INotifiedPage
     {
         private readonly MSLabel _description = new MSLabel();
         private readonly ListView _subfolders = new ListView();
+        private readonly ListView _messages = new ListView();
+        private readonly ColumnHeader _messageFolder = new ColumnHeader();
         private FolderTreeNode _folder;
+        private MessageSearchCriteria _criteria;
         private string _currentSelectionIdentifier;
 
         public PageFolderView()
@@ -27,9 +33,22 @@ namespace RalviRio.Client
             _subfolders.HeaderStyle = ColumnHeaderStyle.None;
             _subfolders.Columns.Add("", -2);
             _subfolders.ItemActivate += new EventHandler(subfolders_ItemActivate);
+            _subfolders.Dock = DockStyle.Top;
+            _subfolders.Height = 100;
+            _messages.View = View.Details;
+            _messages.FullRowSelect = true;
+            _messages.MultiSelect = true;
+            _messages.Dock = DockStyle.Fill;
+            _messages.Columns.Add("Subject", 250);
+            _messages.Columns.Add("From", 180);
+            _messages.Columns.Add("Received", 120);
+            _messages.Columns.Add("Size", 80, HorizontalAlignment.Right);
+            _messageFolder.Text = "Folder";
+            _messages.Columns.Add(_messageFolder);
+            _messages.ItemDrag += new ItemDragEventHandler(messages_ItemDrag);
             Panel panel = new Panel();
+            panel.Controls.Add(_messages);
             panel.Controls.Add(_subfolders);
-            _subfolders.Dock = DockStyle.Fill;
             panel.Controls.Add(_description);
             AddContent(panel);
         }
@@ -46,9 +65,6 @@ namespace RalviRio.Client
         {
             _folder = null;
             _subfolders.Items.Clear();
-            // A new page content is a new selection: drags begun on the previous one no longer
-            // match.
-            _currentSelectionIdentifier = Guid.NewGuid().ToString();
 
             MessageSearchCriteria criteria = null;
             if (args[0] is FolderTreeNode)
@@ -56,7 +72,10 @@ namespace RalviRio.Client
                 _folder = (FolderTreeNode)args[0];
                 HeadingText = _folder.Name;
                 _description.Text = _folder.FullName;
+                _subfolders.Visible = true;
+                _messageFolder.Width = 0;
                 LoadSubfolders();
+                LoadMessages();
                 return;
             }
             if (args[0] is SearchFolder)
@@ -79,6 +98,44 @@ namespace RalviRio.Client
                 criteria = (MessageSearchCriteria)args[0];
             }
             _description.Text = criteria == null ? null : criteria.Query + Environment.NewLine + criteria.Folder;
+            _criteria = criteria;
+            _subfolders.Visible = false;
+            _messageFolder.Width = 150;
+            LoadMessages();
+        }
+
+        /// <summary>
+        /// Lists the folder's messages, or those the criteria find (none without criteria).
+        /// </summary>
+        private void LoadMessages()
+        {
+            // A new page content is a new selection: drags begun on the previous one no longer
+            // match.
+            _currentSelectionIdentifier = Guid.NewGuid().ToString();
+            _messages.Items.Clear();
+            MessageInfo[] messages;
+            try
+            {
+                messages = _folder != null ? ClientSession.Current.Intf.MessageList(_folder.FullName)
+                    : _criteria != null ? ClientSession.Current.Intf.MessageSearch(_criteria) : new MessageInfo[0];
+            }
+            catch (Exception ex)
+            {
+                ConfirmationBox.Exception(this, ex);
+                return;
+            }
+            foreach (MessageInfo message in messages)
+            {
+                ListViewItem item = new ListViewItem(new[] { message.Subject, message.Sender,
+                    message.Received.HasValue ? message.Received.Value.ToString("g") : "", message.Size.ToString("N0"), message.FolderFullName });
+                item.Tag = message;
+                _messages.Items.Add(item);
+            }
+        }
+
+        private void messages_ItemDrag(object sender, ItemDragEventArgs e)
+        {
+            _messages.DoDragDrop(new DataObject("RalviRioDataObject", _currentSelectionIdentifier), DragDropEffects.Move);
         }
 
         private void LoadSubfolders()
@@ -99,13 +156,17 @@ namespace RalviRio.Client
         }
 
         /// <summary>
-        /// A finished worker may have added folders.
+        /// A finished worker may have added folders and messages.
         /// </summary>
         public void Notify(PageNotification notificationType, object argument)
         {
-            if (notificationType == PageNotification.WorkerCompleted && _folder != null)
+            if (notificationType == PageNotification.WorkerCompleted)
             {
-                LoadSubfolders();
+                if (_folder != null)
+                {
+                    LoadSubfolders();
+                }
+                LoadMessages();
             }
         }
 
@@ -119,12 +180,23 @@ namespace RalviRio.Client
         }
 
         /// <summary>
-        /// Moves the selected messages to the folder (FolderTreeNode.FullName). The page lists no
-        /// messages yet: that needs the server's message calls.
+        /// Moves the selected messages to the folder (FolderTreeNode.FullName) and lists the
+        /// messages again.
         /// </summary>
         public void MoveCurrentSelectionTo(string folderFullName)
         {
-            throw new NotImplementedException("Listing and moving messages needs server calls that IServerInterface does not have yet.");
+            try
+            {
+                foreach (IGrouping<int, MessageInfo> store in _messages.SelectedItems.Cast<ListViewItem>().Select(i => (MessageInfo)i.Tag).GroupBy(m => m.MessageStore))
+                {
+                    ClientSession.Current.Intf.MessageMove(store.Key, store.Select(m => m.MessageID).ToArray(), folderFullName);
+                }
+            }
+            catch (Exception ex)
+            {
+                ConfirmationBox.Exception(this, ex);
+            }
+            LoadMessages();
         }
     }
 }
