@@ -176,7 +176,10 @@ public class HomeEditionTests : IDisposable
         using (FbConnection master = database.OpenMaster())
             database.Execute(master, "UPDATE GLOBALPROPERTIES SET PROPVALUE = '0' WHERE NAME = 'filegroup.schema'");
         using (FbConnection messages = database.OpenFileGroup())
+        {
             database.Execute(messages, "DROP INDEX MESSAGES_FOLDER");
+            database.Execute(messages, "ALTER TABLE MESSAGES DROP ARCHIVED");
+        }
 
         int exitCode = RunHome(new string[0], form =>
         {
@@ -191,7 +194,10 @@ public class HomeEditionTests : IDisposable
         database = OpenArchive();
         Assert.True(Assert.Single(database.FileGroupList(false)).NeedsUpgrade == false);
         using (FbConnection messages = database.OpenFileGroup())
+        {
             Assert.NotNull(database.Scalar(messages, "SELECT RDB$INDEX_NAME FROM RDB$INDICES WHERE RDB$INDEX_NAME = 'MESSAGES_FOLDER'"));
+            Assert.NotNull(database.Scalar(messages, "SELECT RDB$FIELD_NAME FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = 'MESSAGES' AND RDB$FIELD_NAME = 'ARCHIVED'"));
+        }
     }
 
     [Fact]

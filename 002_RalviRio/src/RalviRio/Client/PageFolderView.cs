@@ -72,7 +72,6 @@ namespace RalviRio.Client
                 _folder = (FolderTreeNode)args[0];
                 HeadingText = _folder.Name;
                 _description.Text = _folder.FullName;
-                _subfolders.Visible = true;
                 _messageFolder.Width = 0;
                 LoadSubfolders();
                 LoadMessages();
@@ -148,6 +147,7 @@ namespace RalviRio.Client
                 item.Tag = child;
                 _subfolders.Items.Add(item);
             }
+            _subfolders.Visible = _subfolders.Items.Count > 0;
         }
 
         private void subfolders_ItemActivate(object sender, EventArgs e)
