@@ -1,3 +1,5 @@
+using RalviRio.Common.Types;
+
 /// <summary>
 /// Editor for a job and its profile type.
 /// </summary>

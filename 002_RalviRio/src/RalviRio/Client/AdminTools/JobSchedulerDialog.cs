@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using RalviRio.Common.Types;
 using RalviRio.Controls;
 using RalviRio.Resources;
 
