@@ -29,10 +29,11 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
 
     /// <summary>
     /// With an action, it runs once the tree is read, on the window's thread, before the window
-    /// is closed; dialogs it opens are closed as they come.
+    /// is closed; dialogs it opens are handed to answer once, and closed where it returns false.
     /// </summary>
-    private string[] RunGui(string user, string password, Action<MainForm> action, out int exitCode)
+    private string[] RunGui(string user, string password, Action<MainForm> action, out int exitCode, Func<Form, bool> answer = null)
     {
+        HashSet<Form> answered = new HashSet<Form>();
         string[] nodes = null;
         int code = -1;
         dialogs.Clear();
@@ -45,11 +46,15 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
                 MainForm main = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
                 if (main == null || !main.Visible)
                     return;
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Visible);
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != main && f.Visible);
                 if (dialog != null)
                 {
-                    dialogs.Add(dialog.GetType().Name);
-                    dialog.Close();
+                    if (answered.Add(dialog))
+                    {
+                        dialogs.Add(dialog.GetType().Name);
+                        if (answer == null || !answer(dialog))
+                            dialog.Close();
+                    }
                     return;
                 }
                 if (nodes != null)
@@ -79,9 +84,9 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
         return nodes;
     }
 
-    public string[] RunGuiWith(string user, string password, Action<MainForm> action, out string[] dialogsShown)
+    public string[] RunGuiWith(string user, string password, Action<MainForm> action, out string[] dialogsShown, Func<Form, bool> answer = null)
     {
-        string[] nodes = RunGui(user, password, action, out int exitCode);
+        string[] nodes = RunGui(user, password, action, out int exitCode, answer);
         Assert.Equal(0, exitCode);
         dialogsShown = dialogs.ToArray();
         return nodes;
