@@ -142,12 +142,21 @@ public class MessageWindowTests : IClassFixture<ArchiveServerFixture>
         return e.Effect;
     }
 
+    /// <summary>
+    /// True where Esc was taken by the dialog, which is then closed by it or not at all.
+    /// </summary>
+    private static bool PressEscape(Form dialog)
+    {
+        return (bool)typeof(Form).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { Keys.Escape });
+    }
+
     [Fact]
     public void AFolderListsItsMessagesWhichAreDraggedToAnotherFolderAndFoundByTheQuickSearch()
     {
         archive.ChangeDefaultPassword();
         string[] listed = null, left = null, found = null;
         DragDropEffects effect = DragDropEffects.None;
+        bool escaped = false;
         new ServerClientWindowTests(archive).RunGuiWith("admin", ArchiveServerFixture.NewAdminPassword, main =>
         {
             IServerInterface intf = ClientSession.Current.Intf;
@@ -178,12 +187,13 @@ public class MessageWindowTests : IClassFixture<ArchiveServerFixture>
                 .Select(i => i.Text + " in " + i.SubItems[4].Text).ToArray();
             quickSearch.Text = "1:" + intf.MessageList("admin/Done")[0].MessageID;
             ((MSButton)Field(main, "quickSearchButton")).PerformClick();
-        }, out string[] dialogsShown);
+        }, out string[] dialogsShown, dialog => dialog is MessageInspectorDialog && (escaped = PressEscape(dialog)));
 
         Assert.Equal(new[] { "Offer one", "Offer two", "Invoice" }, listed);
         Assert.Equal(DragDropEffects.Move, effect);
         Assert.Equal(new[] { "Invoice" }, left);
         Assert.Equal(new[] { "Offer one in admin/Done", "Offer two in admin/Done" }, found);
         Assert.Equal(new[] { "MessageInspectorDialog" }, dialogsShown);
+        Assert.True(escaped);
     }
 }
