@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using RalviRio.Common.Types;
 
 /// <summary>
@@ -71,6 +72,29 @@ public abstract class ArchiveProfile
     }
 
     /// <summary>
+    /// Stores the profile on the server as FromProfileInfo reads it; a new one gets its ID.
+    /// </summary>
+    internal void Save()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (KeyValuePair<string, string> setting in settings)
+        {
+            text.Append(Uri.EscapeDataString(setting.Key)).Append('=').Append(Uri.EscapeDataString(setting.Value ?? "")).Append('\n');
+        }
+        ProfileID = Context.Session.Intf.ProfileSave(new ProfileInfo
+        {
+            ProfileID = ProfileID ?? 0,
+            Owner = Owner ?? Context.Session.UserName,
+            Type = Type,
+            Name = Name,
+            Connector = Connector.Name,
+            Settings = text.ToString(),
+            RunOnServerSide = RunOnServerSide,
+            Automatic = ServerSideExecution.Automatic
+        });
+    }
+
+    /// <summary>
     /// Only the server runs a profile on its own schedule, so an automatic profile must be one
     /// that runs on the server side.
     /// </summary>
@@ -91,8 +115,8 @@ public abstract class ArchiveProfile
     }
 
     /// <summary>
-    /// Runs the profile in the client: it reaches the connector's mail system, which this build
-    /// does not include, so the run ends as failed and says so.
+    /// Runs the profile in the client through its connector; the result of the run is kept on
+    /// the server, a failed run's too.
     /// </summary>
     private sealed class ProfileWorker : AsyncWorker
     {
@@ -105,7 +129,22 @@ public abstract class ArchiveProfile
 
         protected override void DoWork()
         {
-            throw new NotSupportedException("The profile '" + profile.Name + "' needs the connector for " + profile.Connector.GetDisplayName() + ", which this build does not include.");
+            WorkerResultInfo result = new WorkerResultInfo { ProfileID = profile.ProfileID, ProfileName = profile.Name, Started = DateTime.Now };
+            try
+            {
+                profile.Connector.Run(profile, result, () => CancellationPending);
+                result.Result = CancellationPending ? "Cancelled" : "Succeeded";
+            }
+            catch (Exception ex)
+            {
+                result.Result = "Failed: " + ex.Message;
+                throw;
+            }
+            finally
+            {
+                result.Ended = DateTime.Now;
+                profile.Context.Session.Intf.WorkerResultAdd(result);
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using RalviRio.Client.Profiles;
 using RalviRio.Common.Types;
 
@@ -31,6 +32,25 @@ internal abstract class ConnectorInstance
             return new ConnectorExportProfile(context, this);
         }
         return new ConnectorImportProfile(context, this);
+    }
+
+    /// <summary>
+    /// The settings of the profile that the connector reads, which the profile editor offers
+    /// where the profile has no editor of its own.
+    /// </summary>
+    public virtual string[] GetSettingNames(ArchiveProfile profile)
+    {
+        return new string[0];
+    }
+
+    /// <summary>
+    /// Runs the profile in the client, counting the messages in the result. A connector whose
+    /// mail is on a mail server or in a Windows program is not in this build: its run fails and
+    /// says so.
+    /// </summary>
+    public virtual void Run(ArchiveProfile profile, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        throw new NotSupportedException("The profile '" + profile.Name + "' needs the connector for " + GetDisplayName() + ", which this build does not include.");
     }
 
     /// <summary>

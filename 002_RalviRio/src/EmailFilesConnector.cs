@@ -1,4 +1,7 @@
+using System;
 using RalviRio.Client.Profiles;
+using RalviRio.Common.Interfaces;
+using RalviRio.Common.Types;
 
 internal sealed class EmailFilesConnector : ConnectorInstance
 {
@@ -27,5 +30,43 @@ internal sealed class EmailFilesConnector : ConnectorInstance
             return new FileSystemImportProfile(context);
         }
         return base.CreateProfile(context, type);
+    }
+
+    /// <summary>
+    /// The directory ("Folder"); an export/backup profile exports its archive folder
+    /// ("ArchiveFolder", the owner's archive where it is empty) unless its export names one.
+    /// </summary>
+    public override string[] GetSettingNames(ArchiveProfile profile)
+    {
+        ExportProfile export = profile as ExportProfile;
+        if (export != null && export.OverrideScope == null)
+        {
+            return new[] { "ArchiveFolder", "Folder" };
+        }
+        return new[] { "Folder" };
+    }
+
+    /// <summary>
+    /// An archive profile archives the directory's .eml files; an export writes the messages of
+    /// the archive folder, or those that the search folder finds, as .eml files there.
+    /// </summary>
+    public override void Run(ArchiveProfile profile, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        if (profile.Type == 'I')
+        {
+            MailFiles.ImportEmailFiles(profile, result, cancelled);
+            return;
+        }
+        IServerInterface intf = profile.Context.Session.Intf;
+        string directory = MailFiles.RequireSetting(profile, "Folder");
+        ExportScope scope = ((ExportProfile)profile).OverrideScope;
+        if (scope is SearchExportScope)
+        {
+            MailFiles.WriteMessages(intf, intf.MessageSearch(SearchFolderActions.Load(new SearchFolder(scope.Name), true)), directory, result, cancelled);
+            return;
+        }
+        string folder;
+        profile.Settings.TryGetValue("ArchiveFolder", out folder);
+        MailFiles.ExportFolder(intf, scope != null ? scope.Name : PathNormalizer.Normalize(folder) ?? MailFiles.ArchiveRoot(profile), directory, result, cancelled);
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using RalviRio.Common.Types;
+
 internal sealed class FileSystemConnector : ConnectorInstance
 {
     public override string Name
@@ -13,5 +16,23 @@ internal sealed class FileSystemConnector : ConnectorInstance
     public override string GetImageKey()
     {
         return "FileSystem";
+    }
+
+    public override string[] GetSettingNames(ArchiveProfile profile)
+    {
+        return new[] { "Folder" };
+    }
+
+    /// <summary>
+    /// Archives the .eml files of the directory ("Folder") as the e-mail files connector does.
+    /// </summary>
+    public override void Run(ArchiveProfile profile, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        if (profile.Type != 'I')
+        {
+            base.Run(profile, result, cancelled);
+            return;
+        }
+        MailFiles.ImportEmailFiles(profile, result, cancelled);
     }
 }

@@ -12,15 +12,21 @@ namespace RalviRio.Client.Profiles
     {
         private readonly MSTextBox txtName = new MSTextBox();
         private readonly DataGridView gridSettings = new DataGridView();
+        private readonly ArchiveProfile profile;
+        private readonly ProfileEditorBase editor;
+        private string suggestedName;
 
         private ProfileEditorDialog(ArchiveProfile profile)
         {
+            this.profile = profile;
             InitializeFixedDialog(profile.Connector.GetDisplayName(), new Size(480, 340));
 
             Controls.Add(new MSLabel { Text = "Name:", Location = new Point(12, 15), AutoSize = true });
             txtName.Location = new Point(100, 12);
             txtName.Size = new Size(368, 20);
-            txtName.Text = profile.Name;
+            // A new profile is named after its connector until the user or the editor names it.
+            suggestedName = profile.Name == null ? profile.Connector.GetDisplayName() : null;
+            txtName.Text = profile.Name ?? suggestedName;
             Controls.Add(txtName);
 
             ExportProfile exportProfile = profile as ExportProfile;
@@ -31,6 +37,24 @@ namespace RalviRio.Client.Profiles
             }
 
             Controls.Add(new MSLabel { Text = "Settings:", Location = new Point(12, 70), AutoSize = true });
+            // The profile's registered editor page takes the place of the settings grid.
+            System.Type editorType;
+            if (ProfileEditorRegistry.Table.TryGetValue(profile.GetType(), out editorType))
+            {
+                editor = (ProfileEditorBase)System.Activator.CreateInstance(editorType);
+                editor.Location = new Point(12, 88);
+                editor.ProfileNameSuggested += name =>
+                {
+                    if (txtName.Text == suggestedName)
+                    {
+                        txtName.Text = suggestedName = name;
+                    }
+                };
+                editor.ReadFromProfile(profile);
+                Controls.Add(editor);
+                AddOkCancelButtons();
+                return;
+            }
             gridSettings.Location = new Point(12, 88);
             gridSettings.Size = new Size(456, 204);
             gridSettings.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
@@ -41,9 +65,36 @@ namespace RalviRio.Client.Profiles
             {
                 gridSettings.Rows.Add(setting.Key, setting.Value);
             }
+            foreach (string name in profile.Connector.GetSettingNames(profile))
+            {
+                if (!profile.Settings.ContainsKey(name))
+                {
+                    gridSettings.Rows.Add(name, "");
+                }
+            }
             Controls.Add(gridSettings);
 
             AddOkCancelButtons();
+        }
+
+        /// <summary>
+        /// The editor page writes its entries on OK; an entry it refuses keeps the dialog open.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && editor != null)
+            {
+                try
+                {
+                    editor.WriteToProfile(profile);
+                }
+                catch (UserErrorException ex)
+                {
+                    ConfirmationBox.Exception(this, ex);
+                    e.Cancel = true;
+                }
+            }
+            base.OnFormClosing(e);
         }
 
         /// <summary>
@@ -59,6 +110,10 @@ namespace RalviRio.Client.Profiles
                 }
 
                 profile.Name = dialog.txtName.Text;
+                if (dialog.editor != null)
+                {
+                    return profile;
+                }
                 profile.Settings.Clear();
                 foreach (DataGridViewRow row in dialog.gridSettings.Rows)
                 {

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using RalviRio.Client.Profiles;
+using RalviRio.Common;
+using RalviRio.Common.Interfaces;
+using RalviRio.Common.Types;
+
+/// <summary>
+/// The runs of the connectors whose mail is in files: e-mail files (one message in each .eml
+/// file) and Thunderbird's mbox files (the messages one after another, each after a "From "
+/// line). Messages go to and come from the server through its message calls. What is archived
+/// goes into the owner's archive (named after the user, in lower case), in folders named after
+/// the source.
+/// </summary>
+internal static class MailFiles
+{
+    private static readonly Encoding bytes = Encoding.GetEncoding(28591);
+
+    /// <summary>
+    /// Archives the .eml files of the profile's directory (setting "Folder") into a folder named
+    /// after it, those of its subdirectories into subfolders.
+    /// </summary>
+    public static void ImportEmailFiles(ArchiveProfile profile, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        string directory = Path.GetFullPath(RequireSetting(profile, "Folder")).TrimEnd(Path.DirectorySeparatorChar);
+        ImportEmlDirectory(profile.Context.Session.Intf, directory, ArchiveRoot(profile) + "/" + PathHelper.EncodePart(Path.GetFileName(directory)), result, cancelled);
+    }
+
+    private static void ImportEmlDirectory(IServerInterface intf, string directory, string folder, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        CreateFolder(intf, folder);
+        foreach (string file in Directory.GetFiles(directory, "*.eml"))
+        {
+            if (cancelled())
+            {
+                return;
+            }
+            intf.MessageStoreContent(folder, File.ReadAllBytes(file));
+            result.MessageCount++;
+        }
+        foreach (string subdirectory in Directory.GetDirectories(directory))
+        {
+            ImportEmlDirectory(intf, subdirectory, folder + "/" + PathHelper.EncodePart(Path.GetFileName(subdirectory)), result, cancelled);
+        }
+    }
+
+    /// <summary>
+    /// Archives the mail folders of a Thunderbird profile directory (the accounts under Mail and
+    /// ImapMail), each mail folder into an archive folder of the same name; a folder's subfolders
+    /// are in its ".sbd" directory.
+    /// </summary>
+    public static void ImportThunderbirdProfile(ArchiveProfile profile, string profileDirectory, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        foreach (string mailDirectory in new[] { "Mail", "ImapMail" })
+        {
+            string path = Path.Combine(profileDirectory, mailDirectory);
+            if (Directory.Exists(path))
+            {
+                foreach (string account in Directory.GetDirectories(path))
+                {
+                    ImportMboxDirectory(profile.Context.Session.Intf, account, ArchiveRoot(profile), result, cancelled);
+                }
+            }
+        }
+    }
+
+    private static void ImportMboxDirectory(IServerInterface intf, string directory, string parentFolder, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        foreach (string file in Directory.GetFiles(directory))
+        {
+            if (Path.GetExtension(file).Length > 0 || !IsMbox(file))
+            {
+                continue;
+            }
+            string folder = parentFolder + "/" + PathHelper.EncodePart(Path.GetFileName(file));
+            CreateFolder(intf, folder);
+            foreach (byte[] message in ReadMbox(file))
+            {
+                if (cancelled())
+                {
+                    return;
+                }
+                intf.MessageStoreContent(folder, message);
+                result.MessageCount++;
+            }
+        }
+        foreach (string subdirectory in Directory.GetDirectories(directory, "*.sbd"))
+        {
+            string folder = parentFolder + "/" + PathHelper.EncodePart(Path.GetFileNameWithoutExtension(subdirectory));
+            CreateFolder(intf, folder);
+            ImportMboxDirectory(intf, subdirectory, folder, result, cancelled);
+        }
+    }
+
+    private static bool IsMbox(string file)
+    {
+        byte[] start = new byte[5];
+        using (FileStream stream = File.OpenRead(file))
+        {
+            return stream.Read(start, 0, 5) == 5 && bytes.GetString(start) == "From ";
+        }
+    }
+
+    /// <summary>
+    /// The messages of an mbox file: a message begins after each line that begins with "From "
+    /// and ends before the empty line ahead of the next one; a line of the message that began
+    /// with "From " is kept with a ">" in front, which is taken away.
+    /// </summary>
+    public static List<byte[]> ReadMbox(string file)
+    {
+        List<byte[]> messages = new List<byte[]>();
+        foreach (string part in Regex.Split(bytes.GetString(File.ReadAllBytes(file)), "^From .*\n", RegexOptions.Multiline))
+        {
+            if (part.Trim().Length > 0)
+            {
+                string message = Regex.Replace(Regex.Replace(part, "\r?\n\\z", ""), "^>(>*From )", "$1", RegexOptions.Multiline);
+                messages.Add(bytes.GetBytes(message));
+            }
+        }
+        return messages;
+    }
+
+    /// <summary>
+    /// Writes each message of the archive folder as an .eml file in the directory, those of its
+    /// subfolders in subdirectories.
+    /// </summary>
+    public static void ExportFolder(IServerInterface intf, string folder, string directory, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        WriteMessages(intf, intf.MessageList(folder), directory, result, cancelled);
+        foreach (FolderTreeNode child in intf.FolderGetChildFolders(folder, 1, false).ChildFolders)
+        {
+            ExportFolder(intf, child.FullName, Path.Combine(directory, child.Name), result, cancelled);
+        }
+    }
+
+    /// <summary>
+    /// Writes each message as an .eml file, named after its ID, in the directory.
+    /// </summary>
+    public static void WriteMessages(IServerInterface intf, MessageInfo[] messages, string directory, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        Directory.CreateDirectory(directory);
+        foreach (MessageInfo message in messages)
+        {
+            if (cancelled())
+            {
+                return;
+            }
+            File.WriteAllBytes(Path.Combine(directory, message.MessageID + ".eml"), intf.MessageGetContent(message.MessageStore, message.MessageID));
+            result.MessageCount++;
+        }
+    }
+
+    /// <summary>
+    /// The archive of the profile's owner.
+    /// </summary>
+    public static string ArchiveRoot(ArchiveProfile profile)
+    {
+        return PathHelper.EncodePart((profile.Owner ?? profile.Context.Session.UserName).ToLowerInvariant());
+    }
+
+    public static string RequireSetting(ArchiveProfile profile, string name)
+    {
+        string value;
+        profile.Settings.TryGetValue(name, out value);
+        if (PathNormalizer.Normalize(value) == null)
+        {
+            throw new UserErrorException("The profile '" + profile.Name + "' has no setting '" + name + "'.");
+        }
+        return value;
+    }
+
+    private static void CreateFolder(IServerInterface intf, string folder)
+    {
+        if (!intf.FolderExists(folder))
+        {
+            intf.FolderCreate(folder);
+        }
+    }
+}
