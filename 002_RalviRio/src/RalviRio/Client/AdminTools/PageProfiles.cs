@@ -33,7 +33,7 @@ namespace RalviRio.Client.AdminTools
             _profiles.Columns.Add("Name", 180);
             _profiles.Columns.Add("Connector", 140);
             _profiles.Columns.Add("Status", 90);
-            _profiles.Columns.Add("Last result", -2);
+            _profiles.Columns.Add("Last result", 400);
             _profiles.ItemActivate += delegate { EditProfile(); };
             Panel panel = new Panel();
             panel.Controls.Add(_profiles);

@@ -54,6 +54,7 @@ namespace RalviRio.Client.AdminTools
             {
                 _results.Items.Add(new ListViewItem(new[] { result.ProfileName, result.UserName, result.Started.ToString(), result.Ended.ToString(), result.Result, result.MessageCount.ToString() }));
             }
+            _results.AutoResizeColumns(_results.Items.Count > 0 ? ColumnHeaderAutoResizeStyle.ColumnContent : ColumnHeaderAutoResizeStyle.HeaderSize);
         }
     }
 }
