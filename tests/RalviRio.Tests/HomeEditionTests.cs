@@ -10,7 +10,9 @@ using FirebirdSql.Data.FirebirdClient;
 using Microsoft.Win32;
 using RalviRio;
 using RalviRio.Client;
+using RalviRio.Client.AdminTools;
 using RalviRio.Client.Home;
+using RalviRio.Client.Profiles;
 using RalviRio.Common.Progress;
 using RalviRio.Common.Types;
 using RalviRio.Controls;
@@ -384,5 +386,53 @@ public class HomeEditionTests : IDisposable
         Assert.Equal(0, exitCode);
         Assert.Equal(new[] { "ConsoleOutputDialog" }, shown);
         Assert.NotNull(FolderOfMessage(userFolder + "/Recovered/" + id));
+    }
+
+    /// <summary>
+    /// An e-mail files profile is made on the Archive page with the wizard and the editor, as a
+    /// user would, and run by the Home command: its three messages are archived in folders named
+    /// after the directory, and the page shows its result.
+    /// </summary>
+    [Fact]
+    public void AnEmailFilesProfileMadeOnTheArchivePageRunsByTheHomeCommand()
+    {
+        string mails = Path.Combine(dataDirectory, "inbox");
+        ProfileTests.WriteFile(mails, "a.eml", ProfileTests.Mail("one"));
+        ProfileTests.WriteFile(mails, "b.eml", ProfileTests.Mail("two"));
+        ProfileTests.WriteFile(mails, "sub/c.eml", ProfileTests.Mail("three"));
+        string lastResult = null;
+        int[] archived = null;
+
+        RunHome(new string[0], form =>
+        {
+            if (form is ProfileEditorDialog)
+            {
+                DataGridViewRow folder = ServerClientWindowTests.Find<DataGridView>(form).Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Folder");
+                folder.Cells[1].Value = mails;
+                form.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                return true;
+            }
+            if (!(form is MainForm) || lastResult != null)
+                return false;
+            MainForm main = (MainForm)form;
+            main.OpenPage(PageId.Archive);
+            PageProfiles page = ServerClientWindowTests.Find<PageProfiles>(main);
+            ServerClientWindowTests.Find<ToolStrip>(page).Items.OfType<ToolStripDropDownButton>().Single().DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E-mail files (EML, MSG)").PerformClick();
+            ListView list = ServerClientWindowTests.Find<ListView>(page);
+            ProfileInfo profile = (ProfileInfo)list.Items.Cast<ListViewItem>().Single().Tag;
+
+            main.ExecuteHomeCommand(new[] { "archive", "--id=" + profile.ProfileID });
+            // The page lists its profiles again once the run has ended.
+            DateTime until = DateTime.Now.AddSeconds(60);
+            while (list.Items[0].SubItems[3].Text == RalviRio.Client.AdminTools.SR.ProfMgrLastResultNotAvailable && DateTime.Now < until)
+                Application.DoEvents();
+            lastResult = list.Items[0].SubItems[3].Text;
+            archived = new[] { userFolder + "/inbox", userFolder + "/inbox/sub" }.Select(f => ClientSession.Current.Intf.MessageList(f).Length).ToArray();
+            return false;
+        });
+
+        Assert.StartsWith("Succeeded today", lastResult);
+        Assert.Equal(new[] { 2, 1 }, archived);
+        Assert.DoesNotContain("MessageBoxForm", shown);
     }
 }
