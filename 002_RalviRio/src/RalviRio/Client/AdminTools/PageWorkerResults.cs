@@ -55,6 +55,8 @@ namespace RalviRio.Client.AdminTools
                 _results.Items.Add(new ListViewItem(new[] { result.ProfileName, result.UserName, result.Started.ToString(), result.Ended.ToString(), result.Result, result.MessageCount.ToString() }));
             }
             _results.AutoResizeColumns(_results.Items.Count > 0 ? ColumnHeaderAutoResizeStyle.ColumnContent : ColumnHeaderAutoResizeStyle.HeaderSize);
+            // The last column takes the rest, its heading at least.
+            _results.Columns[_results.Columns.Count - 1].Width = -2;
         }
     }
 }
