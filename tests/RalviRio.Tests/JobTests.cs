@@ -18,7 +18,7 @@ public class JobsPageTests : IClassFixture<ArchiveServerFixture>
         this.archive = archive;
     }
 
-    private static IEnumerable<T> FindAll<T>(Control parent) where T : Control
+    internal static IEnumerable<T> FindAll<T>(Control parent) where T : Control
     {
         foreach (Control child in parent.Controls)
         {
@@ -29,7 +29,7 @@ public class JobsPageTests : IClassFixture<ArchiveServerFixture>
         }
     }
 
-    private static void ClickOk(Form dialog)
+    internal static void ClickOk(Form dialog)
     {
         ((Button)dialog.Controls.Find("btnOk", true)[0]).PerformClick();
     }
@@ -85,6 +85,51 @@ public class JobsPageTests : IClassFixture<ArchiveServerFixture>
         Assert.Equal(2, job.JobSchedule.Time.Value.Hour);
         Assert.Equal(new[] { "Nightly backup", job.Action, "Weekly" }, row.Take(3));
         Assert.Equal("Not available", row[4]);
+    }
+}
+
+public class ProfileScheduledTaskTests : IClassFixture<ArchiveServerFixture>
+{
+    private readonly ArchiveServerFixture archive;
+
+    public ProfileScheduledTaskTests(ArchiveServerFixture archive)
+    {
+        this.archive = archive;
+    }
+
+    [Fact]
+    public void AScheduledTaskMadeOnTheArchivePageRunsTheSelectedProfile()
+    {
+        archive.ChangeDefaultPassword();
+        ArchiveProfile profile = null;
+        ScheduledJob[] jobs = null;
+
+        new ServerClientWindowTests(archive).RunGuiWith("admin", ArchiveServerFixture.NewAdminPassword, main =>
+        {
+            profile = new EmailFilesConnector().CreateProfile(new ProfileContext(ClientSession.Current), 'I');
+            profile.Name = "Mail files";
+            profile.Save();
+            main.OpenPage(PageId.Archive);
+            PageProfiles page = ServerClientWindowTests.Find<PageProfiles>(main);
+            ServerClientWindowTests.Find<ListView>(page).Items[0].Selected = true;
+            ServerClientWindowTests.Find<ToolStrip>(page).Items.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("Create scheduled task on ")).PerformClick();
+            jobs = ClientSession.Current.Intf.JobList();
+        }, out string[] dialogsShown, dialog =>
+        {
+            if (!(dialog is JobSchedulerDialog))
+                return false;
+            DateTimePicker time = JobsPageTests.FindAll<DateTimePicker>(dialog).Last();
+            time.Value = DateTime.Today.AddHours(1);
+            time.Checked = true;
+            JobsPageTests.ClickOk(dialog);
+            return true;
+        });
+
+        Assert.Equal(new[] { "JobSchedulerDialog" }, dialogsShown);
+        ScheduledJob job = Assert.Single(jobs);
+        Assert.Equal(CommandLineTools.JobCommand.RunProfile, CommandLineTools.ExtractValidatedCommandFromCommandLine(job.Action));
+        Assert.Equal(profile.ProfileID.ToString(), ArgumentParser.ExtractParameterValue(job.Action, "id"));
+        Assert.Equal("Mail files", job.Name);
     }
 }
 

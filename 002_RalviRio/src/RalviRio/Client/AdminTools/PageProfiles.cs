@@ -18,6 +18,7 @@ namespace RalviRio.Client.AdminTools
     {
         private readonly ToolStrip _toolStrip = new ToolStrip();
         private readonly ToolStripDropDownButton _btnNew = new ToolStripDropDownButton("New");
+        private readonly ToolStripButton _btnScheduledTask = new ToolStripButton();
         private readonly ListView _profiles = new ListView();
         private char _type;
 
@@ -28,6 +29,8 @@ namespace RalviRio.Client.AdminTools
             _toolStrip.Items.Add("Rename", null, delegate { RenameProfile(); });
             _toolStrip.Items.Add("Delete", null, delegate { DeleteProfiles(); });
             _toolStrip.Items.Add("Run", null, delegate { RunProfiles(); });
+            _btnScheduledTask.Click += delegate { CreateScheduledTask(); };
+            _toolStrip.Items.Add(_btnScheduledTask);
             _profiles.View = View.Details;
             _profiles.FullRowSelect = true;
             _profiles.Columns.Add("Name", 180);
@@ -52,6 +55,10 @@ namespace RalviRio.Client.AdminTools
                 ProfileWizardCatalog.Initialize();
                 wizards = ProfileWizardCatalog.ArchiveProfileWizardGroups.SelectMany(group => group.Wizards);
             }
+            // Jobs are kept and run by the archive server, which Home has not.
+            ServerConnection server = ClientSession.Current as ServerConnection;
+            _btnScheduledTask.Visible = server != null;
+            _btnScheduledTask.Text = server == null ? null : SR.ProfMgrCreateScheduledTask(server.Host);
             _btnNew.DropDownItems.Clear();
             foreach (ExportWizard wizard in wizards)
             {
@@ -168,6 +175,24 @@ namespace RalviRio.Client.AdminTools
                 ClientSession.Current.Intf.ProfileDelete(profile.ProfileID.Value);
             }
             LoadProfiles();
+        }
+
+        /// <summary>
+        /// A job on the server that runs the selected profile, on the schedule the user sets.
+        /// </summary>
+        private void CreateScheduledTask()
+        {
+            ArchiveProfile profile = SelectedProfile();
+            if (profile == null)
+            {
+                return;
+            }
+            ScheduledJob job = ScheduledJob.Create(CommandLineTools.CreateCommandLine(CommandLineTools.JobCommand.RunProfile, "id", profile.ProfileID.ToString()), ClientSession.Current.UserName);
+            job.Name = profile.Name;
+            if (JobSchedulerDialog.Show(this, ref job, _btnScheduledTask.Text, profile.Name, false, _type))
+            {
+                ClientSession.Current.Intf.JobSave(job);
+            }
         }
 
         /// <summary>
