@@ -30,6 +30,28 @@ namespace RalviRio.Client {
             }
         }
         
+        public static string CredentialTypeOffice365Modern {
+            get {
+                return ResourceAccessor.GetString("CredentialTypeOffice365Modern");
+            }
+        }
+        
+        public static string CredentialTypeSignedEnvelope {
+            get {
+                return ResourceAccessor.GetString("CredentialTypeSignedEnvelope");
+            }
+        }
+        
+        public static string CredentialTypeUnknown {
+            get {
+                return ResourceAccessor.GetString("CredentialTypeUnknown");
+            }
+        }
+        
+        public static string CredentialsDelete(string description) {
+            return ResourceAccessor.GetString("CredentialsDelete", new object[] { description });
+        }
+        
         public static string ExportGroupDatabase {
             get {
                 return ResourceAccessor.GetString("ExportGroupDatabase");

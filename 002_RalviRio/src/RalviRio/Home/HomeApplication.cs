@@ -554,6 +554,49 @@ namespace RalviRio.Home
 			return true;
 		}
 
+		/// <summary>
+		/// Rebuilds each search index that needs it; after start, and from Home's General page.
+		/// </summary>
+		internal static void CheckSearchIndex(IWin32Window mainForm)
+		{
+			var indexInfoList = ClientSession.Current.Intf.IndexList();
+			foreach (IndexInfo indexInfo in indexInfoList)
+			{
+				// A cancelled rebuild is ignored, and other errors are shown without stopping the
+				// loop.
+				if (IndexNeedsRebuild(indexInfo))
+				{
+					try
+					{
+						TerminalSimpleProgressDialog.Run(
+							mainForm,
+							indexInfoList[0].Version != 2 ? SR.PerformingUpgrade : SR.RebuildingSearchIndex, 
+							true,
+							terminalID =>
+							{
+								ClientSession.Current.Intf.IndexRebuild(terminalID, indexInfo.FolderFullName, indexInfo.FileGroupID);
+								return null;
+							});
+					}
+					catch (ServerCancelledException) {
+					}
+					catch (Exception ex)
+					{
+						ConfirmationBox.Exception(mainForm, ex);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Version 2 is the only index format accepted; any other version, or a missing or
+		/// flagged index, needs a rebuild.
+		/// </summary>
+		internal static bool IndexNeedsRebuild(IndexInfo indexInfo)
+		{
+			return !indexInfo.FileExists || indexInfo.RebuildRecommended || indexInfo.RebuildRequired || indexInfo.Version != 2;
+		}
+
 		private static void MainFormShown(object sender, EventArgs e, StartMode startType, byte[] masterKeyPassword)
 		{
 			var mainForm = (MainForm)sender;
@@ -595,34 +638,7 @@ namespace RalviRio.Home
 			}
 
 			// Check search index
-			var indexInfoList = ClientSession.Current.Intf.IndexList();
-			foreach (IndexInfo indexInfo in indexInfoList)
-			{
-				// Version 2 is the only index format accepted; any other version, or a missing or
-				// flagged index, triggers a rebuild. A cancelled rebuild is ignored, and other
-				// errors are shown without stopping the loop.
-				if (!indexInfo.FileExists || indexInfo.RebuildRecommended || indexInfo.RebuildRequired || indexInfo.Version != 2)
-				{
-					try
-					{
-						TerminalSimpleProgressDialog.Run(
-							mainForm,
-							indexInfoList[0].Version != 2 ? SR.PerformingUpgrade : SR.RebuildingSearchIndex, 
-							true,
-							terminalID =>
-							{
-								ClientSession.Current.Intf.IndexRebuild(terminalID, indexInfo.FolderFullName, indexInfo.FileGroupID);
-								return null;
-							});
-					}
-					catch (ServerCancelledException) {
-					}
-					catch (Exception ex)
-					{
-						ConfirmationBox.Exception(mainForm, ex);
-					}
-				}
-			}
+			CheckSearchIndex(mainForm);
 
 			// Show first-run configuration dialog if the version has changed
 			HomeApplicationSettings settings = new HomeApplicationSettings(ClientSession.Current.GlobalProperties);

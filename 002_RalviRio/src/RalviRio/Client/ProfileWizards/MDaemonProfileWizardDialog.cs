@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using RalviRio.Controls;
 
 namespace RalviRio.Client.ProfileWizards
 {
