@@ -385,4 +385,34 @@ public class HomeEditionTests : IDisposable
         Assert.Equal(new[] { "ConsoleOutputDialog" }, shown);
         Assert.NotNull(FolderOfMessage(userFolder + "/Recovered/" + id));
     }
+
+    [Fact]
+    public void TheGeneralPageShowsTheIndexStateAndItsLinkRebuildsTheIndex()
+    {
+        var states = new List<string>();
+
+        int exitCode = RunHome(new string[0], form =>
+        {
+            if (!(form is MainForm main))
+                return false;
+            // The start has built the index; a lost index file asks for a rebuild.
+            Func<LinkLabel> shownState = () => ServerClientWindowTests.Find<LinkLabel>(AddressAndCredentialTests.All<RalviRio.Client.AdminTools.PageHomeGeneral>(main).Single(p => p.Visible));
+            main.OpenPage(PageId.HomeGeneral);
+            states.Add(shownState().Text);
+            foreach (string index in Directory.GetFiles(dataDirectory, "Index*.dat"))
+                File.Delete(index);
+            main.OpenPage(PageId.StartPage);
+            main.OpenPage(PageId.HomeGeneral);
+            LinkLabel state = shownState();
+            states.Add(state.Text);
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(state, new object[] { new LinkLabelLinkClickedEventArgs(state.Links[0]) });
+            states.Add(state.Text);
+            main.Close();
+            return true;
+        });
+
+        Assert.Equal(0, exitCode);
+        Assert.Equal(new[] { "The search index is up to date.", "The search index needs to be rebuilt. Click here to rebuild it now.", "The search index is up to date." }, states);
+        Assert.NotEmpty(Directory.GetFiles(dataDirectory, "Index*.dat"));
+    }
 }
