@@ -11,7 +11,7 @@ namespace RalviRio.Client.AdminTools
     /// </summary>
     internal sealed class PageHomeGeneral : PageBase
     {
-        private readonly MSLinkLabel _indexState = new MSLinkLabel { Padding = new Padding(8) };
+        private readonly MSLinkLabel _indexState = new MSLinkLabel { Dock = DockStyle.Top, AutoSize = true };
 
         public PageHomeGeneral()
         {
@@ -20,7 +20,9 @@ namespace RalviRio.Client.AdminTools
                 HomeApplication.CheckSearchIndex(FindForm());
                 ShowIndexState();
             };
-            AddContent(_indexState);
+            Panel panel = new Panel { Padding = new Padding(8) };
+            panel.Controls.Add(_indexState);
+            AddContent(panel);
         }
 
         public override void Initialize(object[] args)
