@@ -84,18 +84,7 @@ public class AddressAndCredentialTests : IClassFixture<ArchiveServerFixture>
 
     private static void Press(Form form, string text)
     {
-        All<Button>(form).Single(b => b.Text.Replace("&", "") == text).PerformClick();
-    }
-
-    internal static IEnumerable<T> All<T>(Control parent) where T : Control
-    {
-        foreach (Control child in parent.Controls)
-        {
-            if (child is T)
-                yield return (T)child;
-            foreach (T found in All<T>(child))
-                yield return found;
-        }
+        ServerClientWindowTests.FindAll<Button>(form).Single(b => b.Text.Replace("&", "") == text).PerformClick();
     }
 
     private static string[] Rows(Control parent)
@@ -218,14 +207,14 @@ public class AddressAndCredentialTests : IClassFixture<ArchiveServerFixture>
             },
             create =>
             {
-                MSTextBox[] boxes = All<MSTextBox>(create).ToArray();
+                MSTextBox[] boxes = ServerClientWindowTests.FindAll<MSTextBox>(create).ToArray();
                 boxes[0].Text = "Contoso";
                 boxes[1].Text = "contoso.onmicrosoft.com";
                 Press(create, "OK");
             },
             edit =>
             {
-                MSTextBox[] boxes = All<MSTextBox>(edit).ToArray();
+                MSTextBox[] boxes = ServerClientWindowTests.FindAll<MSTextBox>(edit).ToArray();
                 tenantShown = boxes[1].Text;
                 boxes[0].Text = "Contoso tenant";
                 Press(edit, "OK");
@@ -253,7 +242,7 @@ public class AddressAndCredentialTests : IClassFixture<ArchiveServerFixture>
         RunAsAdmin(() => multidrop = MDaemonProfileWizardDialog.ShowDialogEx(null),
             dialog =>
             {
-                All<RadioButton>(dialog).Single(r => r.Text == "Multidrop mailbox").Checked = true;
+                ServerClientWindowTests.FindAll<RadioButton>(dialog).Single(r => r.Text == "Multidrop mailbox").Checked = true;
                 Press(dialog, "OK");
                 Press(dialog, "Cancel");
             },

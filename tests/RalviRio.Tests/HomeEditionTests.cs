@@ -452,7 +452,7 @@ public class HomeEditionTests : IDisposable
             if (!(form is MainForm main))
                 return false;
             // The start has built the index; a lost index file asks for a rebuild.
-            Func<LinkLabel> shownState = () => ServerClientWindowTests.Find<LinkLabel>(AddressAndCredentialTests.All<RalviRio.Client.AdminTools.PageHomeGeneral>(main).Single(p => p.Visible));
+            Func<LinkLabel> shownState = () => ServerClientWindowTests.Find<LinkLabel>(ServerClientWindowTests.FindAll<RalviRio.Client.AdminTools.PageHomeGeneral>(main).Single(p => p.Visible));
             main.OpenPage(PageId.HomeGeneral);
             states.Add(shownState().Text);
             foreach (string index in Directory.GetFiles(dataDirectory, "Index*.dat"))

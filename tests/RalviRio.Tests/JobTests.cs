@@ -18,17 +18,6 @@ public class JobsPageTests : IClassFixture<ArchiveServerFixture>
         this.archive = archive;
     }
 
-    internal static IEnumerable<T> FindAll<T>(Control parent) where T : Control
-    {
-        foreach (Control child in parent.Controls)
-        {
-            if (child is T)
-                yield return (T)child;
-            foreach (T found in FindAll<T>(child))
-                yield return found;
-        }
-    }
-
     internal static void ClickOk(Form dialog)
     {
         ((Button)dialog.Controls.Find("btnOk", true)[0]).PerformClick();
@@ -60,19 +49,19 @@ public class JobsPageTests : IClassFixture<ArchiveServerFixture>
                 return false;
             if (pass++ == 0)
             {
-                MSTextBox[] boxes = FindAll<MSTextBox>(dialog).ToArray();
+                MSTextBox[] boxes = ServerClientWindowTests.FindAll<MSTextBox>(dialog).ToArray();
                 boxes[0].Text = "Nightly backup";
                 boxes[1].Text = "/srv/my backups";
-                DateTimePicker time = FindAll<DateTimePicker>(dialog).Last();
+                DateTimePicker time = ServerClientWindowTests.FindAll<DateTimePicker>(dialog).Last();
                 time.Value = DateTime.Today.AddHours(2);
                 time.Checked = true;
                 ClickOk(dialog);
                 return true;
             }
-            FindAll<MSComboBox>(dialog).First().SelectedIndex = (int)ScheduleKind.Weekly;
+            ServerClientWindowTests.FindAll<MSComboBox>(dialog).First().SelectedIndex = (int)ScheduleKind.Weekly;
             ClickOk(dialog);
             keptOpen = dialog.DialogResult == DialogResult.None;
-            FindAll<MSCheckBox>(dialog).Single(c => DayOfWeek.Monday.Equals(c.Tag)).Checked = true;
+            ServerClientWindowTests.FindAll<MSCheckBox>(dialog).Single(c => DayOfWeek.Monday.Equals(c.Tag)).Checked = true;
             ClickOk(dialog);
             return true;
         });
@@ -118,7 +107,7 @@ public class ProfileScheduledTaskTests : IClassFixture<ArchiveServerFixture>
         {
             if (!(dialog is JobSchedulerDialog))
                 return false;
-            DateTimePicker time = JobsPageTests.FindAll<DateTimePicker>(dialog).Last();
+            DateTimePicker time = ServerClientWindowTests.FindAll<DateTimePicker>(dialog).Last();
             time.Value = DateTime.Today.AddHours(1);
             time.Checked = true;
             JobsPageTests.ClickOk(dialog);

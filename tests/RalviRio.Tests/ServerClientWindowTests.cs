@@ -92,15 +92,20 @@ public class ServerClientWindowTests : IClassFixture<ArchiveServerFixture>
         return nodes;
     }
 
-    internal static T Find<T>(Control parent) where T : Control
+    internal static IEnumerable<T> FindAll<T>(Control parent) where T : Control
     {
         foreach (Control child in parent.Controls)
         {
-            T found = child as T ?? Find<T>(child);
-            if (found != null)
-                return found;
+            if (child is T)
+                yield return (T)child;
+            foreach (T found in FindAll<T>(child))
+                yield return found;
         }
-        return null;
+    }
+
+    internal static T Find<T>(Control parent) where T : Control
+    {
+        return FindAll<T>(parent).FirstOrDefault();
     }
 
     [Fact]
