@@ -21,6 +21,7 @@ namespace RalviRio.Client
         private FolderTreeNode _folder;
         private MessageSearchCriteria _criteria;
         private string _currentSelectionIdentifier;
+        private ListViewItem[] _selectionAtMouseDown = new ListViewItem[0];
 
         public PageFolderView()
         {
@@ -45,6 +46,7 @@ namespace RalviRio.Client
             _messages.Columns.Add("Size", 80, HorizontalAlignment.Right);
             _messageFolder.Text = "Folder";
             _messages.Columns.Add(_messageFolder);
+            _messages.MouseDown += delegate { _selectionAtMouseDown = _messages.SelectedItems.Cast<ListViewItem>().ToArray(); };
             _messages.ItemDrag += new ItemDragEventHandler(messages_ItemDrag);
             Panel panel = new Panel();
             panel.Controls.Add(_messages);
@@ -132,8 +134,19 @@ namespace RalviRio.Client
             }
         }
 
+        /// <summary>
+        /// A drag begun on one of several selected messages takes them all, though Mono's list
+        /// view keeps only the clicked one selected once the mouse is pressed.
+        /// </summary>
         private void messages_ItemDrag(object sender, ItemDragEventArgs e)
         {
+            if (Array.IndexOf(_selectionAtMouseDown, e.Item) >= 0)
+            {
+                foreach (ListViewItem item in _selectionAtMouseDown)
+                {
+                    item.Selected = true;
+                }
+            }
             _messages.DoDragDrop(new DataObject("RalviRioDataObject", _currentSelectionIdentifier), DragDropEffects.Move);
         }
 
