@@ -57,6 +57,8 @@ public class MessageCallsTests : IClassFixture<ArchiveServerFixture>
             Assert.Equal(new DateTime(2003, 7, 1, 8, 52, 37), message.Received);
             Assert.Equal(content, connection.Intf.MessageGetContent(1, id));
             Assert.Null(connection.Intf.MessageGetInfo(1, connection.Intf.MessageStoreContent("admin", Mail("No date"))).Received);
+            MessageInfo broken = connection.Intf.MessageGetInfo(1, connection.Intf.MessageStoreContent("admin", Mail("=?UTF-8?B?not*base64?=", "Date: Sat, 31 Feb 2024 10:00:00 +0000\r\n")));
+            Assert.Equal(new object[] { "=?UTF-8?B?not*base64?=", null }, new object[] { broken.Subject, broken.Received });
         }
     }
 

@@ -90,8 +90,17 @@ namespace RalviRio
                 if (!m.Success || month == 0)
                     return null;
                 int year = int.Parse(m.Groups[3].Value);
-                DateTime date = new DateTime(year < 50 ? 2000 + year : year < 100 ? 1900 + year : year, month, int.Parse(m.Groups[1].Value),
-                    int.Parse(m.Groups[4].Value), int.Parse(m.Groups[5].Value), m.Groups[6].Success ? int.Parse(m.Groups[6].Value) : 0, DateTimeKind.Utc);
+                DateTime date;
+                try
+                {
+                    date = new DateTime(year < 50 ? 2000 + year : year < 100 ? 1900 + year : year, month, int.Parse(m.Groups[1].Value),
+                        int.Parse(m.Groups[4].Value), int.Parse(m.Groups[5].Value), m.Groups[6].Success ? int.Parse(m.Groups[6].Value) : 0, DateTimeKind.Utc);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    // Such as 31 February, or hour 25.
+                    return null;
+                }
                 string zone = m.Groups[7].Success ? m.Groups[7].Value : "+0000";
                 return date - TimeSpan.FromMinutes((zone[0] == '-' ? -1 : 1) * (int.Parse(zone.Substring(1, 2)) * 60 + int.Parse(zone.Substring(3, 2))));
             }
@@ -116,26 +125,42 @@ namespace RalviRio
         }
 
         /// <summary>
-        /// Encoded words are decoded; other bytes above ASCII are taken as UTF-8.
+        /// Encoded words are decoded (one that is not valid Base64 is kept as it is); other bytes
+        /// above ASCII are taken as UTF-8.
         /// </summary>
         private static string DecodeHeader(string value)
         {
             return EncodedWord.Replace(Charset(null).GetString(Latin1.GetBytes(value)), m =>
             {
                 string text = m.Groups[3].Value;
-                byte[] bytes = char.ToUpperInvariant(m.Groups[2].Value[0]) == 'B' ? Convert.FromBase64String(text) : Latin1.GetBytes(QuotedPrintable(text.Replace('_', ' ')));
-                return Charset(m.Groups[1].Value).GetString(bytes);
+                try
+                {
+                    byte[] bytes = char.ToUpperInvariant(m.Groups[2].Value[0]) == 'B' ? Convert.FromBase64String(text) : Latin1.GetBytes(QuotedPrintable(text.Replace('_', ' ')));
+                    return Charset(m.Groups[1].Value).GetString(bytes);
+                }
+                catch (FormatException)
+                {
+                    return m.Value;
+                }
             });
         }
 
         /// <summary>
-        /// The body's bytes (one character per byte) after its transfer encoding.
+        /// The body's bytes (one character per byte) after its transfer encoding (as they are where
+        /// that is not valid Base64).
         /// </summary>
         private string DecodeBody(string body)
         {
             string encoding = (this["Content-Transfer-Encoding"] ?? "").ToLowerInvariant();
-            if (encoding == "base64")
-                return Latin1.GetString(Convert.FromBase64String(Regex.Replace(body, @"[^A-Za-z0-9+/=]", "")));
+            try
+            {
+                if (encoding == "base64")
+                    return Latin1.GetString(Convert.FromBase64String(Regex.Replace(body, @"[^A-Za-z0-9+/=]", "")));
+            }
+            catch (FormatException)
+            {
+                return body;
+            }
             return encoding == "quoted-printable" ? QuotedPrintable(Regex.Replace(body, @"=\r?\n", "")) : body;
         }
 

@@ -155,7 +155,7 @@ namespace RalviRio.Client.AdminTools
         {
             ArchiveProfile profile = SelectedProfile();
             string name = profile == null ? null : InputBox.Show(this, SR.ProfMgrRenamePrompt, profile.Name, null, null, false)?.Trim();
-            if (name != null)
+            if (!string.IsNullOrEmpty(name))
             {
                 profile.Name = name;
                 profile.Save();
@@ -201,7 +201,14 @@ namespace RalviRio.Client.AdminTools
         /// </summary>
         private void RunProfiles()
         {
-            foreach (ArchiveProfile profile in SelectedProfiles())
+            List<ArchiveProfile> profiles = SelectedProfiles();
+            // Home runs its archive profiles through its archive command, within the edition's limits.
+            if (_type == 'I' && profiles.Count > 0 && ProductInfo.ProductType == ProductType.Home)
+            {
+                ((MainForm)Host).ExecuteHomeCommand(new[] { "archive", "--id=" + string.Join(",", profiles.Select(p => p.ProfileID)) });
+                return;
+            }
+            foreach (ArchiveProfile profile in profiles)
             {
                 profile.CheckExecutionTypeConsistency();
                 if (!profile.RunOnServerSide)

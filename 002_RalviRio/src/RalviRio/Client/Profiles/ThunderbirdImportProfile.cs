@@ -16,7 +16,7 @@ namespace RalviRio.Client.Profiles
             {
                 string value;
                 Settings.TryGetValue("ThunderbirdProfile", out value);
-                return value;
+                return PathNormalizer.Normalize(value);
             }
             set { Settings["ThunderbirdProfile"] = value; }
         }
