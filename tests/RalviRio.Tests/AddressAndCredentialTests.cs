@@ -149,10 +149,12 @@ public class AddressAndCredentialTests : IClassFixture<ArchiveServerFixture>
         bool showEditor = true;
         ArchiveProfile declined = null, closed = null;
 
-        // No at the question opens nothing; closing the page without an address stops too.
+        // No at the question opens nothing; closing the page without an address stops too, an
+        // address that is none being refused.
         RunAsAdmin(() => declined = RunExchangeArchiveWizard(out showEditor), question => Press(question, "No"));
         Assert.False(showEditor);
-        RunAsAdmin(() => closed = RunExchangeArchiveWizard(out showEditor), question => Press(question, "Yes"), page => page.Close());
+        RunAsAdmin(() => closed = RunExchangeArchiveWizard(out showEditor), question => Press(question, "Yes"),
+            SetAddress("admin", "admin at example.com"), refusal => Press(refusal, "OK"));
 
         Assert.Null(declined);
         Assert.Null(closed);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using RalviRio.Controls;
 
@@ -23,7 +24,14 @@ namespace RalviRio.Client.AdminTools
             {
                 if (_users.SelectedKey == null)
                     return;
-                ClientSession.Current.Intf.UserSetPrimarySmtpAddress((string)_users.SelectedKey, _address.Text.Trim());
+                // An empty address takes the user's address away.
+                string address = _address.Text.Trim();
+                if (address.Length > 0 && !Regex.IsMatch(address, @"^[^@\s]+@[^@\s]+$"))
+                {
+                    ConfirmationBox.Error(this, SR.UsersToolMappingAddSMTPInvalid);
+                    return;
+                }
+                ClientSession.Current.Intf.UserSetPrimarySmtpAddress((string)_users.SelectedKey, address);
                 LoadUsers();
             };
             panel.Controls.Add(btnSet);
