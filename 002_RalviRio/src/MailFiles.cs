@@ -71,7 +71,8 @@ internal static class MailFiles
     {
         foreach (string file in Directory.GetFiles(directory))
         {
-            if (Path.GetExtension(file).Length > 0 || !IsMbox(file))
+            // Index (.msf) and other files of the profile are no mbox files; a folder's name may hold a dot.
+            if (!IsMbox(file))
             {
                 continue;
             }

@@ -85,7 +85,7 @@ public class ProfileTests : IClassFixture<ArchiveServerFixture>, IDisposable
         archive.ChangeDefaultPassword();
         WriteFile("tb/Mail/Local Folders/Inbox", "From - Mon Dec  7 10:00:00 2026\r\n" + Mail("one") + "\r\nFrom - Mon Dec  7 11:00:00 2026\r\n" + Mail("two") + "\r\n");
         WriteFile("tb/Mail/Local Folders/Inbox.msf", "index");
-        WriteFile("tb/Mail/Local Folders/Inbox.sbd/Work", "From - Mon Dec  7 12:00:00 2026\r\n" + Mail("three") + "\r\n");
+        WriteFile("tb/Mail/Local Folders/Inbox.sbd/Work.2026", "From - Mon Dec  7 12:00:00 2026\r\n" + Mail("three") + "\r\n");
         using (ServerConnection admin = Connect("admin", ArchiveServerFixture.NewAdminPassword))
         {
             ThunderbirdImportProfile import = (ThunderbirdImportProfile)new ThunderbirdConnector().CreateProfile(new ProfileContext(admin), 'I');
@@ -102,7 +102,7 @@ public class ProfileTests : IClassFixture<ArchiveServerFixture>, IDisposable
 
             Assert.Equal(2, admin.Intf.MessageList("admin/Inbox").Length);
             Assert.Equal(new[] { Mail("one"), Mail("two") }, Directory.GetFiles(Path.Combine(files, "out"), "*.eml").Select(File.ReadAllText).OrderBy(s => s));
-            Assert.Equal(Mail("three"), File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(files, "out", "Work")))));
+            Assert.Equal(Mail("three"), File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(files, "out", "Work.2026")))));
             Assert.Equal(new object[] { "Backup", null, 3 }, admin.Intf.WorkerResultList().Take(1).SelectMany(r => new object[] { r.ProfileName, r.ProfileID, r.MessageCount }));
             Assert.Equal("Succeeded", admin.Intf.ProfileList("admin", 'I').FindByProfileID(import.ProfileID.Value, true).LastResult);
         }
