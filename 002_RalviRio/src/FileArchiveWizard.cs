@@ -4,7 +4,7 @@
 internal sealed class FileArchiveWizard : ConnectorProfileWizard
 {
     public FileArchiveWizard()
-        : base(new FileSystemConnector(), 'I')
+        : base(new FileSystemConnector(), 'I', "File server folder")
     {
     }
 }

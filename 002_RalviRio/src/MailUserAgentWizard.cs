@@ -4,7 +4,7 @@
 internal sealed class MailUserAgentWizard : ConnectorProfileWizard
 {
     public MailUserAgentWizard()
-        : base(new ImapServerConnector(), 'I')
+        : base(new ImapServerConnector(), 'I', "E-mail account (IMAP)")
     {
     }
 }

@@ -408,6 +408,7 @@ public class HomeEditionTests : IDisposable
         ProfileTests.WriteFile(mails, "sub/c.eml", ProfileTests.Mail("three"));
         string lastResult = null;
         int[] archived = null;
+        bool indexCurrent = false;
 
         RunHome(new string[0], form =>
         {
@@ -423,7 +424,7 @@ public class HomeEditionTests : IDisposable
             MainForm main = (MainForm)form;
             main.OpenPage(PageId.Archive);
             PageProfiles page = ServerClientWindowTests.Find<PageProfiles>(main);
-            ServerClientWindowTests.Find<ToolStrip>(page).Items.OfType<ToolStripDropDownButton>().Single().DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E-mail files (EML, MSG)").PerformClick();
+            ServerClientWindowTests.Find<ToolStrip>(page).Items.OfType<ToolStripDropDownButton>().Single().DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E-mail files (EML)").PerformClick();
             ListView list = ServerClientWindowTests.Find<ListView>(page);
             ProfileInfo profile = (ProfileInfo)list.Items.Cast<ListViewItem>().Single().Tag;
 
@@ -434,11 +435,13 @@ public class HomeEditionTests : IDisposable
                 Application.DoEvents();
             lastResult = list.Items[0].SubItems[3].Text;
             archived = new[] { userFolder + "/inbox", userFolder + "/inbox/sub" }.Select(f => ClientSession.Current.Intf.MessageList(f).Length).ToArray();
+            indexCurrent = !ClientSession.Current.Intf.IndexList().Any(HomeApplication.IndexNeedsRebuild);
             return false;
         });
 
         Assert.StartsWith("Succeeded today", lastResult);
         Assert.Equal(new[] { 2, 1 }, archived);
+        Assert.True(indexCurrent);
         Assert.DoesNotContain("MessageBoxForm", shown);
     }
 
@@ -452,17 +455,17 @@ public class HomeEditionTests : IDisposable
             if (!(form is MainForm main))
                 return false;
             // The start has built the index; a lost index file asks for a rebuild.
-            Func<LinkLabel> shownState = () => ServerClientWindowTests.Find<LinkLabel>(ServerClientWindowTests.FindAll<RalviRio.Client.AdminTools.PageHomeGeneral>(main).Single(p => p.Visible));
+            Func<Label> shownState = () => ServerClientWindowTests.FindAll<Label>(ServerClientWindowTests.FindAll<RalviRio.Client.AdminTools.PageHomeGeneral>(main).Single(p => p.Visible)).Single(l => l.Visible && l.Text.StartsWith("The search index"));
             main.OpenPage(PageId.HomeGeneral);
             states.Add(shownState().Text);
             foreach (string index in Directory.GetFiles(dataDirectory, "Index*.dat"))
                 File.Delete(index);
             main.OpenPage(PageId.StartPage);
             main.OpenPage(PageId.HomeGeneral);
-            LinkLabel state = shownState();
+            LinkLabel state = (LinkLabel)shownState();
             states.Add(state.Text);
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(state, new object[] { new LinkLabelLinkClickedEventArgs(state.Links[0]) });
-            states.Add(state.Text);
+            states.Add(shownState().Text);
             main.Close();
             return true;
         });

@@ -109,6 +109,30 @@ public class ProfileTests : IClassFixture<ArchiveServerFixture>, IDisposable
     }
 
     /// <summary>
+    /// A second run archives what its folder does not hold yet: the file added since, not again
+    /// the messages of the first run.
+    /// </summary>
+    [Fact]
+    public void AProfileRunTwiceArchivesOnlyWhatTheFolderDoesNotHold()
+    {
+        archive.ChangeDefaultPassword();
+        WriteFile("twice/a.eml", Mail("one"));
+        WriteFile("twice/b.eml", Mail("two"));
+        using (ServerConnection admin = Connect("admin", ArchiveServerFixture.NewAdminPassword))
+        {
+            ArchiveProfile profile = new EmailFilesConnector().CreateProfile(new ProfileContext(admin), 'I');
+            profile.Name = "Twice";
+            profile.Settings["Folder"] = Path.Combine(files, "twice");
+            profile.Save();
+            Run(profile);
+            WriteFile("twice/c.eml", Mail("three"));
+            Run(profile);
+
+            Assert.Equal(new[] { "one", "three", "two" }, admin.Intf.MessageList("admin/twice").Select(m => m.Subject).OrderBy(s => s));
+        }
+    }
+
+    /// <summary>
     /// A connector whose mail is on a mail server is not in this build, and one without its
     /// directory has nothing to read: both runs fail, and the failure is the kept result.
     /// </summary>

@@ -113,8 +113,7 @@ namespace RalviRio
                         long id = reader.GetInt64(0);
                         if (!wanted.Contains(id))
                             continue;
-                        string text = (reader.IsDBNull(1) ? "" : reader.GetString(1)) + " " + (reader.IsDBNull(2) ? "" : reader.GetString(2));
-                        foreach (string word in Regex.Split(text.ToLowerInvariant(), @"\W+").Where(w => w.Length > 1).Distinct())
+                        foreach (string word in IndexedWords(reader))
                         {
                             List<long> holders;
                             if (!words.TryGetValue(word, out holders))
@@ -123,9 +122,7 @@ namespace RalviRio
                         }
                     }
                 }
-                List<string> lines = new List<string> { "RalviRioIndex\t" + IndexVersion + "\t" + ids.Count };
-                lines.AddRange(words.Select(w => w.Key + "\t" + string.Join(" ", w.Value)));
-                File.WriteAllLines(IndexFileName(folderID), lines, Encoding.UTF8);
+                WriteIndex(IndexFileName(folderID), ids.Count, words);
                 host.Terminals.Post(terminalID, new TerminalMessage(words.Count + " words indexed"));
             }
             finally
@@ -262,6 +259,58 @@ namespace RalviRio
         private string IndexFileName(long folderID)
         {
             return Path.Combine(Database.FullPath, "Index" + folderID + ".dat");
+        }
+
+        /// <summary>
+        /// The words of the message's subject and sender (the reader's second and third columns).
+        /// </summary>
+        private static IEnumerable<string> IndexedWords(FbDataReader reader)
+        {
+            string text = (reader.IsDBNull(1) ? "" : reader.GetString(1)) + " " + (reader.IsDBNull(2) ? "" : reader.GetString(2));
+            return Regex.Split(text.ToLowerInvariant(), @"\W+").Where(w => w.Length > 1).Distinct();
+        }
+
+        private static void WriteIndex(string fileName, int count, SortedDictionary<string, List<long>> words)
+        {
+            List<string> lines = new List<string> { "RalviRioIndex\t" + IndexVersion + "\t" + count };
+            lines.AddRange(words.Where(w => w.Value.Count > 0).Select(w => w.Key + "\t" + string.Join(" ", w.Value)));
+            File.WriteAllLines(fileName, lines, Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// Keeps the index of the archive that holds the folder current as the message goes into
+        /// the folder (add) or out of it. An archive without an index, or with one of another
+        /// version, is left for its rebuild.
+        /// </summary>
+        private void IndexUpdate(string folderFullName, long messageID, bool add)
+        {
+            string fileName;
+            using (FbConnection connection = Database.OpenMaster())
+                fileName = IndexFileName((long)FolderID(connection, folderFullName.Split('/')[0]));
+            string[] lines = File.Exists(fileName) ? File.ReadAllLines(fileName, Encoding.UTF8) : new string[0];
+            string[] header = lines.Length == 0 ? new string[0] : lines[0].Split('\t');
+            int count;
+            if (header.Length != 3 || header[0] != "RalviRioIndex" || header[1] != IndexVersion.ToString() || !int.TryParse(header[2], out count))
+                return;
+            SortedDictionary<string, List<long>> words = new SortedDictionary<string, List<long>>(StringComparer.Ordinal);
+            foreach (string[] line in lines.Skip(1).Select(l => l.Split('\t')))
+                words[line[0]] = line[1].Split(' ').Select(long.Parse).ToList();
+            using (FbConnection messages = Database.OpenFileGroup())
+            using (FbCommand command = Database.CreateCommand(messages, "SELECT ID, SUBJECT, SENDER FROM MESSAGES WHERE ID = @p0", messageID))
+            using (FbDataReader reader = command.ExecuteReader())
+            {
+                reader.Read();
+                foreach (string word in IndexedWords(reader))
+                {
+                    List<long> holders;
+                    if (!words.TryGetValue(word, out holders))
+                        words[word] = holders = new List<long>();
+                    holders.Remove(messageID);
+                    if (add)
+                        holders.Add(messageID);
+                }
+            }
+            WriteIndex(fileName, count + (add ? 1 : -1), words);
         }
 
         /// <summary>

@@ -37,13 +37,25 @@ namespace RalviRio
             return message;
         }
 
+        /// <summary>
+        /// Stores the message in the folder, unless the folder holds it already (the same bytes):
+        /// then the ID is the one it has there. A stored message goes into its archive's index.
+        /// </summary>
         public long MessageStoreContent(string folderFullName, byte[] content)
         {
             long folderID = ExistingFolderID(folderFullName);
             MimePart message = new MimePart(content);
+            long id;
             using (FbConnection connection = Database.OpenFileGroup())
-                return Convert.ToInt64(Database.Scalar(connection, "INSERT INTO MESSAGES (FOLDERID, SUBJECT, SENDER, RECEIVED, CONTENT, ARCHIVED) VALUES (@p0, @p1, @p2, @p3, @p4, @p5) RETURNING ID",
+            {
+                object existing = Database.Scalar(connection, "SELECT FIRST 1 ID FROM MESSAGES WHERE FOLDERID = @p0 AND CONTENT = @p1", folderID, content);
+                if (existing != null)
+                    return Convert.ToInt64(existing);
+                id = Convert.ToInt64(Database.Scalar(connection, "INSERT INTO MESSAGES (FOLDERID, SUBJECT, SENDER, RECEIVED, CONTENT, ARCHIVED) VALUES (@p0, @p1, @p2, @p3, @p4, @p5) RETURNING ID",
                     folderID, Shortened(message["Subject"]), Shortened(message["From"]), message.Date, content, DateTime.UtcNow));
+            }
+            IndexUpdate(folderFullName, id, true);
+            return id;
         }
 
         public MessageInfo[] MessageList(string folderFullName)
@@ -110,14 +122,18 @@ namespace RalviRio
         public void MessageMove(int messageStore, long[] messageIDs, string targetFolderFullName)
         {
             long folderID = ExistingFolderID(targetFolderFullName);
-            foreach (long messageID in messageIDs)
-                MessageGetInfo(messageStore, messageID);
+            List<string> sources = messageIDs.Select(messageID => MessageGetInfo(messageStore, messageID).FolderFullName).ToList();
             using (FbConnection connection = Database.OpenFileGroup())
             using (FbTransaction transaction = connection.BeginTransaction())
             {
                 foreach (long messageID in messageIDs)
                     Execute(connection, transaction, "UPDATE MESSAGES SET FOLDERID = @p0 WHERE ID = @p1", folderID, messageID);
                 transaction.Commit();
+            }
+            for (int i = 0; i < messageIDs.Length; i++)
+            {
+                IndexUpdate(sources[i], messageIDs[i], false);
+                IndexUpdate(targetFolderFullName, messageIDs[i], true);
             }
         }
 

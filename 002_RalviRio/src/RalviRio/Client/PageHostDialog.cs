@@ -70,7 +70,14 @@ namespace RalviRio.Client
                 ctrl.Dock = DockStyle.Fill;
                 dlg.Controls.Add(ctrl);
                 dlg._control = ctrl;
-                dlg.ShowDialog(owner);
+                // The Close button (Esc too) below the page; Enter stays with the page's input.
+                dlg.Padding = new Padding(0, 0, 0, 45);
+                dlg.AddCloseButton();
+                dlg.AcceptButton = null;
+                // Centred on the owner's window: Mono centres a dialog on a control by the
+                // control's place within its parent.
+                Control ownerControl = owner as Control;
+                dlg.ShowDialog(ownerControl != null ? ownerControl.FindForm() : owner);
             }
         }
 

@@ -42,7 +42,7 @@ namespace RalviRio.Controls
         /// </summary>
         protected void AddCloseButton()
         {
-            MSButton btnClose = new MSButton { Text = "Close", DialogResult = DialogResult.Cancel, Location = new Point(ClientSize.Width - 92, ClientSize.Height - 35), Size = new Size(80, 23) };
+            MSButton btnClose = new MSButton { Text = "Close", DialogResult = DialogResult.Cancel, Location = new Point(ClientSize.Width - 92, ClientSize.Height - 35), Size = new Size(80, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             Controls.Add(btnClose);
             AcceptButton = btnClose;
             CancelButton = btnClose;

@@ -90,10 +90,29 @@ namespace RalviRio.Controls
             base.OnBeforeExpand(e);
         }
 
+        /// <summary>
+        /// Set while an arrow, Home, End or page key is handled: Mono reports a node chosen with
+        /// them as TreeViewAction.Unknown.
+        /// </summary>
+        private bool _handlingKey;
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            _handlingKey = e.KeyCode >= Keys.PageUp && e.KeyCode <= Keys.Down;
+            try
+            {
+                base.OnKeyDown(e);
+            }
+            finally
+            {
+                _handlingKey = false;
+            }
+        }
+
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
-            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
+            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard || _handlingKey)
             {
                 NodeActivate?.Invoke(this, new TreeNodeActivateEventArgs(e.Node));
             }

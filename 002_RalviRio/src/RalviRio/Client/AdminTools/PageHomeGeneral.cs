@@ -11,17 +11,21 @@ namespace RalviRio.Client.AdminTools
     /// </summary>
     internal sealed class PageHomeGeneral : PageBase
     {
-        private readonly MSLinkLabel _indexState = new MSLinkLabel { Dock = DockStyle.Top, AutoSize = true };
+        // The state is one of two labels, shown in turn, rather than one whose link is taken
+        // away: Mono's LinkLabel fails when the focus leaves it after its link is gone.
+        private readonly MSLinkLabel _indexNeedsRebuild = new MSLinkLabel { Dock = DockStyle.Top, AutoSize = true, Text = SR.HomeGeneralIndexNeedsRebuild };
+        private readonly MSLabel _indexOK = new MSLabel { Dock = DockStyle.Top, AutoSize = true, Text = SR.HomeGeneralIndexOK };
 
         public PageHomeGeneral()
         {
-            _indexState.LinkClicked += delegate
+            _indexNeedsRebuild.LinkClicked += delegate
             {
                 HomeApplication.CheckSearchIndex(FindForm());
                 ShowIndexState();
             };
             Panel panel = new Panel { Padding = new Padding(8) };
-            panel.Controls.Add(_indexState);
+            panel.Controls.Add(_indexNeedsRebuild);
+            panel.Controls.Add(_indexOK);
             AddContent(panel);
         }
 
@@ -34,8 +38,8 @@ namespace RalviRio.Client.AdminTools
         private void ShowIndexState()
         {
             bool needsRebuild = ClientSession.Current.Intf.IndexList().Any(HomeApplication.IndexNeedsRebuild);
-            _indexState.Text = needsRebuild ? SR.HomeGeneralIndexNeedsRebuild : SR.HomeGeneralIndexOK;
-            _indexState.LinkArea = new LinkArea(0, needsRebuild ? _indexState.Text.Length : 0);
+            _indexNeedsRebuild.Visible = needsRebuild;
+            _indexOK.Visible = !needsRebuild;
         }
     }
 }
