@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using System.Text.RegularExpressions;
 using RalviRio.Client.Profiles;
@@ -10,10 +12,10 @@ using RalviRio.Common.Types;
 
 /// <summary>
 /// The runs of the connectors whose mail is in files: e-mail files (one message in each .eml
-/// file) and Thunderbird's mbox files (the messages one after another, each after a "From "
-/// line). Messages go to and come from the server through its message calls. What is archived
-/// goes into the owner's archive (named after the user, in lower case), in folders named after
-/// the source.
+/// file, also in a ZIP file) and Thunderbird's mbox files (the messages one after another, each
+/// after a "From " line). Messages go to and come from the server through its message calls.
+/// What is archived goes into the owner's archive (named after the user, in lower case), in
+/// folders named after the source.
 /// </summary>
 internal static class MailFiles
 {
@@ -44,6 +46,45 @@ internal static class MailFiles
         foreach (string subdirectory in Directory.GetDirectories(directory))
         {
             ImportEmlDirectory(intf, subdirectory, folder + "/" + PathHelper.EncodePart(Path.GetFileName(subdirectory)), result, cancelled);
+        }
+    }
+
+    /// <summary>
+    /// Archives the .eml files of the profile's ZIP file (setting "ZipFile") into a folder named
+    /// after it, those in its directories into subfolders.
+    /// </summary>
+    public static void ImportZipFile(ArchiveProfile profile, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        IServerInterface intf = profile.Context.Session.Intf;
+        string file = RequireSetting(profile, "ZipFile");
+        string root = ArchiveRoot(profile) + "/" + PathHelper.EncodePart(Path.GetFileNameWithoutExtension(file));
+        CreateFolder(intf, root);
+        using (ZipArchive zip = ZipFile.OpenRead(file))
+        {
+            foreach (ZipArchiveEntry entry in zip.Entries)
+            {
+                if (cancelled())
+                {
+                    return;
+                }
+                string folder = root;
+                string[] parts = entry.FullName.Split('/');
+                for (int i = 0; i < parts.Length - 1; i++)
+                {
+                    folder += "/" + PathHelper.EncodePart(parts[i]);
+                    CreateFolder(intf, folder);
+                }
+                if (entry.FullName.EndsWith(".eml", StringComparison.OrdinalIgnoreCase))
+                {
+                    using (Stream stream = entry.Open())
+                    using (MemoryStream content = new MemoryStream())
+                    {
+                        stream.CopyTo(content);
+                        intf.MessageStoreContent(folder, content.ToArray());
+                    }
+                    result.MessageCount++;
+                }
+            }
         }
     }
 
@@ -151,6 +192,44 @@ internal static class MailFiles
             }
             File.WriteAllBytes(Path.Combine(directory, message.MessageID + ".eml"), intf.MessageGetContent(message.MessageStore, message.MessageID));
             result.MessageCount++;
+        }
+    }
+
+    /// <summary>
+    /// Writes the archive folder as an mbox file named after it in the directory (an account of a
+    /// Thunderbird profile), those of its subfolders in its ".sbd" directory.
+    /// </summary>
+    public static void ExportMboxFolder(IServerInterface intf, string folder, string directory, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        string file = Path.Combine(directory, PathHelper.DecodePart(folder.Substring(folder.LastIndexOf('/') + 1)));
+        WriteMbox(intf, intf.MessageList(folder), file, result, cancelled);
+        foreach (FolderTreeNode child in intf.FolderGetChildFolders(folder, 1, false).ChildFolders)
+        {
+            ExportMboxFolder(intf, child.FullName, file + ".sbd", result, cancelled);
+        }
+    }
+
+    /// <summary>
+    /// Adds the messages to the mbox file as ReadMbox reads them: each after a "From " line,
+    /// its lines that begin with "From " (after any ">") with a ">" in front, and an empty line
+    /// after it.
+    /// </summary>
+    public static void WriteMbox(IServerInterface intf, MessageInfo[] messages, string file, WorkerResultInfo result, Func<bool> cancelled)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        using (FileStream stream = new FileStream(file, FileMode.Append))
+        {
+            foreach (MessageInfo message in messages)
+            {
+                if (cancelled())
+                {
+                    return;
+                }
+                string content = Regex.Replace(bytes.GetString(intf.MessageGetContent(message.MessageStore, message.MessageID)), "^>*From ", ">$0", RegexOptions.Multiline);
+                byte[] entry = bytes.GetBytes("From - " + DateTime.Now.ToString("ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture) + "\r\n" + content + "\r\n");
+                stream.Write(entry, 0, entry.Length);
+                result.MessageCount++;
+            }
         }
     }
 

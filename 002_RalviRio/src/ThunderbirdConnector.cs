@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using RalviRio.Client.Profiles;
+using RalviRio.Common.Interfaces;
 using RalviRio.Common.Types;
 
 internal sealed class ThunderbirdConnector : ConnectorInstance
@@ -32,16 +34,42 @@ internal sealed class ThunderbirdConnector : ConnectorInstance
     }
 
     /// <summary>
-    /// An archive profile archives the mbox files of its Thunderbird profile.
+    /// An export/backup profile's Thunderbird profile ("ThunderbirdProfile") and its archive
+    /// folder ("ArchiveFolder", the owner's archive where it is empty) unless its export names one.
+    /// </summary>
+    public override string[] GetSettingNames(ArchiveProfile profile)
+    {
+        ExportProfile export = profile as ExportProfile;
+        if (export != null && export.OverrideScope == null)
+        {
+            return new[] { "ArchiveFolder", "ThunderbirdProfile" };
+        }
+        return new[] { "ThunderbirdProfile" };
+    }
+
+    /// <summary>
+    /// An archive profile archives the mbox files of its Thunderbird profile; an export writes
+    /// the archive folder, or what the search folder finds, as mbox files in the Thunderbird
+    /// profile's Local Folders.
     /// </summary>
     public override void Run(ArchiveProfile profile, WorkerResultInfo result, Func<bool> cancelled)
     {
         ThunderbirdImportProfile import = profile as ThunderbirdImportProfile;
-        if (import == null)
+        if (import != null)
         {
-            base.Run(profile, result, cancelled);
+            MailFiles.ImportThunderbirdProfile(profile, ThunderbirdProfileLocator.GetProfileDirectory(import.ThunderbirdProfile), result, cancelled);
             return;
         }
-        MailFiles.ImportThunderbirdProfile(profile, ThunderbirdProfileLocator.GetProfileDirectory(import.ThunderbirdProfile), result, cancelled);
+        IServerInterface intf = profile.Context.Session.Intf;
+        string directory = Path.Combine(ThunderbirdProfileLocator.GetProfileDirectory(MailFiles.RequireSetting(profile, "ThunderbirdProfile")), "Mail", "Local Folders");
+        ExportScope scope = ((ExportProfile)profile).OverrideScope;
+        if (scope is SearchExportScope)
+        {
+            MailFiles.WriteMbox(intf, intf.MessageSearch(SearchFolderActions.Load(new SearchFolder(scope.Name), true)), Path.Combine(directory, scope.Name), result, cancelled);
+            return;
+        }
+        string folder;
+        profile.Settings.TryGetValue("ArchiveFolder", out folder);
+        MailFiles.ExportMboxFolder(intf, scope != null ? scope.Name : PathNormalizer.Normalize(folder) ?? MailFiles.ArchiveRoot(profile), directory, result, cancelled);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -105,6 +106,59 @@ public class ProfileTests : IClassFixture<ArchiveServerFixture>, IDisposable
             Assert.Equal(Mail("three"), File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(files, "out", "Work.2026")))));
             Assert.Equal(new object[] { "Backup", null, 3 }, admin.Intf.WorkerResultList().Take(1).SelectMany(r => new object[] { r.ProfileName, r.ProfileID, r.MessageCount }));
             Assert.Equal("Succeeded", admin.Intf.ProfileList("admin", 'I').FindByProfileID(import.ProfileID.Value, true).LastResult);
+        }
+    }
+
+    /// <summary>
+    /// The .eml files of a ZIP file are archived into a folder named after it, those of its
+    /// directories into subfolders.
+    /// </summary>
+    [Fact]
+    public void ZipFileMessagesAreArchivedUnderItsNameAndDirectories()
+    {
+        archive.ChangeDefaultPassword();
+        WriteFile("zip/one.eml", Mail("one"));
+        WriteFile("zip/two.eml", Mail("two"));
+        WriteFile("zip/Work/three.eml", Mail("three"));
+        ZipFile.CreateFromDirectory(Path.Combine(files, "zip"), Path.Combine(files, "Mail.zip"));
+        using (ServerConnection admin = Connect("admin", ArchiveServerFixture.NewAdminPassword))
+        {
+            ArchiveProfile profile = new ZipFileConnector().CreateProfile(new ProfileContext(admin), 'I');
+            profile.Name = "ZIP";
+            profile.Settings["ZipFile"] = Path.Combine(files, "Mail.zip");
+            profile.Save();
+            Assert.Equal(ManagedWorkerResultType.Succeeded, Run(profile).Type);
+
+            Assert.Equal(2, admin.Intf.MessageList("admin/Mail").Length);
+            Assert.Equal("three", Assert.Single(admin.Intf.MessageList("admin/Mail/Work")).Subject);
+        }
+    }
+
+    /// <summary>
+    /// The Thunderbird export writes the archive folder as an mbox file in the Thunderbird
+    /// profile's Local Folders, its subfolder in its ".sbd" directory, as the import reads them.
+    /// </summary>
+    [Fact]
+    public void ArchiveFoldersAreExportedAsThunderbirdMboxFiles()
+    {
+        archive.ChangeDefaultPassword();
+        Directory.CreateDirectory(Path.Combine(files, "tb"));
+        using (ServerConnection admin = Connect("admin", ArchiveServerFixture.NewAdminPassword))
+        {
+            admin.Intf.FolderCreate("admin/Sent");
+            admin.Intf.FolderCreate("admin/Sent/Old");
+            admin.Intf.MessageStoreContent("admin/Sent", Encoding.ASCII.GetBytes(Mail("one") + "From the start\r\n"));
+            admin.Intf.MessageStoreContent("admin/Sent/Old", Encoding.ASCII.GetBytes(Mail("two")));
+            ArchiveProfile profile = new ThunderbirdConnector().CreateProfile(new ProfileContext(admin), 'E');
+            profile.Name = "Thunderbird export";
+            profile.Settings["ArchiveFolder"] = "admin/Sent";
+            profile.Settings["ThunderbirdProfile"] = Path.Combine(files, "tb");
+            profile.Save();
+            Assert.Equal(ManagedWorkerResultType.Succeeded, Run(profile).Type);
+
+            string folders = Path.Combine(files, "tb", "Mail", "Local Folders");
+            Assert.Equal(Mail("one") + "From the start\r\n", Encoding.ASCII.GetString(Assert.Single(MailFiles.ReadMbox(Path.Combine(folders, "Sent")))));
+            Assert.Equal(Mail("two"), Encoding.ASCII.GetString(Assert.Single(MailFiles.ReadMbox(Path.Combine(folders, "Sent.sbd", "Old")))));
         }
     }
 
