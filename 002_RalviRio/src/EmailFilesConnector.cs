@@ -38,12 +38,7 @@ internal sealed class EmailFilesConnector : ConnectorInstance
     /// </summary>
     public override string[] GetSettingNames(ArchiveProfile profile)
     {
-        ExportProfile export = profile as ExportProfile;
-        if (export != null && export.OverrideScope == null)
-        {
-            return new[] { "ArchiveFolder", "Folder" };
-        }
-        return new[] { "Folder" };
+        return MailFiles.SettingNames(profile, "Folder");
     }
 
     /// <summary>
@@ -65,8 +60,6 @@ internal sealed class EmailFilesConnector : ConnectorInstance
             MailFiles.WriteMessages(intf, intf.MessageSearch(SearchFolderActions.Load(new SearchFolder(scope.Name), true)), directory, result, cancelled);
             return;
         }
-        string folder;
-        profile.Settings.TryGetValue("ArchiveFolder", out folder);
-        MailFiles.ExportFolder(intf, scope != null ? scope.Name : PathNormalizer.Normalize(folder) ?? MailFiles.ArchiveRoot(profile), directory, result, cancelled);
+        MailFiles.ExportFolder(intf, MailFiles.ExportedFolder(profile), directory, result, cancelled);
     }
 }

@@ -59,6 +59,7 @@ internal static class MailFiles
         string file = RequireSetting(profile, "ZipFile");
         string root = ArchiveRoot(profile) + "/" + PathHelper.EncodePart(Path.GetFileNameWithoutExtension(file));
         CreateFolder(intf, root);
+        HashSet<string> folders = new HashSet<string> { root };
         using (ZipArchive zip = ZipFile.OpenRead(file))
         {
             foreach (ZipArchiveEntry entry in zip.Entries)
@@ -72,7 +73,10 @@ internal static class MailFiles
                 for (int i = 0; i < parts.Length - 1; i++)
                 {
                     folder += "/" + PathHelper.EncodePart(parts[i]);
-                    CreateFolder(intf, folder);
+                    if (folders.Add(folder))
+                    {
+                        CreateFolder(intf, folder);
+                    }
                 }
                 if (entry.FullName.EndsWith(".eml", StringComparison.OrdinalIgnoreCase))
                 {
@@ -231,6 +235,28 @@ internal static class MailFiles
                 result.MessageCount++;
             }
         }
+    }
+
+    /// <summary>
+    /// The settings of a file connector's profile: the directory or file that it reads or writes
+    /// and, for an export/backup profile whose export names no folder, its archive folder.
+    /// </summary>
+    public static string[] SettingNames(ArchiveProfile profile, string target)
+    {
+        ExportProfile export = profile as ExportProfile;
+        return export != null && export.OverrideScope == null ? new[] { "ArchiveFolder", target } : new[] { target };
+    }
+
+    /// <summary>
+    /// The archive folder that an export/backup profile writes: the one its export names, else
+    /// its setting "ArchiveFolder", else the owner's archive.
+    /// </summary>
+    public static string ExportedFolder(ArchiveProfile profile)
+    {
+        ExportScope scope = ((ExportProfile)profile).OverrideScope;
+        string folder;
+        profile.Settings.TryGetValue("ArchiveFolder", out folder);
+        return scope != null ? scope.Name : PathNormalizer.Normalize(folder) ?? ArchiveRoot(profile);
     }
 
     /// <summary>

@@ -39,12 +39,7 @@ internal sealed class ThunderbirdConnector : ConnectorInstance
     /// </summary>
     public override string[] GetSettingNames(ArchiveProfile profile)
     {
-        ExportProfile export = profile as ExportProfile;
-        if (export != null && export.OverrideScope == null)
-        {
-            return new[] { "ArchiveFolder", "ThunderbirdProfile" };
-        }
-        return new[] { "ThunderbirdProfile" };
+        return MailFiles.SettingNames(profile, "ThunderbirdProfile");
     }
 
     /// <summary>
@@ -68,8 +63,6 @@ internal sealed class ThunderbirdConnector : ConnectorInstance
             MailFiles.WriteMbox(intf, intf.MessageSearch(SearchFolderActions.Load(new SearchFolder(scope.Name), true)), Path.Combine(directory, scope.Name), result, cancelled);
             return;
         }
-        string folder;
-        profile.Settings.TryGetValue("ArchiveFolder", out folder);
-        MailFiles.ExportMboxFolder(intf, scope != null ? scope.Name : PathNormalizer.Normalize(folder) ?? MailFiles.ArchiveRoot(profile), directory, result, cancelled);
+        MailFiles.ExportMboxFolder(intf, MailFiles.ExportedFolder(profile), directory, result, cancelled);
     }
 }

@@ -72,9 +72,8 @@ namespace RalviRio
                         info.FileExists = File.Exists(fileName);
                         if (info.FileExists)
                         {
-                            string[] header = (File.ReadLines(fileName).FirstOrDefault() ?? "").Split('\t');
                             int version, count;
-                            if (header.Length == 3 && header[0] == "RalviRioIndex" && int.TryParse(header[1], out version) && int.TryParse(header[2], out count))
+                            if (TryReadIndexHeader(File.ReadLines(fileName).FirstOrDefault(), out version, out count))
                             {
                                 info.Version = version;
                                 info.RebuildRecommended = count != MessagesOf(connection, name).Count;
@@ -113,7 +112,7 @@ namespace RalviRio
                         long id = reader.GetInt64(0);
                         if (!wanted.Contains(id))
                             continue;
-                        foreach (string word in IndexedWords(reader))
+                        foreach (string word in IndexedWords(reader.IsDBNull(1) ? null : reader.GetString(1), reader.IsDBNull(2) ? null : reader.GetString(2)))
                         {
                             List<long> holders;
                             if (!words.TryGetValue(word, out holders))
@@ -262,12 +261,22 @@ namespace RalviRio
         }
 
         /// <summary>
-        /// The words of the message's subject and sender (the reader's second and third columns).
+        /// The words of a message's subject and sender as they are stored.
         /// </summary>
-        private static IEnumerable<string> IndexedWords(FbDataReader reader)
+        private static IEnumerable<string> IndexedWords(string subject, string sender)
         {
-            string text = (reader.IsDBNull(1) ? "" : reader.GetString(1)) + " " + (reader.IsDBNull(2) ? "" : reader.GetString(2));
-            return Regex.Split(text.ToLowerInvariant(), @"\W+").Where(w => w.Length > 1).Distinct();
+            return Regex.Split((subject + " " + sender).ToLowerInvariant(), @"\W+").Where(w => w.Length > 1).Distinct();
+        }
+
+        /// <summary>
+        /// Reads the first line of an index file: its version and message count.
+        /// </summary>
+        private static bool TryReadIndexHeader(string line, out int version, out int count)
+        {
+            string[] header = (line ?? "").Split('\t');
+            count = 0;
+            version = 0;
+            return header.Length == 3 && header[0] == "RalviRioIndex" && int.TryParse(header[1], out version) && int.TryParse(header[2], out count);
         }
 
         private static void WriteIndex(string fileName, int count, SortedDictionary<string, List<long>> words)
@@ -278,37 +287,30 @@ namespace RalviRio
         }
 
         /// <summary>
-        /// Keeps the index of the archive that holds the folder current as the message goes into
-        /// the folder (add) or out of it. An archive without an index, or with one of another
-        /// version, is left for its rebuild.
+        /// Keeps the index of the archive that holds the folder current as the message (its
+        /// subject and sender as stored) goes into the folder (add) or out of it. An archive
+        /// without an index, or with one of another version, is left for its rebuild.
         /// </summary>
-        private void IndexUpdate(string folderFullName, long messageID, bool add)
+        private void IndexUpdate(string folderFullName, long messageID, string subject, string sender, bool add)
         {
             string fileName;
             using (FbConnection connection = Database.OpenMaster())
                 fileName = IndexFileName((long)FolderID(connection, folderFullName.Split('/')[0]));
             string[] lines = File.Exists(fileName) ? File.ReadAllLines(fileName, Encoding.UTF8) : new string[0];
-            string[] header = lines.Length == 0 ? new string[0] : lines[0].Split('\t');
-            int count;
-            if (header.Length != 3 || header[0] != "RalviRioIndex" || header[1] != IndexVersion.ToString() || !int.TryParse(header[2], out count))
+            int version, count;
+            if (!TryReadIndexHeader(lines.FirstOrDefault(), out version, out count) || version != IndexVersion)
                 return;
             SortedDictionary<string, List<long>> words = new SortedDictionary<string, List<long>>(StringComparer.Ordinal);
             foreach (string[] line in lines.Skip(1).Select(l => l.Split('\t')))
                 words[line[0]] = line[1].Split(' ').Select(long.Parse).ToList();
-            using (FbConnection messages = Database.OpenFileGroup())
-            using (FbCommand command = Database.CreateCommand(messages, "SELECT ID, SUBJECT, SENDER FROM MESSAGES WHERE ID = @p0", messageID))
-            using (FbDataReader reader = command.ExecuteReader())
+            foreach (string word in IndexedWords(subject, sender))
             {
-                reader.Read();
-                foreach (string word in IndexedWords(reader))
-                {
-                    List<long> holders;
-                    if (!words.TryGetValue(word, out holders))
-                        words[word] = holders = new List<long>();
-                    holders.Remove(messageID);
-                    if (add)
-                        holders.Add(messageID);
-                }
+                List<long> holders;
+                if (!words.TryGetValue(word, out holders))
+                    words[word] = holders = new List<long>();
+                holders.Remove(messageID);
+                if (add)
+                    holders.Add(messageID);
             }
             WriteIndex(fileName, count + (add ? 1 : -1), words);
         }

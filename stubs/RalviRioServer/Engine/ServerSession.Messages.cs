@@ -45,6 +45,7 @@ namespace RalviRio
         {
             long folderID = ExistingFolderID(folderFullName);
             MimePart message = new MimePart(content);
+            string subject = Shortened(message["Subject"]), sender = Shortened(message["From"]);
             long id;
             using (FbConnection connection = Database.OpenFileGroup())
             {
@@ -52,9 +53,9 @@ namespace RalviRio
                 if (existing != null)
                     return Convert.ToInt64(existing);
                 id = Convert.ToInt64(Database.Scalar(connection, "INSERT INTO MESSAGES (FOLDERID, SUBJECT, SENDER, RECEIVED, CONTENT, ARCHIVED) VALUES (@p0, @p1, @p2, @p3, @p4, @p5) RETURNING ID",
-                    folderID, Shortened(message["Subject"]), Shortened(message["From"]), message.Date, content, DateTime.UtcNow));
+                    folderID, subject, sender, message.Date, content, DateTime.UtcNow));
             }
-            IndexUpdate(folderFullName, id, true);
+            IndexUpdate(folderFullName, id, subject, sender, true);
             return id;
         }
 
@@ -122,7 +123,7 @@ namespace RalviRio
         public void MessageMove(int messageStore, long[] messageIDs, string targetFolderFullName)
         {
             long folderID = ExistingFolderID(targetFolderFullName);
-            List<string> sources = messageIDs.Select(messageID => MessageGetInfo(messageStore, messageID).FolderFullName).ToList();
+            List<MessageInfo> moved = messageIDs.Select(messageID => MessageGetInfo(messageStore, messageID)).ToList();
             using (FbConnection connection = Database.OpenFileGroup())
             using (FbTransaction transaction = connection.BeginTransaction())
             {
@@ -130,10 +131,11 @@ namespace RalviRio
                     Execute(connection, transaction, "UPDATE MESSAGES SET FOLDERID = @p0 WHERE ID = @p1", folderID, messageID);
                 transaction.Commit();
             }
-            for (int i = 0; i < messageIDs.Length; i++)
+            // A message that stays within its archive stays in that archive's index.
+            foreach (MessageInfo message in moved.Where(m => m.FolderFullName.Split('/')[0] != targetFolderFullName.Split('/')[0]))
             {
-                IndexUpdate(sources[i], messageIDs[i], false);
-                IndexUpdate(targetFolderFullName, messageIDs[i], true);
+                IndexUpdate(message.FolderFullName, message.MessageID, message.Subject, message.Sender, false);
+                IndexUpdate(targetFolderFullName, message.MessageID, message.Subject, message.Sender, true);
             }
         }
 
