@@ -152,7 +152,16 @@ internal sealed class FileSystemAuditLogProvider : AuditLogProvider, IDisposable
 						_currentLogFileDate = date;
 						_currentLogFileIndex = index;
 
-						_currentLogFile = new XtsStream(new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read), _encryptionkey, XtsDefaults.XtsStreamDefaultSettings);
+						FileStream logFileStream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+						try
+						{
+							_currentLogFile = new XtsStream(logFileStream, _encryptionkey, XtsDefaults.XtsStreamDefaultSettings);
+						}
+						catch
+						{
+							logFileStream.Dispose();
+							throw;
+						}
 						_currentLogFileWriter = new AuditLogFileWriter(_currentLogFile);
 					}
 					catch (Exception ex)
@@ -260,7 +269,15 @@ internal sealed class FileSystemAuditLogProvider : AuditLogProvider, IDisposable
 			Stream stream = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
 			if (encrypted)
 			{
-				stream = new XtsStream(stream, _encryptionkey, XtsDefaults.XtsStreamDefaultSettings);
+				try
+				{
+					stream = new XtsStream(stream, _encryptionkey, XtsDefaults.XtsStreamDefaultSettings);
+				}
+				catch
+				{
+					stream.Dispose();
+					throw;
+				}
 			}
 			using (stream)
 			{

@@ -164,7 +164,16 @@ internal sealed class FileSystemAuditLogProvider : IAuditLogProvider, IDisposabl
 						// OpenOrCreate with FileShare.Read lets readers open the file while it is
 						// being written. Every byte passes through XTS encryption with the
 						// provider's key.
-						this._currentLogFile = new XtsStream(new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read), this._encryptionkey, XtsSettings.XtsStreamDefaultSettings);
+						FileStream logFileStream = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
+						try
+						{
+							this._currentLogFile = new XtsStream(logFileStream, this._encryptionkey, XtsSettings.XtsStreamDefaultSettings);
+						}
+						catch
+						{
+							logFileStream.Dispose();
+							throw;
+						}
 						this._currentLogFileWriter = new LogFileWriter(this._currentLogFile);
 					}
 					catch (Exception ex)
@@ -241,7 +250,15 @@ internal sealed class FileSystemAuditLogProvider : IAuditLogProvider, IDisposabl
 				Stream stream = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
 				if (encrypted)
 				{
-					stream = new XtsStream(stream, this._encryptionkey, XtsSettings.XtsStreamDefaultSettings);
+					try
+					{
+						stream = new XtsStream(stream, this._encryptionkey, XtsSettings.XtsStreamDefaultSettings);
+					}
+					catch
+					{
+						stream.Dispose();
+						throw;
+					}
 				}
 				using (stream)
 				{

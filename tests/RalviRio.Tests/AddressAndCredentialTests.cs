@@ -224,6 +224,16 @@ public class AddressAndCredentialTests : IClassFixture<ArchiveServerFixture>
 
         Assert.Equal("contoso.onmicrosoft.com", tenantShown);
         Assert.Equal(new[] { "Contoso tenant|Microsoft 365" }, lists[0]);
+
+        // With no type asked for, Create has no editor to open.
+        bool createEnabled = true;
+        RunAsAdmin(() => CredentialManagerDialog.ShowDialog(null, null),
+            manager =>
+            {
+                createEnabled = ServerClientWindowTests.FindAll<Button>(manager).Single(b => b.Text == "Create...").Enabled;
+                Press(manager, "Close");
+            });
+        Assert.False(createEnabled);
         RunAsAdmin(() =>
         {
             CredentialSet stored = ClientSession.Current.Intf.CredentialsGet();

@@ -428,7 +428,8 @@ public class HomeEditionTests : IDisposable
             ListView list = ServerClientWindowTests.Find<ListView>(page);
             ProfileInfo profile = (ProfileInfo)list.Items.Cast<ListViewItem>().Single().Tag;
 
-            main.ExecuteHomeCommand(new[] { "archive", "--id=" + profile.ProfileID });
+            // A repeated ID runs the profile once.
+            main.ExecuteHomeCommand(new[] { "archive", "--id=" + profile.ProfileID + "," + profile.ProfileID });
             // The page lists its profiles again once the run has ended.
             DateTime until = DateTime.Now.AddSeconds(60);
             while (list.Items[0].SubItems[3].Text == RalviRio.Client.AdminTools.SR.ProfMgrLastResultNotAvailable && DateTime.Now < until)

@@ -90,6 +90,14 @@ public class MessageCallsTests : IClassFixture<ArchiveServerFixture>
             Assert.Equal(new[] { "Budget plan", "Old plan" }, Found(intf, "plan", c => { c.QuerySubject = true; c.ArchiveDateLastDays = 1; }));
             Assert.Equal(new[] { "Budget plan", "Old plan", "Report" }, Found(intf, null, c => { c.Folder = "admin/Projects"; c.FolderRecurse = true; }));
         }
+
+        // The quick search of an administrator looks in the archive named as he is.
+        archive.CreateUser("Kim", "Kim-Password1", true);
+        using (ServerConnection connection = Logon("Kim", "Kim-Password1"))
+        {
+            connection.Intf.MessageStoreContent("kim", Mail("Kim's plan"));
+            Assert.Equal(new[] { "Kim's plan" }, Found(connection.Intf, "plan", c => { c.QuerySubject = true; c.Folder = connection.UserName; c.FolderRecurse = true; }));
+        }
     }
 
     [Fact]

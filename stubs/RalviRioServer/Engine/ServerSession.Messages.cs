@@ -90,7 +90,13 @@ namespace RalviRio
             criteria.EvaluateDateRange(TimeZoneInfo.Local);
             criteria.EvaluateArchiveDateRange(TimeZoneInfo.Local);
             if (criteria.Folder != null)
+            {
+                // A user's archive is named by the user name in lower case (CreateUser); the quick
+                // search gives it as the name the user has.
+                int slash = (criteria.Folder + "/").IndexOf('/');
+                criteria.Folder = criteria.Folder.Substring(0, slash).ToLowerInvariant() + criteria.Folder.Substring(slash);
                 ExistingFolderID(criteria.Folder);
+            }
             Dictionary<long, string> folders = ReadableFolders();
             foreach (long id in folders.Keys.ToList())
             {

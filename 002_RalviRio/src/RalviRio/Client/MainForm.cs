@@ -700,7 +700,7 @@ namespace RalviRio.Client
 				}
 			}
 
-			if (!e.Cancel && !_taskManager.MainFormCloseQuery())
+			if (!e.Cancel && _taskManager != null && !_taskManager.MainFormCloseQuery())
 			{
 				e.Cancel = true;
 			}
@@ -997,11 +997,11 @@ namespace RalviRio.Client
 		}
 
 		/// <summary>
-		/// A query of the form "&lt;digits&gt;:&lt;digits&gt;" is taken as a message reference, not
-		/// as search text. For example, "12:345" opens the message inspector for store 12, message
+		/// A query of the form "&lt;digits&gt;:&lt;digits&gt;", with no more digits than the store and
+		/// message IDs can hold, is taken as a message reference, not as search text. For example, "12:345" opens the message inspector for store 12, message
 		/// 345.
 		/// </summary>
-		private static readonly Regex RegexMessageIdentifier = new Regex(@"^(\d+):(\d+)$");
+		private static readonly Regex RegexMessageIdentifier = new Regex(@"^(\d{1,9}):(\d{1,18})$");
 
 		/// <summary>
 		/// A null query does nothing. Any other text searches subject, body, addresses, attachment
@@ -1691,7 +1691,7 @@ namespace RalviRio.Client
 		/// <summary>
 		/// "archive" runs the profiles listed in the comma-separated "id" argument. For example,
 		/// "3,7" runs profiles 3 and 7. Blank or non-numeric entries and IDs that are not in the
-		/// user's list are skipped. A repeated ID throws from Dictionary.Add. Limits are checked
+		/// user's list are skipped. A repeated ID runs its profile once. Limits are checked
 		/// for every ID before any profile starts, so exceeding one aborts the whole command.
 		/// </summary>
 		private void InternalExecuteHomeCommand(String command, ArgumentParser2 args)
@@ -1721,7 +1721,7 @@ namespace RalviRio.Client
 									}
 								}
 
-								profiles.Add(profileIdN, clientProfile);
+								profiles[profileIdN] = clientProfile;
 							}
 						}
 					}

@@ -22,7 +22,9 @@ namespace RalviRio.Home {
 			InitializeComponent();
 			localizer.Execute(this.GetType().Assembly);
 			Shown += delegate(object s, EventArgs e) {
-				if (closeAfterShown) this.Close();
+				lock (this) {
+					if (closeAfterShown) this.Close();
+				}
 			};
 		}
 
@@ -45,7 +47,9 @@ namespace RalviRio.Home {
 					}
 					dialog.finished = true;
 
-					dialog.closeAfterShown = !dialog.IsHandleCreated;
+					lock (dialog) {
+						dialog.closeAfterShown = !dialog.IsHandleCreated;
+					}
 					if (!dialog.closeAfterShown) {
 						dialog.Invoke((MethodInvoker)delegate { dialog.Close(); });
 					}

@@ -88,11 +88,10 @@ namespace RalviRio.Home {
         }
         
         /// <summary>
-        ///  Looks up a localized string similar to An error occurred while opening file group {0}.
-        ///Archive operations may be delayed.
+        ///  Looks up a localized string similar to An error occurred while opening the archive:
+        ///{0}
         ///
         ///Please contact RalviRio Support if this problem persists.
-        ///The recovery files are available here: {1}.
         /// </summary>
         public static string FileGroupOpenFailed(string details) {
             return RalviRio.Home.SR.Keys.GetString("FileGroupOpenFailed", new object[] {

@@ -41,6 +41,8 @@ namespace RalviRio.Client.CredentialManager
 			using (var dialog = new CredentialManagerDialog())
 			{
 				dialog.FilteredCredentialType = filteredCredentialType;
+				// Create opens the editor of the filter's type, so with no filter it has none to open.
+				dialog.btnCreate.Enabled = filteredCredentialType != CredentialType.None;
 				// The filter must be assigned before the list is loaded, because
 				// GetFilteredCredentialList reads it.
 				dialog.CredentialList = dialog.GetFilteredCredentialList();
@@ -205,8 +207,8 @@ namespace RalviRio.Client.CredentialManager
 			}
 			else
 			{
-				// A new credential takes the dialog's filter type. When no filter is set this is
-				// None, which matches no case below, so Create then does nothing.
+				// A new credential takes the dialog's filter type. Create is enabled only when a
+				// filter is set (ShowDialog).
 				credentialType = this.FilteredCredentialType;
 			}
 
