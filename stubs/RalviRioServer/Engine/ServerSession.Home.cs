@@ -295,7 +295,7 @@ namespace RalviRio
         {
             string fileName;
             using (FbConnection connection = Database.OpenMaster())
-                fileName = IndexFileName((long)FolderID(connection, folderFullName.Split('/')[0]));
+                fileName = IndexFileName((long)FolderID(connection, ArchiveOf(folderFullName)));
             string[] lines = File.Exists(fileName) ? File.ReadAllLines(fileName, Encoding.UTF8) : new string[0];
             int version, count;
             if (!TryReadIndexHeader(lines.FirstOrDefault(), out version, out count) || version != IndexVersion)

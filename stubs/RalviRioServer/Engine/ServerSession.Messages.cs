@@ -93,8 +93,8 @@ namespace RalviRio
             {
                 // A user's archive is named by the user name in lower case (CreateUser); the quick
                 // search gives it as the name the user has.
-                int slash = (criteria.Folder + "/").IndexOf('/');
-                criteria.Folder = criteria.Folder.Substring(0, slash).ToLowerInvariant() + criteria.Folder.Substring(slash);
+                string archive = ArchiveOf(criteria.Folder);
+                criteria.Folder = archive.ToLowerInvariant() + criteria.Folder.Substring(archive.Length);
                 ExistingFolderID(criteria.Folder);
             }
             Dictionary<long, string> folders = ReadableFolders();
@@ -138,7 +138,7 @@ namespace RalviRio
                 transaction.Commit();
             }
             // A message that stays within its archive stays in that archive's index.
-            foreach (MessageInfo message in moved.Where(m => m.FolderFullName.Split('/')[0] != targetFolderFullName.Split('/')[0]))
+            foreach (MessageInfo message in moved.Where(m => ArchiveOf(m.FolderFullName) != ArchiveOf(targetFolderFullName)))
             {
                 IndexUpdate(message.FolderFullName, message.MessageID, message.Subject, message.Sender, false);
                 IndexUpdate(targetFolderFullName, message.MessageID, message.Subject, message.Sender, true);

@@ -998,8 +998,8 @@ namespace RalviRio.Client
 
 		/// <summary>
 		/// A query of the form "&lt;digits&gt;:&lt;digits&gt;", with no more digits than the store and
-		/// message IDs can hold, is taken as a message reference, not as search text. For example, "12:345" opens the message inspector for store 12, message
-		/// 345.
+		/// message IDs can hold, is taken as a message reference, not as search text. For example,
+		/// "12:345" opens the message inspector for store 12, message 345.
 		/// </summary>
 		private static readonly Regex RegexMessageIdentifier = new Regex(@"^(\d{1,9}):(\d{1,18})$");
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace RalviRio.Client.AdminTools
 {
@@ -18,7 +17,7 @@ namespace RalviRio.Client.AdminTools
             string[] addresses = Value.Split(';').Select(a => a.Trim()).Where(a => a.Length > 0).ToArray();
             return base.CheckValidity()
                 && Check(addresses.Length > 0, SR.JobSchedulerDlgNoEmailAddresses)
-                && Check(addresses.All(a => Regex.IsMatch(a, @"^[^@\s]+@[^@\s]+$")), SR.JobSchedulerDlgInvalidEmailAddresses);
+                && Check(addresses.All(PageDirectoryServices.IsEmailAddress), SR.JobSchedulerDlgInvalidEmailAddresses);
         }
     }
 }

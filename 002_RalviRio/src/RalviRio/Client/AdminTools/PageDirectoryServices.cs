@@ -14,6 +14,14 @@ namespace RalviRio.Client.AdminTools
         private readonly SimpleDataGrid _users = new SimpleDataGrid { ColumnWidths = "200;300", Text = "User;E-mail address" };
         private readonly MSTextBox _address = new MSTextBox { Width = 300 };
 
+        /// <summary>
+        /// An e-mail address: one "@" with no blanks, and something on either side of it.
+        /// </summary>
+        internal static bool IsEmailAddress(string address)
+        {
+            return Regex.IsMatch(address, @"^[^@\s]+@[^@\s]+$");
+        }
+
         public PageDirectoryServices()
         {
             FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, Padding = new Padding(4) };
@@ -26,7 +34,7 @@ namespace RalviRio.Client.AdminTools
                     return;
                 // An empty address takes the user's address away.
                 string address = _address.Text.Trim();
-                if (address.Length > 0 && !Regex.IsMatch(address, @"^[^@\s]+@[^@\s]+$"))
+                if (address.Length > 0 && !IsEmailAddress(address))
                 {
                     ConfirmationBox.Error(this, SR.UsersToolMappingAddSMTPInvalid);
                     return;
