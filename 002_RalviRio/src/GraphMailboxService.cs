@@ -112,9 +112,7 @@ internal sealed class GraphMailboxService : IDisposable
             }
             connlog.WriteCRLF();
 
-            var response = await base.SendAsync(request, cancellationToken);
-
-            return response;
+            return await base.SendAsync(request, cancellationToken);
         }
     }
 
@@ -254,8 +252,7 @@ internal sealed class GraphMailboxService : IDisposable
         // The four lookups run concurrently; if any fails, Task.WhenAll rethrows and no ids are
         // returned. Results keep the order of wellKnownNames.
         var tasks = wellKnownNames.Select(GetWellKnownFolderId);
-        var folderIds = await Task.WhenAll(tasks);
-        return folderIds;
+        return await Task.WhenAll(tasks);
     }
 
 
@@ -382,7 +379,7 @@ internal sealed class GraphMailboxService : IDisposable
                 if (cancellationPending)
                     return false;
 
-                var flags = message.SingleValueExtendedProperties?
+                var transportHeaders = message.SingleValueExtendedProperties?
                     .FirstOrDefault(p => IsTransportHeadersProperty(p))?.Value;
 
                 var categories = message.SingleValueExtendedProperties?
@@ -401,7 +398,7 @@ internal sealed class GraphMailboxService : IDisposable
                 // A missing IsRead counts as read, so a message with no read state is never
                 // reported as unread. Any non-empty binary property value marks the message as
                 // having categories.
-                messageInfo.Add(new MessageSummary(message.Id, flags, message.InternetMessageId, message.Subject, message.IsRead.GetValueOrDefault(true), !string.IsNullOrEmpty(categories), isFlagged, receivedTime?.UtcDateTime, lastModifiedTime?.UtcDateTime, sentTime?.UtcDateTime));
+                messageInfo.Add(new MessageSummary(message.Id, transportHeaders, message.InternetMessageId, message.Subject, message.IsRead.GetValueOrDefault(true), !string.IsNullOrEmpty(categories), isFlagged, receivedTime?.UtcDateTime, lastModifiedTime?.UtcDateTime, sentTime?.UtcDateTime));
                 return true;
             });
         await pageIterator.IterateAsync();
