@@ -105,30 +105,30 @@ internal static class CommandLineProgram
 				}
 
 				// OK, connect!
-				ServerConnection product = new ServerConnection(serverName, passkeyValue, username, false, authMode, (CultureInfo)null);
+				ServerConnection connection = new ServerConnection(serverName, passkeyValue, username, false, authMode, (CultureInfo)null);
 
 				try
 				{
-					product.RemoteCertificateValidationCallback = ConnectionSettings.GetRemoteCertificateValidationCallback();
-					product.AuthenticateAndInitialize();
-					AppEnvironment.ProductType = product.ServerEnvironmentInfo.ProductType;
+					connection.RemoteCertificateValidationCallback = ConnectionSettings.GetRemoteCertificateValidationCallback();
+					connection.AuthenticateAndInitialize();
+					AppEnvironment.ProductType = connection.ServerEnvironmentInfo.ProductType;
 				}
 				catch
 				{
-					MiscUtil.DisposeAndNull(ref product);
+					MiscUtil.DisposeAndNull(ref connection);
 					throw;
 				}
 
-				if (username == "admin" && password == "admin" && product.Intf.SessionGetUserIsAdmin())
+				if (username == "admin" && password == "admin" && connection.Intf.SessionGetUserIsAdmin())
 				{
 					throw new NotSupportedException("The default admin password is not allowed. Please change the password through the GUI first.");
 				}
 
 				// Enable automatic retries
-				product.RetryTimeout = 60;
+				connection.RetryTimeout = 60;
 
 				// Set as current connection
-				ServerContext.Current = product;
+				ServerContext.Current = connection;
 
 				AppEnvironment.UniqueID = delegate()
 				{
