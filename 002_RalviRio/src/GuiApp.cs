@@ -36,10 +36,7 @@ static class GuiApp
 
 		ServerInitializer.Initialize_NoCloudServer();
 
-		ArgumentParser2	args;
-		{
-			args = new ArgumentParser2(args_);
-		}
+		ArgumentParser2 args = new ArgumentParser2(args_);
 
 		// A missing "env" argument is passed through as whatever PathNormalizer.Normalize returns
 		// for null.
