@@ -71,30 +71,30 @@ static class Program3
                 String password = null;
                 ReadCredentialsFromArgs(arguments, out username, out password);
 
-                var credentials = RegistrySettings.CreateFromRegistry();
-                server = credentials.ServerName ?? server;
+                var settings = RegistrySettings.CreateFromRegistry();
+                server = settings.ServerName ?? server;
 
-                if (credentials.Language == "(System)")
+                if (settings.Language == "(System)")
                 {
                     CultureSetup.InitializeCulture(Thread.CurrentThread.CurrentUICulture.Name);
                 }
                 else
                 {
-                    CultureSetup.InitializeCulture(credentials.Language);
+                    CultureSetup.InitializeCulture(settings.Language);
                 }
 
-                ServerAuthentication.AuthenticationMode paa = ServerAuthentication.AuthenticationMode.Standard;
-                if (credentials.Auth == AuthType.Windows)
+                ServerAuthentication.AuthenticationMode authMode = ServerAuthentication.AuthenticationMode.Standard;
+                if (settings.Auth == AuthType.Windows)
                 {
                     password = null;
                     username = null;
-                    paa = ServerAuthentication.AuthenticationMode.Windows;
+                    authMode = ServerAuthentication.AuthenticationMode.Windows;
                 }
 
-                ConnectionSetup.InitializeNonInteractive(credentials, cryptoVaultSecret);
+                ConnectionSetup.InitializeNonInteractive(settings, cryptoVaultSecret);
 
                 MSBinaryString pwHash;
-                if (paa == ServerAuthentication.AuthenticationMode.Windows)
+                if (authMode == ServerAuthentication.AuthenticationMode.Windows)
                 {
                     pwHash = ServerConnection.WindowsAuthentication(server, ref username);
                 }
@@ -105,7 +105,7 @@ static class Program3
                     pwHash = ServerConnection.PasswordAuthentication(server, ref username, password, true, null, out pwblank, out pwreason);
                 }
 
-                ServerConnection ses = new ServerConnection(server, pwHash, username, false, paa, (CultureInfo)null);
+                ServerConnection ses = new ServerConnection(server, pwHash, username, false, authMode, null);
                 try
                 {
                     ses.RemoteCertificateValidationCallback = ConnectionSetup.GetRemoteCertificateValidationCallback();
