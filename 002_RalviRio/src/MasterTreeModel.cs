@@ -96,8 +96,8 @@ sealed class MasterTreeModel : ITreeNodeProvider
 					SR.NodeSearchResult, MasterTreeImages.SearchImageKey, new SearchFolder(null))));
 			// Saved searches are listed once at construction; later saves, renames or deletes are
 			// not reflected in this model.
-			foreach (SearchFolder searchFolderKey in SearchFolderActions.EnumSearchFolders()) {
-				searchNode.Children.Add(new ImageTreeNode(searchFolderKey.Name, MasterTreeImages.SearchImageKey, searchFolderKey));
+			foreach (SearchFolder searchFolder in SearchFolderActions.EnumSearchFolders()) {
+				searchNode.Children.Add(new ImageTreeNode(searchFolder.Name, MasterTreeImages.SearchImageKey, searchFolder));
 			}
 			_nodes.Add(searchNode);
 		}

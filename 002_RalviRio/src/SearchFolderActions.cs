@@ -21,9 +21,9 @@ internal static class SearchFolderActions
 	}
 
 	//----------------------------------------------------------------------------------
-	public static MessageSearchCriteria Load(SearchFolder searchFolderKey, bool fixDateRange)
+	public static MessageSearchCriteria Load(SearchFolder searchFolder, bool fixDateRange)
 	{
-		string serialized = PathNormalizer.Normalize(ClientSession.Current.Intf.UserDataLoad(ClientSession.Current.UserName, "SearchCriteria", searchFolderKey.Name));
+		string serialized = PathNormalizer.Normalize(ClientSession.Current.Intf.UserDataLoad(ClientSession.Current.UserName, "SearchCriteria", searchFolder.Name));
 		// An empty or missing entry gives null instead of an exception.
 		if (serialized == null) { return null; }
 
@@ -61,9 +61,9 @@ internal static class SearchFolderActions
 	}
 
 	//----------------------------------------------------------------------------------
-	public static bool InteractiveRename(IWin32Window owner, SearchFolder searchFolderKey)
+	public static bool InteractiveRename(IWin32Window owner, SearchFolder searchFolder)
 	{
-		string oldSearchFolderName = searchFolderKey.Name;
+		string oldSearchFolderName = searchFolder.Name;
 		if (oldSearchFolderName == null)
 		{
 			return false;
@@ -95,9 +95,9 @@ internal static class SearchFolderActions
 	}
 
 	//----------------------------------------------------------------------------------
-	public static bool InteractiveDelete(IWin32Window owner, SearchFolder searchFolderKey)
+	public static bool InteractiveDelete(IWin32Window owner, SearchFolder searchFolder)
 	{
-		string oldSearchFolderName = searchFolderKey.Name;
+		string oldSearchFolderName = searchFolder.Name;
 		if (oldSearchFolderName == null)
 		{
 			return false;
