@@ -35,8 +35,7 @@ sealed class MasterTreeModel : ITreeNodeProvider
 		bool isServiceProviderEdition = ClientSession.Current.ProductType == ProductType.ServiceProviderEdition;
 		bool isCloudAdmin = ClientSession.Current.UserInfo.IsCloudArchiveAdmin;
 
-		Type	searchType = null; 
-		searchType = typeof(ExtendedSearch);
+		Type	searchType = typeof(ExtendedSearch);
 
 		_nodes.Add(Register(PageId.StartPage, new ImageTreeNode(
 			SR.NodeStartPage, MasterTreeImages.StartPageImageKey, typeof(StartPage))));
