@@ -19,7 +19,7 @@ using RalviRio.Common.Types;
 /// </summary>
 internal static class MailFiles
 {
-    private static readonly Encoding bytes = Encoding.GetEncoding(28591);
+    private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
 
     /// <summary>
     /// Archives the .eml files of the profile's directory (setting "Folder") into a folder named
@@ -146,7 +146,7 @@ internal static class MailFiles
         byte[] start = new byte[5];
         using (FileStream stream = File.OpenRead(file))
         {
-            return stream.Read(start, 0, 5) == 5 && bytes.GetString(start) == "From ";
+            return stream.Read(start, 0, 5) == 5 && Latin1.GetString(start) == "From ";
         }
     }
 
@@ -158,12 +158,12 @@ internal static class MailFiles
     public static List<byte[]> ReadMbox(string file)
     {
         List<byte[]> messages = new List<byte[]>();
-        foreach (string part in Regex.Split(bytes.GetString(File.ReadAllBytes(file)), "^From .*\n", RegexOptions.Multiline))
+        foreach (string part in Regex.Split(Latin1.GetString(File.ReadAllBytes(file)), "^From .*\n", RegexOptions.Multiline))
         {
             if (part.Trim().Length > 0)
             {
                 string message = Regex.Replace(Regex.Replace(part, "\r?\n\\z", ""), "^>(>*From )", "$1", RegexOptions.Multiline);
-                messages.Add(bytes.GetBytes(message));
+                messages.Add(Latin1.GetBytes(message));
             }
         }
         return messages;
@@ -229,8 +229,8 @@ internal static class MailFiles
                 {
                     return;
                 }
-                string content = Regex.Replace(bytes.GetString(intf.MessageGetContent(message.MessageStore, message.MessageID)), "^>*From ", ">$0", RegexOptions.Multiline);
-                byte[] entry = bytes.GetBytes("From - " + DateTime.Now.ToString("ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture) + "\r\n" + content + "\r\n");
+                string content = Regex.Replace(Latin1.GetString(intf.MessageGetContent(message.MessageStore, message.MessageID)), "^>*From ", ">$0", RegexOptions.Multiline);
+                byte[] entry = Latin1.GetBytes("From - " + DateTime.Now.ToString("ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture) + "\r\n" + content + "\r\n");
                 stream.Write(entry, 0, entry.Length);
                 result.MessageCount++;
             }
