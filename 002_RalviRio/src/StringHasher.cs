@@ -10,7 +10,7 @@ internal sealed class StringHasher
 			uint hash = 0;
 			if (s != null)
 			{
-				hash = (uint)2166136261; // offset
+				hash = 2166136261; // offset
 				for (int idx = 0; idx < s.Length; idx++)
 				{
 					hash = ((uint)s[idx] ^ hash) * 16777619; // FNV-prime
