@@ -31,10 +31,10 @@ static class SearchCriteriaStore
 	/// </summary>
 	public static MessageSearchCriteria Load(SearchFolderKey searchFolderKey, bool fixDateRange)
 	{
-		string	@string = StringHelper.Normalize(ServerContext.Current.Intf.UserDataLoad(ServerContext.Current.UserName, "SearchCriteria", searchFolderKey.Name));
-		if (@string == null) return null;
+		string	serialized = StringHelper.Normalize(ServerContext.Current.Intf.UserDataLoad(ServerContext.Current.UserName, "SearchCriteria", searchFolderKey.Name));
+		if (serialized == null) return null;
 
-		MessageSearchCriteria	searchCriteria = MessageSearchCriteria.Deserialize(@string);
+		MessageSearchCriteria	searchCriteria = MessageSearchCriteria.Deserialize(serialized);
 		// Passing true resolves the stored date ranges against the local time zone, which are
 		// evaluated at load time.
 		if (fixDateRange) {
@@ -58,8 +58,8 @@ static class SearchCriteriaStore
 			if (!MessageDialogs.Confirm(owner, SR.ExSearchConfirmOverwrite(searchName))) return false;
 		}
 
-		string	@string = searchCriteria.SerializeAsString();
-		ServerContext.Current.Intf.UserDataSave(ServerContext.Current.UserName, "SearchCriteria", searchName, @string);
+		string	serialized = searchCriteria.SerializeAsString();
+		ServerContext.Current.Intf.UserDataSave(ServerContext.Current.UserName, "SearchCriteria", searchName, serialized);
 
 		return true;
 	}
@@ -86,8 +86,8 @@ static class SearchCriteriaStore
 
 		// Save under the new name before deleting the old one, so a failure in between leaves a
 		// copy rather than none.
-		string	@string = ServerContext.Current.Intf.UserDataLoad(ServerContext.Current.UserName, "SearchCriteria", oldName);
-		ServerContext.Current.Intf.UserDataSave(ServerContext.Current.UserName, "SearchCriteria", newName, @string);
+		string	serialized = ServerContext.Current.Intf.UserDataLoad(ServerContext.Current.UserName, "SearchCriteria", oldName);
+		ServerContext.Current.Intf.UserDataSave(ServerContext.Current.UserName, "SearchCriteria", newName, serialized);
 		ServerContext.Current.Intf.UserDataDelete(ServerContext.Current.UserName, "SearchCriteria", oldName);
 
 		return true;
