@@ -288,11 +288,11 @@ internal sealed class FileSystemAuditLogProvider : IAuditLogProvider, IDisposabl
 				string eventType = logReader.ReadField(0);
 				string userName = logReader.ReadField(1);
 				string successString = logReader.ReadField(2);
-				if (filterEventType == null || !(eventType != filterEventType))
+				if (filterEventType == null || eventType == filterEventType)
 				{
-					if (filterUserName == null || !(userName != filterUserName))
+					if (filterUserName == null || userName == filterUserName)
 					{
-						if (filterSuccessString == null || !(successString != filterSuccessString))
+						if (filterSuccessString == null || successString == filterSuccessString)
 						{
 							// Anything other than "SUCCESS" in the result field is reported as a
 							// failure.
@@ -796,8 +796,8 @@ internal static class SearchFolders
 		{
 			return false;
 		}
-		string objectSerializeAsClientCompatString = searchCriteria.SerializeAsString();
-		Session.Current.Intf.UserDataSave(Session.Current.UserName, "SearchCriteria", name, objectSerializeAsClientCompatString);
+		string serialized = searchCriteria.SerializeAsString();
+		Session.Current.Intf.UserDataSave(Session.Current.UserName, "SearchCriteria", name, serialized);
 		return true;
 	}
 
