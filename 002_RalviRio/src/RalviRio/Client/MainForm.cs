@@ -233,8 +233,8 @@ namespace RalviRio.Client
 		/// </summary>
 		private void DisposeOrRecyclePage(Control page)
 		{
-			IExtendedPage nexusPage = _activePage as IExtendedPage;
-			if (nexusPage != null && (nexusPage.Options & PageOptions.Recyclable) == PageOptions.Recyclable)
+			IExtendedPage extendedPage = _activePage as IExtendedPage;
+			if (extendedPage != null && (extendedPage.Options & PageOptions.Recyclable) == PageOptions.Recyclable)
 			{
 				page.Visible = false;
 				_recycledPages[page.GetType()] = page;
@@ -318,12 +318,12 @@ namespace RalviRio.Client
 		{
 			if (_activePage != null)
 			{
-				IExtendedPage nexusPage = _activePage as IExtendedPage;
+				IExtendedPage extendedPage = _activePage as IExtendedPage;
 				// The active page may veto leaving through CloseQuery. If CloseQuery itself
 				// throws, the exception is only logged and navigation goes ahead.
 				try
 				{
-					if (nexusPage != null && !nexusPage.CloseQuery())
+					if (extendedPage != null && !extendedPage.CloseQuery())
 					{
 						return false;
 					}
@@ -572,21 +572,21 @@ namespace RalviRio.Client
 			}
 			try
 			{
-				IHostedPage nexusModule = newPage as IHostedPage;
-				IExtendedPage nexusPage = newPage as IExtendedPage;
+				IHostedPage hostedPage = newPage as IHostedPage;
+				IExtendedPage extendedPage = newPage as IExtendedPage;
 
-				if (nexusModule != null)
+				if (hostedPage != null)
 				{
-					nexusModule.Host = this;
+					hostedPage.Host = this;
 				}
 
-				if (nexusPage != null)
+				if (extendedPage != null)
 				{
-					nexusPage.Initialize(args);
+					extendedPage.Initialize(args);
 				}
-				else if (nexusModule != null)
+				else if (hostedPage != null)
 				{
-					nexusModule.Initialize();
+					hostedPage.Initialize();
 				}
 
 				if (!recycled)
