@@ -1458,19 +1458,19 @@ namespace RalviRio.Client
 					ExportWizard wizard = mi.Tag as ExportWizard;
 					if (wizard != null)
 					{
-						bool sidebarExecutionLocked;
-						var executionInvocation = wizard.Run(this, out sidebarExecutionLocked) as ExportProfile;
+						bool showEditor;
+						var profile = wizard.Run(this, out showEditor) as ExportProfile;
 
-						if (executionInvocation != null)
+						if (profile != null)
 						{
 							// The wizard's profile is scoped to the clicked folder, owned by the
 							// current user and given a temporary name before the editor opens.
 							var overrideScope = new FolderExportScope(new ProfileContext(ClientSession.Current), folderNode.FullName);
-							executionInvocation.Owner = ClientSession.Current.UserName;
-							executionInvocation.OverrideScope = overrideScope;
-							executionInvocation.SetTemporaryName();
+							profile.Owner = ClientSession.Current.UserName;
+							profile.OverrideScope = overrideScope;
+							profile.SetTemporaryName();
 
-							this.RunTemporaryExportProfile(executionInvocation);
+							this.RunTemporaryExportProfile(profile);
 						}
 					}
 				}
@@ -1515,17 +1515,17 @@ namespace RalviRio.Client
 					ExportWizard wizard = mi.Tag as ExportWizard;
 					if (wizard != null)
 					{
-						bool sidebarExecutionLocked;
-						var executionInvocation = wizard.Run(this, out sidebarExecutionLocked) as ExportProfile;
+						bool showEditor;
+						var profile = wizard.Run(this, out showEditor) as ExportProfile;
 
-						if (executionInvocation != null)
+						if (profile != null)
 						{
 							var overrideScope = new SearchExportScope(new ProfileContext(ClientSession.Current), folderName);
-							executionInvocation.Owner = ClientSession.Current.UserName;
-							executionInvocation.OverrideScope = overrideScope;
-							executionInvocation.SetTemporaryName();
+							profile.Owner = ClientSession.Current.UserName;
+							profile.OverrideScope = overrideScope;
+							profile.SetTemporaryName();
 
-							this.RunTemporaryExportProfile(executionInvocation);
+							this.RunTemporaryExportProfile(profile);
 						}
 					}
 				}
