@@ -724,12 +724,12 @@ namespace RalviRio.Client
 		public void RunTemporaryExportProfile(ExportProfile profile)
 		{
 			profile.__IsTemporary = true;
-			ArchiveProfile bpi = ProfileEditorDialog.ShowDialog(this, this, profile);
-			if (bpi == null)
+			ArchiveProfile editedProfile = ProfileEditorDialog.ShowDialog(this, this, profile);
+			if (editedProfile == null)
 			{
 				return;
 			}
-			RunWorker(bpi.CreateWorker(), null);
+			RunWorker(editedProfile.CreateWorker(), null);
 		}
 
 		#region IWorkerManagerHost
@@ -1752,8 +1752,7 @@ namespace RalviRio.Client
 					}
 					else
 					{
-						var bpi = profileEditor.CreateWorker();
-						RunWorker(bpi, profileEditor.ProfileID.Value);
+						RunWorker(profileEditor.CreateWorker(), profileEditor.ProfileID.Value);
 					}
 				}
 			}
