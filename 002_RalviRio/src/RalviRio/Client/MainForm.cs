@@ -1666,7 +1666,7 @@ namespace RalviRio.Client
 			this.Activate();
 			if (command.Length > 0)
 			{
-				string command2 = command[0];
+				string verb = command[0];
 				string[] commandParameters;
 				if (command.Length >= 2)
 				{
@@ -1679,7 +1679,7 @@ namespace RalviRio.Client
 				}
 				try
 				{
-					this.InternalExecuteHomeCommand(command2, new ArgumentParser2(commandParameters));
+					this.InternalExecuteHomeCommand(verb, new ArgumentParser2(commandParameters));
 				}
 				catch (UserErrorException ex)
 				{
