@@ -541,11 +541,11 @@ namespace RalviRio.Client
 			}
 			if (obj is FolderTreeNode)
 			{
-				return new PageInfo(typeof(PageFolderView), new object[] { (FolderTreeNode)obj });
+				return new PageInfo(typeof(PageFolderView), new object[] { obj });
 			}
 			if (obj is SearchFolder)
 			{
-				return new PageInfo(typeof(PageFolderView), new object[] { (SearchFolder)obj });
+				return new PageInfo(typeof(PageFolderView), new object[] { obj });
 			}
 			return null;
 		}
