@@ -1539,7 +1539,7 @@ namespace RalviRio.Client
 
 		#region Dynamic wizards
 
-		private bool _profileWizardManagerInitialized;
+		private bool _profileWizardCatalogInitialized;
 
 		/// <summary>
 		/// The wizard catalog is initialised lazily, the first time wizards are enumerated on this
@@ -1547,10 +1547,10 @@ namespace RalviRio.Client
 		/// </summary>
 		public IEnumerable<ExportWizard> EnumExportWizards()
 		{
-			if (!_profileWizardManagerInitialized)
+			if (!_profileWizardCatalogInitialized)
 			{
 				ProfileWizardCatalog.Initialize();
-				_profileWizardManagerInitialized = true;
+				_profileWizardCatalogInitialized = true;
 			}
 
 			foreach (var group in ProfileWizardCatalog.ExportBackupProfileWizardGroups)
