@@ -34,33 +34,33 @@ namespace RalviRio.Client
 
                 Control ctrl = (Control)Activator.CreateInstance(pageType);
 
-                IHostedPage ipg = ctrl as IHostedPage;
-                IExtendedPage ipg2 = ctrl as IExtendedPage;
+                IHostedPage hostedPage = ctrl as IHostedPage;
+                IExtendedPage extendedPage = ctrl as IExtendedPage;
 
                 // A null host is allowed only for pages whose options set HostOptional; otherwise
                 // the forwarding members below would have nothing to call.
                 if (originalPageHost == null)
                 {
-                    if (ipg2 == null || !CollectionHelper.IsSet<PageOptions>(ipg2.Options, PageOptions.HostOptional))
+                    if (extendedPage == null || !CollectionHelper.IsSet<PageOptions>(extendedPage.Options, PageOptions.HostOptional))
                         throw new ArgumentNullException("originalPageHost");
                 }
 
                 // Without an original host the page gets no host at all, rather than this dialog
                 // with an empty forward target.
-                if (ipg != null && originalPageHost != null)
-                    ipg.Host = dlg;
+                if (hostedPage != null && originalPageHost != null)
+                    hostedPage.Host = dlg;
 
-                if (ipg2 != null)
-                    ipg2.Initialize(args);
+                if (extendedPage != null)
+                    extendedPage.Initialize(args);
                 else
                 {
                     // Pages without IExtendedPage take no arguments, so passing any is rejected
-                    // rather than silently dropped. If the control has neither interface, ipg is
+                    // rather than silently dropped. If the control has neither interface, hostedPage is
                     // null here.
                     if (args.Length != 0)
                         throw new InvalidOperationException("Control does not support IPage2, but args are specified.");
 
-                    ipg.Initialize();
+                    hostedPage.Initialize();
                 }
 
                 // Sized to the client area first so the page starts with the dialog's size before
