@@ -54,14 +54,14 @@ internal sealed class JobSchedulerDialog : MSForm
 		// RunProfile case reads editor.ProfileType.
 		form.Job = job;
 
-		var formToAdd = (Control)form.editor;
-		formToAdd.Dock = DockStyle.Fill;
+		var editorControl = (Control)form.editor;
+		editorControl.Dock = DockStyle.Fill;
 
 		// Grows the form by the editor's height minus the host panel's current height, so the
 		// editor fits without scrolling; for example a 200 px editor in the 136 px host adds 64
 		// px.
-		form.Height += formToAdd.Height - form.pnlEditorHost.Height;
-		form.pnlEditorHost.Controls.Add(formToAdd);
+		form.Height += editorControl.Height - form.pnlEditorHost.Height;
+		form.pnlEditorHost.Controls.Add(editorControl);
 
 		form.scheduleEditor = new JobScheduleScheduleEditor();
 		form.scheduleEditor.Job = job;
@@ -115,18 +115,18 @@ internal sealed class JobSchedulerDialog : MSForm
 				case CommandLineTools.JobCommand.RunProfile:
 					// Only the first instance is used, to test whether the profile exists; the
 					// returned editor is a separate, unbound instance.
-					var je = new JobScheduleProfileEditor();
+					var profileCheck = new JobScheduleProfileEditor();
 					jobEditor = new JobScheduleProfileEditor();
 
 					// The profile check runs only when no profile type is given; a missing profile
 					// falls back to the custom editor after a warning.
 					if (!profileType.HasValue)
 					{
-						je.Job = job;
-						if (!je.IsKnownProfile)
+						profileCheck.Job = job;
+						if (!profileCheck.IsKnownProfile)
 						{
-							var profileGuid = ArgumentParser.ExtractParameterValue(job.Action, "id");
-							ConfirmationBox.Warning(null, SR.JobSchedulerDlgWarningNonExistingProfile(profileGuid));
+							var profileID = ArgumentParser.ExtractParameterValue(job.Action, "id");
+							ConfirmationBox.Warning(null, SR.JobSchedulerDlgWarningNonExistingProfile(profileID));
 							jobEditor = new JobScheduleCustomJobEditor();
 						}
 					}
