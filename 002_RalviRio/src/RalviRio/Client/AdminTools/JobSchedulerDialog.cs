@@ -164,7 +164,7 @@ internal sealed class JobSchedulerDialog : MSForm
 		return jobEditor;
 	}
 
-	private void SetImagefromJob(ScheduledJob job)
+	private void SetImageFromJob(ScheduledJob job)
 	{
 		switch (CommandLineTools.ExtractValidatedCommandFromCommandLine(job.Action))
 		{
@@ -242,7 +242,7 @@ internal sealed class JobSchedulerDialog : MSForm
 		set
 		{
 			_job = value;
-			SetImagefromJob(_job);
+			SetImageFromJob(_job);
 		}
 	}
 
