@@ -53,11 +53,11 @@ namespace RalviRio.Home
 			// Everything after "/c" becomes a command for the main form, e.g.
 			// {"/portable","/c","open","x"} gives {"open","x"}. A trailing "/c" with nothing after
 			// it yields an empty command.
-			int indexOfDashDash = Array.IndexOf(args, "/c");
-			if (indexOfDashDash >= 0 && indexOfDashDash < args.Length - 1)
+			int indexOfCommandSwitch = Array.IndexOf(args, "/c");
+			if (indexOfCommandSwitch >= 0 && indexOfCommandSwitch < args.Length - 1)
 			{
-				_homeCommandViaArgs = new string[args.Length - indexOfDashDash - 1];
-				Array.Copy(args, indexOfDashDash + 1, _homeCommandViaArgs, 0, args.Length - indexOfDashDash - 1);
+				_homeCommandViaArgs = new string[args.Length - indexOfCommandSwitch - 1];
+				Array.Copy(args, indexOfCommandSwitch + 1, _homeCommandViaArgs, 0, args.Length - indexOfCommandSwitch - 1);
 			}
 			else
 			{
@@ -160,7 +160,7 @@ namespace RalviRio.Home
 		{
 			masterKeyPassword = null;
 
-			bool isNewArchive = true;
+			bool showProgressDialog = true;
 
 			if (PortableMode.IsPortable)
 			{
@@ -175,7 +175,7 @@ namespace RalviRio.Home
 						InternalCreateNewDatabase(PortableMode.PortableDataDirectory);
 						// The flag is passed as showProgressDialog, so a freshly created archive
 						// opens without the progress dialog.
-						isNewArchive = false;
+						showProgressDialog = false;
 
 						if (startType == StartMode.InlineRecovery)
 						{
@@ -183,7 +183,7 @@ namespace RalviRio.Home
 							startType = StartMode.None;
 						}
 					}
-					return InternalOpenExistingDatabase(PortableMode.PortableDataDirectory, startType, out masterKeyPassword, isNewArchive);
+					return InternalOpenExistingDatabase(PortableMode.PortableDataDirectory, startType, out masterKeyPassword, showProgressDialog);
 				}
 				catch (Exception ex)
 				{
@@ -210,7 +210,7 @@ namespace RalviRio.Home
 						{
 							InternalCreateNewDatabase(dataDirectory);
 							WriteDataDirectoryToRegistry(dataDirectory);
-							isNewArchive = false;
+							showProgressDialog = false;
 						}
 						catch (Exception ex)
 						{
@@ -246,7 +246,7 @@ namespace RalviRio.Home
 
 					try
 					{
-						return InternalOpenExistingDatabase(ReadDataDirectoryFromRegistry(), startType, out masterKeyPassword, isNewArchive);
+						return InternalOpenExistingDatabase(ReadDataDirectoryFromRegistry(), startType, out masterKeyPassword, showProgressDialog);
 					}
 					catch (Exception ex)
 					{
@@ -778,11 +778,11 @@ namespace RalviRio.Home
 		private static void RequireDefaultOrNoFileGroupStructure(string path)
 		{
 			bool hasDefaultFileGroupStructure = false;
-			using (DatabaseConnection util = new DatabaseConnection(path))
+			using (DatabaseConnection connection = new DatabaseConnection(path))
 			{
-				using (DatabaseTransaction transaction = util.CreateTransaction(false))
+				using (DatabaseTransaction transaction = connection.CreateTransaction(false))
 				{
-					using (FbCommand cmd = util.CreateCommand(transaction))
+					using (FbCommand cmd = connection.CreateCommand(transaction))
 					{
 						cmd.CommandText = "SELECT Path FROM FileGroup";
 						using (FbDataReader reader = cmd.ExecuteReader())
