@@ -39,7 +39,7 @@ namespace RalviRio.Home {
 		public static void ShowProgressDialog(int minDuration, Action runMethod) {
 			using (HomeUpgradeProgressDialog dialog = new HomeUpgradeProgressDialog()) {
 				Exception threadException = null;
-				Thread thread = FormInvokeHelper.CreateSafeThread((ThreadStart)delegate {
+				Thread thread = FormInvokeHelper.CreateSafeThread(delegate {
 					try {
 						runMethod();
 					} catch (Exception e) {
