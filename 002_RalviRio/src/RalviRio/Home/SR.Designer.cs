@@ -32,7 +32,7 @@ namespace RalviRio.Home {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to *** The archive needs to be upgraded for use with RalviRio Server {0}! ***.
+        ///   Looks up a localized string similar to The archive needs to be upgraded for use with this version of RalviRio Home. Upgrade it now?.
         /// </summary>
         public static string ArchiveNeedsUpgrade {
             get {
@@ -68,8 +68,8 @@ namespace RalviRio.Home {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Archives on drives of type {0} are not supported.
-        ///Please specify a path on a fixed drive, a CD-ROM drive or a network drive..
+        ///   Looks up a localized string similar to Archives on drives of this type are not supported.
+        ///Please specify a path on a fixed or removable drive..
         /// </summary>
         public static string DriveTypeNotSupported {
             get {
@@ -78,8 +78,8 @@ namespace RalviRio.Home {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Archives on drives of type {0} are not supported.
-        ///Please specify a path on a fixed drive or a network drive..
+        ///   Looks up a localized string similar to Archives on CD-ROM drives are not supported.
+        ///Please specify a path on a fixed or removable drive..
         /// </summary>
         public static string DriveTypeNotSupportedCdrom {
             get {
@@ -108,7 +108,7 @@ namespace RalviRio.Home {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Performing update of RalviRio Server archive. Search operations are blocked until this has finished..
+        ///   Looks up a localized string similar to Performing update of the RalviRio Home archive. Search operations are blocked until this has finished..
         /// </summary>
         public static string PerformingUpgrade {
             get {
