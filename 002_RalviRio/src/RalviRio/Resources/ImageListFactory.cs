@@ -7,7 +7,7 @@ namespace RalviRio.Resources
     {
         /// <summary>
         /// Builds a 32-bit image list of square images of the given size plus padding; each image
-        /// is drawn at its original size, offset by the left and top padding.
+        /// is drawn scaled to that size, offset by the left and top padding.
         /// </summary>
         public static ImageList CreateImageList(int size, Padding padding, params Image[] images)
         {

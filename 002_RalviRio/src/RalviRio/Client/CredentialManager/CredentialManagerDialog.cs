@@ -32,7 +32,7 @@ namespace RalviRio.Client.CredentialManager
 		/// </summary>
 		/// -------------------------------------------------------------------------------------------------
 		/// <param name="owner"> Owning window, may be null.</param>
-		/// <param name="credentialIdToPreselect"> Credential ID of the credential to preselect, or null to select the first item in the list.</param>
+		/// <param name="credentialIdToPreselect"> Credential ID of the credential to preselect, or null to preselect none.</param>
 		/// <param name="filteredCredentialType"> Credential type to filter the list by; CredentialType.None filters nothing.</param>
 		/// <returns>The ID of the selected credential, or null if the dialog was cancelled.</returns>
 		/// -------------------------------------------------------------------------------------------------

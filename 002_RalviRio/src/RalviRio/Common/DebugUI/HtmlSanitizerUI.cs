@@ -6,7 +6,7 @@ namespace RalviRio.Common.DebugUI
 {
     /// <summary>
     /// Diagnostic window: HTML typed on the left is shown on the right as it is when a message is
-    /// displayed, without scripts, embedded objects, event handler attributes and script links.
+    /// displayed, without scripts, styles, embedded objects, event handler attributes and script links.
     /// </summary>
     internal sealed class HtmlSanitizerUI : Form
     {
