@@ -5,7 +5,7 @@ namespace RalviRio.Common
 {
     /// <summary>
     /// The client settings an administrator sets in the registry (HKLM over HKCU): each one set
-    /// there wins over the command line.
+    /// there wins over the command line, but for the certificate thumbprint (ConnectionSetup).
     /// </summary>
     internal sealed class RegistrySettings
     {
