@@ -73,18 +73,18 @@ internal static class AutoUpdateChecker
 
 					byte[] buffer = new byte[65536];
 
-					int num = istream.Read(buffer, 0, 65536);
-					while (num > 0)
+					int bytesRead = istream.Read(buffer, 0, buffer.Length);
+					while (bytesRead > 0)
 					{
-						ostream.Write(buffer, 0, num);
-						length += num;
+						ostream.Write(buffer, 0, bytesRead);
+						length += bytesRead;
 
 						long kb = length / 1024;
 						dialog.SetStatusText(kb.ToString("#,##0", CultureInfo.CurrentCulture) + " KB");
 
 						dialog.SafeToCancel();
 
-						num = istream.Read(buffer, 0, 65536);
+						bytesRead = istream.Read(buffer, 0, buffer.Length);
 					}
 				}
 			}
